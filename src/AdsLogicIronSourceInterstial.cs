@@ -1,0 +1,73 @@
+namespace CyreLor
+{
+using System;
+using UnityEngine;
+
+    public class AdsLogicIronSourceInterstial : AdsLogicIronSource
+    {
+        #region Constructor
+        /// <summary>
+        /// The base receives placementId for both ids, so the platformId argument is not stored.
+        /// </summary>
+        public AdsLogicIronSourceInterstial(string placementId, string platformId, Action<bool> callback) : base(placementId, placementId, callback)
+        {
+            Subscribe();
+        }
+        #endregion
+
+        #region API
+        #region Auxilary
+        private void Subscribe()
+        {
+        }
+        private void UnSubscribe()
+        {
+        }
+        #endregion
+
+        public override bool Ready => base.Ready;
+
+        public override void Load(params object[] parameters)
+        {
+            base.Load(parameters);
+        }
+
+        #region Callbacks
+        void InterstitialAdShowSucceededEvent()
+        {
+        }
+
+        void InterstitialAdClickedEvent()
+        {
+        }
+
+        /// <summary>
+        /// Closing an interstitial counts as success. The callback is cleared so it fires at most
+        /// once, and the next ad is loaded right away.
+        /// </summary>
+        void InterstitialAdClosedEvent()
+        {
+            if (callback != null)
+            {
+                callback(true);
+                callback = null;
+            }
+            Load();
+        }
+
+        void InterstitialAdReadyEvent()
+        {
+        }
+
+        void InterstitialAdOpenedEvent()
+        {
+        }
+        #endregion
+
+        public override void Show(params object[] parameters)
+        {
+            base.Show(parameters);
+        }
+        #endregion
+    }
+}

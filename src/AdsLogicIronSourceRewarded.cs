@@ -1,0 +1,79 @@
+namespace CyreLor
+{
+using System;
+using UnityEngine;
+
+    public class AdsLogicIronSourceRewarded : AdsLogicIronSource
+    {
+        #region Constructor
+        /// <summary>
+        /// The base receives placementId for both ids, so the platformId argument is not stored.
+        /// </summary>
+        public AdsLogicIronSourceRewarded(string placementId, string platformId, Action<bool> callback) : base(placementId, placementId, callback)
+        {
+            // Subscribes at construction, so listener hooks are in place before any Load or Show.
+            Subscribe();
+        }
+        #endregion
+
+        #region Propeties
+
+        public override bool Ready => base.Ready;
+
+        #endregion
+
+        #region API
+        public override void Load(params object[] parameters)
+        {
+            base.Load(parameters);
+        }
+        public override void Show(params object[] parameters)
+        {
+            base.Show(parameters);
+        }
+        #endregion
+
+        #region Auxilary
+        private void Subscribe()
+        {
+        }
+        private void UnSubscribe()
+        {
+        }
+
+        #region IRewardedVideoAdListener
+
+        void RewardedVideoAdOpenedEvent()
+        {
+        }
+
+        /// <summary>
+        /// Closing a rewarded ad reports false. The callback is then cleared, so it fires at most
+        /// once per instance.
+        /// </summary>
+        void RewardedVideoAdClosedEvent()
+        {
+            if (callback != null)
+            {
+                callback(false);
+                callback = null;
+            }
+        }
+
+        void RewardedVideoAvailabilityChangedEvent(bool available)
+        {
+        }
+
+        void RewardedVideoAdStartedEvent()
+        {
+        }
+
+        void RewardedVideoAdEndedEvent()
+        {
+        }
+        #endregion
+
+
+        #endregion
+    }
+}

@@ -1,0 +1,19 @@
+namespace CyreLor
+{
+    using UnityEngine;
+
+    /// <summary>
+    /// Adds no behaviour. The platform logic is chosen in NotificationSystem.Awake.
+    /// </summary>
+    public class AndroidNotificationSystem : NotificationSystem
+    {
+        void Start()
+        {
+        }
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+        }
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace CyreLor
+{
+    public interface ISummaryInfo : IStatic
+    {
+        /// <summary>
+        /// Bonus summary for one setting.
+        /// </summary>
+        DataBonusSummary GetSummary(SettingName settingName);
+    }
+}

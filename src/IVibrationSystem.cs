@@ -1,0 +1,10 @@
+namespace CyreLor
+{
+    public interface IVibrationSystem : IStatic
+    {
+        /// <summary>
+        /// Duration in milliseconds.
+        /// </summary>
+        void Vibrate(long milliseconds);
+    }
+}

@@ -1,0 +1,78 @@
+namespace CyreLor
+{
+    using UnityEngine;
+    using Newtonsoft.Json.Bson;
+    using System.Linq;
+
+    public class UnityRemoteSettingsAPI : StaticBehaviour, IRemoteSettings
+    {
+        #region Properties
+        public override StaticType StaticType => StaticType.RemoteSettings;
+        #endregion
+
+        #region Fields
+        [SerializeField] private string[] longKeys;
+        [SerializeField] private bool debug;
+        #endregion
+
+        #region API
+        public override void Reaction(Message message, params object[] parameters)
+        {
+            base.Reaction(message, parameters);
+            if (message == Message.ProfileLoaded)
+            {
+                Init();
+            }
+        }
+        #endregion
+
+        #region Auxilary
+        private void Start()
+        {
+            this.AddSubscriber(StaticType.ProfileCommon);
+        }
+        /// <summary>
+        /// Subscribes to later updates, then applies the values already cached.
+        /// </summary>
+        private void Init()
+        {
+            RemoteSettings.Updated += RemoteSettingsUpdated;
+            RemoteSettingsUpdated();
+        }
+        /// <summary>
+        /// Unsubscribes so the static Updated event no longer references this destroyed object.
+        /// </summary>
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            RemoteSettings.Updated -= RemoteSettingsUpdated;
+            this.RemoveSubscriber(StaticType.ProfileCommon);
+        }
+
+        /// <summary>
+        /// Only keys listed in longKeys that also exist in Longs are written. Other remote keys are
+        /// ignored.
+        /// </summary>
+        private void RemoteSettingsUpdated()
+        {
+            DataLong temp = null;
+            foreach (string key in longKeys)
+            {
+                temp = ReferenceType.Longs.GetData<DataLong>(key);
+                if (temp != null)
+                {
+                    // A key absent from remote settings yields GetInt's default of 0, which is
+                    // then written.
+                    int l = RemoteSettings.GetInt(key);
+                    temp.Set(l);
+
+                    if (debug)
+                    {
+                        Debug.LogFormat("Set long '{0}' from remote as '{1}'", key, l);
+                    }
+                }
+            }
+        }
+        #endregion
+    }
+}
