@@ -2,6 +2,132 @@ using System;
 
 namespace CyreLor
 {
+	public enum AdType
+	{
+		Video,
+		Interstitial,
+	}
+
+	public enum AssetBundleType
+	{
+		PickUps,
+		Weapons,
+		WeaponsTextures,
+	}
+
+	public enum AudioSourceType
+	{
+		None,
+	}
+
+	public enum BuffInteractorType
+	{
+		None,
+	}
+
+	public enum ButtonKey
+	{
+		None,
+		Cursor,
+		F8,
+		F9,
+		F10,
+		F11,
+	}
+
+	public enum ButtonMode
+	{
+		Down,
+		Up,
+	}
+
+	public enum ColliderType
+	{
+		None,
+	}
+
+	public enum CustomizeType
+	{
+		None,
+	}
+
+	public enum DevelopmentInfoType
+	{
+		Version,
+		CPUInfo,
+		GPUInfo,
+		FPS,
+		Ping,
+	}
+
+	public enum DraggableObjectType
+	{
+		None,
+		Unit,
+	}
+
+	public enum Ease
+	{
+		Linear,
+		InQuad,
+		OutQuad,
+		InOutQuad,
+		OutCubic,
+		OutBounce,
+	}
+
+	public enum EffectTarget
+	{
+		None,
+		PickUp,
+	}
+
+	public enum GardenMode
+	{
+		None,
+	}
+
+	/// <summary>
+	/// Messages between senders and subscribers. Append new members at the end.
+	/// </summary>
+	public enum Message
+	{
+		None,
+		Choose,
+		Connected,
+		CreateRoom,
+		DailyNotification,
+		DestroyObjectReceive,
+		DestroyObjectRequest,
+		Disconnect,
+		Disconnected,
+		EffectRequest,
+		HeroChase,
+		IncomeCollected,
+		ItemDropped,
+		ItemShopBuy,
+		JoinRoom,
+		LevelLoaded,
+		LoadLevelRequest,
+		LocalClick,
+		NetMessageReceive,
+		NextSeason,
+		PickedUp,
+		PlayerButtonState,
+		ProfileLoaded,
+		RankUp,
+		RequestPage,
+		RestoreTransactions,
+		ServerClick,
+		SetPage,
+		ShopNotification,
+		ToBattle,
+		ToHangar,
+		ToHarvest,
+		ToMatchMaker,
+		WeaponUsed,
+	}
+
 	/// <summary>
 	/// Simple and Queued are the delivery modes. Members after it keep their declaration order, so
 	/// a new mode goes at the end.
@@ -263,6 +389,11 @@ namespace CyreLor
 		Random,
 	}
 
+	public enum PlantCountMode
+	{
+		None,
+	}
+
 	public enum PlatformType
 	{
 		None,
@@ -438,6 +569,75 @@ namespace CyreLor
 		Version
 	}
 
+	public enum SeedsImageAnimation
+	{
+		None,
+		Bouncing,
+		BouncingLR1,
+		BouncingLR2,
+		BouncingRnd,
+		BouncingRndDelayed,
+		BouncingRndSwing,
+		BouncingRndSynchro,
+		CrazyChild,
+		Dodge,
+		DodgeJump,
+		DodgeJump1,
+		DodgeSwing,
+		Jerk,
+		JerkRnd,
+		JumpBounceJSwing,
+		JumpBounceSwing,
+		Jumping,
+		JumpingRndDelayed,
+		RunRndDelayed,
+		SwingDoubleJump,
+		Swinging,
+		SwingingRnd,
+		SwingingRndSynchro,
+		Walk2,
+		Walk2Bounce,
+	}
+
+	public enum SeedsImageDensity
+	{
+		None,
+		C1,
+		C2,
+		C3,
+		C4,
+		C6,
+		C7,
+		C9,
+		C17,
+		C24,
+		C31,
+		C61,
+		C63,
+		C66,
+		C92,
+		C121,
+		C131,
+		C641,
+		C1002,
+		C1003,
+		C1004,
+		C1005,
+		C1006,
+		C1040,
+		C10022,
+	}
+
+	public enum SettingName
+	{
+		None,
+		Count,
+		Earning,
+		Mass,
+		Speed,
+		Weight,
+	}
+
 	public enum ShellType {
 		None,
 		Missile,
@@ -472,6 +672,51 @@ namespace CyreLor
 		Walk,
 		Run,
 		Sprint,
+	}
+
+	public enum StaticType
+	{
+		None,
+		AdsFacebook,
+		AdsIronSource,
+		AdsManager,
+		AdsUnity,
+		AIDispatcher,
+		Amplitude,
+		Analitycs,
+		AssetBundlesLoader,
+		CameraSwitcher,
+		CollidersContainer,
+		Connector,
+		Coroutines,
+		CrashableContainer,
+		CursorController,
+		DevelopmentInfo,
+		DOTween,
+		DragAndDropController,
+		Entities,
+		EventsQueue,
+		Input,
+		JsonParcer,
+		Localization,
+		MainCamera,
+		NetEventsDispatcher,
+		NotificationsUnity,
+		PickUpStorage,
+		Profile,
+		ProfileCommon,
+		RankSystem,
+		RemoteSettings,
+		RespawnController,
+		SceneManager,
+		Server,
+		Sounds,
+		SummaryInfo,
+		TweenAnimation,
+		TweenContainer,
+		UI,
+		UnitsLoader,
+		WeaponStorage,
 	}
 
 	public enum StatisticParameter
