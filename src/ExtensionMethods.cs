@@ -435,6 +435,52 @@ namespace CyreLor
             return items[items.GetRandomIndex(byValue)];
         }
 
+        /// <summary>
+        /// Picks one member of the list; byValue weighs each member by its value.
+        /// </summary>
+        public static int GetRandomItem(this List<int> items, bool byValue = false)
+        {
+            if (byValue)
+            {
+                long total = items.Sum(x => (long)Math.Max(x, 0));
+                if (total > 0)
+                {
+                    long pick = (long)(Random.value * total);
+                    foreach (var item in items)
+                    {
+                        pick -= Math.Max(item, 0);
+                        if (pick < 0)
+                            return item;
+                    }
+                }
+            }
+
+            return items[Random.Range(0, items.Count)];
+        }
+
+        public static T GetAtRandom<T>(this List<T> items)
+        {
+            return items[Random.Range(0, items.Count)];
+        }
+
+        public static bool _50x50()
+        {
+            return Random.value < 0.5f;
+        }
+
+        /// <summary>
+        /// From 0 to max, max excluded; symmetric draws from -max to max.
+        /// </summary>
+        public static int GetRnd(this int max, bool symmetric = false)
+        {
+            return Random.Range(symmetric ? -max : 0, max);
+        }
+
+        public static float GetRndF(float max)
+        {
+            return Random.Range(0f, max);
+        }
+
         public static void ConverToStructure(this GameObject rootObject, GameObject structureRoot, bool isPrefab = false)
         {
             rootObject.ConverToStructure(structureRoot.transform, isPrefab);

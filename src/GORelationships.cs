@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace CyreLor
+{
+    public class GORelationships : MonoBehaviour
+    {
+        public uint IdModifier { get; set; }
+    }
+}
