@@ -1,0 +1,4 @@
+// Namespaces that the scripts import but from which they use nothing.
+namespace BreadBox { }
+namespace Core { }
+namespace CyroNor.Snippets { }

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace CyreLor
+{
+    /// <summary>
+    /// Marks a sound id field with the mixers whose clips the inspector offers for it.
+    /// </summary>
+    public class SoundMixerSelectorAttribute : PropertyAttribute
+    {
+        public SoundMixer[] Mixers { get; private set; }
+
+        public SoundMixerSelectorAttribute(params SoundMixer[] mixers)
+        {
+            Mixers = mixers;
+        }
+    }
+}

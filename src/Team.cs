@@ -1,0 +1,9 @@
+namespace CyreLor
+{
+    /// <summary>
+    /// Named by interfaces that nothing in this code base implements or calls; it holds nothing yet.
+    /// </summary>
+    public class Team
+    {
+    }
+}
