@@ -47,14 +47,22 @@ namespace CyreLor
         }
         public void Init()
         {
+            foreach (var placement in placementsList)
+            {
+                placement.Load(gameObject);
+            }
         }
         /// <summary>
-        /// This always returns false, so AdsContainer's availability pass skips this provider
-        /// whenever another is available.
+        /// A placement with no ad loaded asks the network for one first.
         /// </summary>
         public bool AdAvailable(string placementId)
         {
-            return false;
+            var placement = GetPlacement(placementId);
+            if (!placement.Ready)
+            {
+                placement.Load(gameObject);
+            }
+            return placement.Ready;
         }
 
         #endregion

@@ -24,6 +24,7 @@ namespace CyreLor
         [SerializeField] private string facebookPlacementIOsId = "";
         [SerializeField] private bool available = true;
         [SerializeField] private AdType type;
+        private AudienceNetwork.Ad ad;
         #endregion
 
         #region API
@@ -47,6 +48,15 @@ namespace CyreLor
             {
                 return;
             }
+            ad = new AudienceNetwork.Ad(Application.platform == RuntimePlatform.IPhonePlayer ? facebookPlacementIOsId : facebookPlacementId, type == AdType.Video);
+            ad.Register(gameObject);
+            ad.OnLoaded = () => Ready = true;
+            ad.OnClosed = watched =>
+            {
+                Ready = false;
+                OnAdsComplete?.Invoke(placementId, watched);
+            };
+            ad.Load();
         }
         #endregion
 
@@ -65,9 +75,25 @@ namespace CyreLor
         }
         public void ShowInterstial(GameObject gameObject)
         {
+            Play(gameObject);
         }
         public void ShowRewarded(GameObject gameObject)
         {
+            Play(gameObject);
+        }
+        /// <summary>
+        /// Loads first when no ad is loaded; a placement with no ad reports false.
+        /// </summary>
+        private void Play(GameObject gameObject)
+        {
+            if (!Ready)
+            {
+                Load(gameObject);
+            }
+            if (!Ready || !ad.Show())
+            {
+                OnAdsComplete?.Invoke(placementId, false);
+            }
         }
 
         #endregion

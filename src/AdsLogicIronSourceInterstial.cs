@@ -19,6 +19,12 @@ using UnityEngine;
         #region Auxilary
         private void Subscribe()
         {
+            IronSourceEvents.InterstitialAdReadyEvent += InterstitialAdReadyEvent;
+            IronSourceEvents.InterstitialAdOpenedEvent += InterstitialAdOpenedEvent;
+            IronSourceEvents.InterstitialAdShowSucceededEvent += InterstitialAdShowSucceededEvent;
+            IronSourceEvents.InterstitialAdClickedEvent += InterstitialAdClickedEvent;
+            IronSourceEvents.InterstitialAdClosedEvent += InterstitialAdClosedEvent;
+            IronSourceEvents.InterstitialAdShowFailedEvent += InterstitialAdShowFailedEvent;
         }
         private void UnSubscribe()
         {
@@ -30,6 +36,7 @@ using UnityEngine;
         public override void Load(params object[] parameters)
         {
             base.Load(parameters);
+            IronSource.Agent.LoadInterstitial();
         }
 
         #region Callbacks
@@ -57,6 +64,16 @@ using UnityEngine;
 
         void InterstitialAdReadyEvent()
         {
+            Ready = true;
+        }
+
+        void InterstitialAdShowFailedEvent(string error)
+        {
+            if (callback != null)
+            {
+                callback(false);
+                callback = null;
+            }
         }
 
         void InterstitialAdOpenedEvent()
@@ -67,6 +84,7 @@ using UnityEngine;
         public override void Show(params object[] parameters)
         {
             base.Show(parameters);
+            IronSource.Agent.ShowInterstitial(placementId);
         }
         #endregion
     }

@@ -26,16 +26,25 @@ using UnityEngine;
         public override void Load(params object[] parameters)
         {
             base.Load(parameters);
+            Ready = IronSource.Agent.IsRewardedVideoAvailable();
         }
         public override void Show(params object[] parameters)
         {
             base.Show(parameters);
+            IronSource.Agent.ShowRewardedVideo(placementId);
         }
         #endregion
 
         #region Auxilary
         private void Subscribe()
         {
+            IronSourceEvents.RewardedVideoAdOpenedEvent += RewardedVideoAdOpenedEvent;
+            IronSourceEvents.RewardedVideoAdClosedEvent += RewardedVideoAdClosedEvent;
+            IronSourceEvents.RewardedVideoAvailabilityChangedEvent += RewardedVideoAvailabilityChangedEvent;
+            IronSourceEvents.RewardedVideoAdStartedEvent += RewardedVideoAdStartedEvent;
+            IronSourceEvents.RewardedVideoAdEndedEvent += RewardedVideoAdEndedEvent;
+            IronSourceEvents.RewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
+            IronSourceEvents.RewardedVideoAdShowFailedEvent += RewardedVideoAdShowFailedEvent;
         }
         private void UnSubscribe()
         {
@@ -48,8 +57,22 @@ using UnityEngine;
         }
 
         /// <summary>
-        /// Closing a rewarded ad reports false. The callback is then cleared, so it fires at most
-        /// once per instance.
+        /// The reward reports true. The callback is then cleared, so it fires at most once per
+        /// instance.
+        /// </summary>
+        void RewardedVideoAdRewardedEvent(string placement)
+        {
+            if (callback != null)
+            {
+                callback(true);
+                callback = null;
+            }
+        }
+
+        void RewardedVideoAdShowFailedEvent(string error) => RewardedVideoAdClosedEvent();
+
+        /// <summary>
+        /// Closing a rewarded ad without its reward reports false.
         /// </summary>
         void RewardedVideoAdClosedEvent()
         {
@@ -62,6 +85,7 @@ using UnityEngine;
 
         void RewardedVideoAvailabilityChangedEvent(bool available)
         {
+            Ready = available;
         }
 
         void RewardedVideoAdStartedEvent()

@@ -3,6 +3,7 @@ namespace CyreLor
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Advertisements;
     public class AdsManager : StaticBehaviour, IADS
     {
         #region Properties
@@ -39,14 +40,11 @@ using UnityEngine;
         #region API
         public void Init()
         {
+            Advertisement.Initialize(Application.platform == RuntimePlatform.IPhonePlayer ? iOSId : androidId, debug);
         }
-        /// <summary>
-        /// This always returns false, so AdsContainer skips this provider whenever another is
-        /// available.
-        /// </summary>
         public bool AdAvailable(string placementId)
         {
-            return false;
+            return Advertisement.IsReady(placementId);
         }
         /// <summary>
         /// Creates and caches a placement for an unknown id. The completion handler is replaced on

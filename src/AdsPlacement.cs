@@ -2,6 +2,7 @@ namespace CyreLor
 {
     using System;
     using UnityEngine;
+    using UnityEngine.Advertisements;
 
     /// <summary>
     /// Per-id state kept by AdsManager. OnAdsComplete is reassigned on each ShowAds call.
@@ -23,6 +24,7 @@ namespace CyreLor
         }
         public void Show()
         {
+            Advertisement.Show(placementId, result => OnAdsComplete?.Invoke(placementId, result == ShowResult.Finished));
         }
     }
 }

@@ -17,10 +17,12 @@ namespace CyreLor
         #region API
         private void Start()
         {
+            Amplitude.Instance.Init(id);
         }
         public override void SendEvent(string eventName, Dictionary<string, object> data)
         {
             base.SendEvent(eventName, data);
+            Amplitude.Instance.LogEvent(eventName, data);
         }
 
         /// <summary>

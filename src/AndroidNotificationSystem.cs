@@ -7,9 +7,6 @@ namespace CyreLor
     /// </summary>
     public class AndroidNotificationSystem : NotificationSystem
     {
-        void Start()
-        {
-        }
         protected override void OnDestroy()
         {
             base.OnDestroy();

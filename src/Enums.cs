@@ -717,6 +717,10 @@ namespace CyreLor
 		UI,
 		UnitsLoader,
 		WeaponStorage,
+		References,
+		ItemsFactory,
+		ResourcesLoader,
+		InApp,
 	}
 
 	public enum StatisticParameter

@@ -2,3 +2,4 @@
 namespace BreadBox { }
 namespace Core { }
 namespace CyroNor.Snippets { }
+namespace PlayFab.MultiplayerModels { }

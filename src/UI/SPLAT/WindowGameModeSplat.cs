@@ -27,6 +27,9 @@ namespace CyreLor.UI.SPLAT
             buttonSkip.transform.StopAllTweens();
             #endregion
             buttonSkip.transform.localPosition = startPosition.localPosition;
+            // Takes no clicks until it has slid in again.
+            buttonSkip.interactable = false;
+            buttonSkip.onClick.RemoveListener(OnSkipClick);
             StartCoroutine(Timer());
 
             IEnumerator Timer()

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using CyreLor;
+using CyreLor.UI.SPLAT;
+using UnityEngine;
+
+namespace Player
+{
+    /// <summary>
+    /// The splat game: the common services, the ads (AdsContainer over Unity Ads), the main window
+    /// on Page.Base, the game-mode window on Page.GameMode, the result window on Page.Result, a
+    /// level (Field, Unit) and the camera, with the Config/Splat levels.
+    /// </summary>
+    public static class SplatScene
+    {
+        public static void Build(Session session)
+        {
+            BaseScene.Build(session);
+            StaticType.References.Instance<ReferencesContainer>().Folders.Add("Config/Splat");
+            StaticType.Localization.Instance<Localization>().Folders.Add("Localization/Splat");
+            BaseScene.Set(BaseScene.Add<AdsManager>(BaseScene.Services), "androidId", "splat");
+            var ads = BaseScene.Set(BaseScene.Set(new AdsMediationSettings(), "type", StaticType.AdsUnity), "max", 1);
+            BaseScene.Set(BaseScene.Add<AdsContainer>(BaseScene.Services), "advertisements", new List<AdsMediationSettings> { ads });
+
+            BaseScene.Window<WindowMain>(Page.Base, Page.Main);
+            var gameMode = BaseScene.Window<WindowGameModeSplat>(Page.GameMode);
+            BaseScene.Set(gameMode, "priceSkipAds", new ReferencePriceAds { PlacementId = "rewardedVideo" });
+            var skip = gameMode.transform.Find("buttonSkip");
+            skip.GetComponent<UnityEngine.UI.Button>().interactable = false;
+            gameMode.transform.Find("startPosition").localPosition = new Vector3(0, -600, 0);
+            gameMode.transform.Find("targetPosition").localPosition = new Vector3(0, -300, 0);
+            BaseScene.Set(BaseScene.Window<WindowResultSplat>(Page.Result), "priceNext", new ReferencePriceAds { PlacementId = "video" });
+
+            var level = new GameObject("Level").transform;
+            BaseScene.Add<FieldSplat>(level, "Field");
+            BaseScene.Add<UnitSplat>(level, "Unit").transform.Find("effectsComplete").gameObject.SetActive(false);
+            new GameObject("Camera", typeof(Camera), typeof(CameraSystemSplat));
+        }
+    }
+}

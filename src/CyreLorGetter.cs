@@ -1,0 +1,7 @@
+namespace CyreLor
+{
+    /// <summary>
+    /// Reads the current value of a tweened property.
+    /// </summary>
+    public delegate T CyreLorGetter<T>();
+}

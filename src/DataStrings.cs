@@ -1,0 +1,4 @@
+namespace CyreLor
+{
+    public class DataStrings : DataCollection<DataString> { }
+}

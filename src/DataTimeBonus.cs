@@ -1,0 +1,48 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace CyreLor
+{
+    /// <summary>
+    /// A running time bonus (sun, rain): Left counts its seconds down; OnChangedItem is raised when
+    /// it starts and when it ends.
+    /// </summary>
+    public class DataTimeBonus : Data
+    {
+        public double Seconds { get; set; }
+        public new ReferenceTimeBonus Reference => (ReferenceTimeBonus)base.Reference;
+        public Clamper Left => new Clamper(0, Reference.Duration, (float)Seconds);
+
+        public DataTimeBonus(string id, IReference reference) : base(id, reference) { }
+        public DataTimeBonus(Dictionary<string, object> data) : base(data) { }
+
+        /// <summary>
+        /// The bonus's value of a setting while it runs, else 0.
+        /// </summary>
+        public float GetBonus(SettingName name)
+        {
+            return Seconds > 0 ? Reference.Settings[name].current : 0;
+        }
+
+        /// <summary>
+        /// Starts the bonus for its full duration (the bonus pages call it).
+        /// </summary>
+        public void Activate()
+        {
+            Seconds = Reference.Duration;
+            Send();
+            StaticType.Coroutines.Instance<ICoroutines>().StartStaticCoroutine(this, Countdown());
+        }
+
+        private IEnumerator Countdown()
+        {
+            while (Seconds > 0)
+            {
+                yield return null;
+                Seconds = Mathf.Max(0, (float)Seconds - Time.deltaTime);
+            }
+            Send();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace CyreLor
+{
+    /// <summary>
+    /// The profile's leaderboards (ReferenceType.Tops).
+    /// </summary>
+    public class DataTops : DataCollection<DataTop>
+    {
+    }
+}

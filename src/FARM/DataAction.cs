@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace CyreLor.FARM
+{
+    public class DataAction : Data
+    {
+        public new ReferenceAction Reference => (ReferenceAction)base.Reference;
+
+        public DataAction(string id, IReference reference) : base(id, reference) { }
+        public DataAction(Dictionary<string, object> data) : base(data) { }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace CyreLor
+{
+    /// <summary>
+    /// Maps Unity colliders to their ICollider owners.
+    /// </summary>
+    public interface ICollidersContainer : IStatic
+    {
+        void AddCollidable(Collider[] colliders, ICollider obj);
+        void AddCollidable(Collider collider, ICollider obj);
+        void RemoveCollidable(Collider[] colliders);
+        ICollider GetCollider(Collider collider);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace CyreLor
+{
+    public interface ICursorController : IStatic
+    {
+        void EnableCursor(bool enable);
+    }
+}

@@ -1,0 +1,9 @@
+namespace CyreLor
+{
+    /// <summary>
+    /// The game's server (StaticType.Server): cloud profile and leaderboards.
+    /// </summary>
+    public interface IServer : IStatic
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyreLor
+{
+    public class ReferenceSilos : ReferenceCollection<ReferenceSilo>
+    {
+        public string SiloIconsPath { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CyreLor
+{
+    public class ReferenceTops : ReferenceCollection<ReferenceTop>
+    {
+    }
+}

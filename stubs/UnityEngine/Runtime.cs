@@ -1,0 +1,201 @@
+// Stand-in for Unity's runtime services: Time, Application, Debug, Resources, RemoteSettings, Input, Cursor, Screen, SystemInfo.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13,
+        LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20, PS4 = 25, XboxOne = 27, tvOS = 31, Switch = 32
+    }
+    public enum SystemLanguage
+    {
+        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish,
+        French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian,
+        Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian,
+        Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
+    }
+    public enum CursorLockMode { None, Locked, Confined }
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5,
+        Alpha6, Alpha7, Alpha8, Alpha9, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow, F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt, Mouse0 = 323, Mouse1, Mouse2
+    }
+
+    public static class Time
+    {
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float timeScale { get; set; } = 1;
+        public static int frameCount { get; private set; }
+        internal static void Advance(float dt)
+        {
+            frameCount++; unscaledDeltaTime = dt; deltaTime = dt * timeScale;
+            time += deltaTime; unscaledTime += dt; realtimeSinceStartup += dt;
+        }
+        internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+    }
+
+    public static class Application
+    {
+        public static RuntimePlatform platform => EngineHost.Platform;
+        public static bool isPlaying => true;
+        public static bool isEditor => platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor;
+        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
+        public static string persistentDataPath => EngineHost.PersistentDataPath;
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+        public static void Quit() => Debug.Log("Application.Quit");
+    }
+
+    public static class Debug
+    {
+        public static bool isDebugBuild => true;
+        static string Str(object o) => o == null ? "Null" : o is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : o.ToString();
+        static string Fmt(string format, object[] args) => string.Format(CultureInfo.InvariantCulture, format, args);
+        public static void Log(object message) => EngineHost.Write(Str(message));
+        public static void LogFormat(string format, params object[] args) => Log(Fmt(format, args));
+        public static void LogWarning(object message) => EngineHost.Write("Warning: " + Str(message));
+        public static void LogWarningFormat(string format, params object[] args) => LogWarning(Fmt(format, args));
+        public static void LogError(object message) => EngineHost.Write("Error: " + Str(message));
+        public static void LogErrorFormat(string format, params object[] args) => LogError(Fmt(format, args));
+        public static void LogException(Exception exception) => EngineHost.Write("Exception: " + exception);
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+    }
+
+    public class TextAsset : Object
+    {
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { this.text = text; bytes = System.Text.Encoding.UTF8.GetBytes(text); }
+        internal TextAsset(byte[] data) { bytes = data; text = System.Text.Encoding.UTF8.GetString(data); }
+        public string text { get; }
+        public byte[] bytes { get; }
+        public override string ToString() => text;
+    }
+
+    public static class Resources
+    {
+        static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
+        internal static void Reset() => cache.Clear();
+        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+        public static Object Load(string path) => Load(path, typeof(TextAsset));
+        // Text assets come from files; other assets (art, prefabs) are blank placeholders named by their path.
+        public static Object Load(string path, Type type)
+        {
+            if (path == null) return null;
+            if (cache.TryGetValue((path, type), out var o) && o) return o;
+            if (type == typeof(TextAsset) || type == typeof(Object))
+            {
+                var file = new[] { ".json", ".txt", ".bytes", "" }.Select(e => Path.Combine(EngineHost.ResourcesPath, path + e)).FirstOrDefault(File.Exists);
+                if (file == null) return null;
+                o = new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+            }
+            else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (type.IsAbstract || type.IsInterface) return null;
+                var go = new GameObject(Path.GetFileName(path)) { asset = true };
+                o = type == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(type) ? (Object)go.transform : go.AddComponent(type);
+            }
+            else if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract)
+            {
+                o = (Object)Activator.CreateInstance(type, true);
+                o.name = path;
+            }
+            else return null;
+            return cache[(path, type)] = o;
+        }
+    }
+
+    // Remote config values read from the JSON object in the file EngineHost.RemoteSettingsPath names.
+    public static class RemoteSettings
+    {
+        public delegate void UpdatedEventHandler();
+        public static event UpdatedEventHandler Updated;
+        static Dictionary<string, JsonElement> values;
+        static Dictionary<string, JsonElement> V => values ?? (values = Read());
+        static Dictionary<string, JsonElement> Read()
+        {
+            var path = EngineHost.RemoteSettingsPath;
+            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return new Dictionary<string, JsonElement>();
+            return JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(path));
+        }
+        internal static void Reset() { values = null; Updated = null; }
+        public static void ForceUpdate() { values = Read(); Updated?.Invoke(); }
+        public static bool HasKey(string key) => V.ContainsKey(key);
+        public static int GetInt(string key, int defaultValue = 0) =>
+            V.TryGetValue(key, out var e) && (e.ValueKind == JsonValueKind.Number ? e.TryGetDouble(out var d) : double.TryParse(e.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) ? (int)d : defaultValue;
+    }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static Vector3 mouseDelta;
+        public static Vector3 mousePosition { get; private set; }
+        public static Vector2 mouseScrollDelta { get; private set; }
+        public static bool GetKey(KeyCode key) => held.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
+        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
+        public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button);
+        public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
+        public static bool GetMouseButtonUp(int button) => up.Contains(KeyCode.Mouse0 + button);
+        public static float GetAxis(string axisName)
+        {
+            var n = axisName.Replace("_", " ").ToLowerInvariant();
+            if (n.Contains("scroll")) return mouseScrollDelta.y;
+            if (n == "mouse x") return mouseDelta.x * 0.1f;
+            if (n == "mouse y") return mouseDelta.y * 0.1f;
+            if (n == "horizontal") return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1 : 0);
+            if (n == "vertical") return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1 : 0) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1 : 0);
+            return 0;
+        }
+        internal static void SetKey(KeyCode key, bool isDown)
+        {
+            if (isDown && held.Add(key)) down.Add(key);
+            else if (!isDown && held.Remove(key)) up.Add(key);
+        }
+        internal static void SetMouse(Vector3 position, int button)
+        {
+            mouseDelta += position - mousePosition;
+            mousePosition = position;
+            for (int b = 0; b < 3; b++) SetKey(KeyCode.Mouse0 + b, b == button);
+        }
+        internal static void SetScroll(float value) => mouseScrollDelta = new Vector2(0, value);
+        internal static void EndFrame() { down.Clear(); up.Clear(); mouseDelta = Vector3.zero; mouseScrollDelta = Vector2.zero; }
+        internal static void Reset() { held.Clear(); EndFrame(); mousePosition = Vector3.zero; }
+    }
+
+    public static class Cursor
+    {
+        public static bool visible { get; set; } = true;
+        public static CursorLockMode lockState { get; set; }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1080;
+        public static int height { get; set; } = 1920;
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier { get; set; } = "device-" + Environment.MachineName.Aggregate(2166136261u, (h, c) => (h ^ c) * 16777619u).ToString("x8");
+        public static string processorType => "Stand-in CPU";
+        public static int processorFrequency => 2000;
+        public static int processorCount => Environment.ProcessorCount;
+        public static int systemMemorySize => 4096;
+        public static int graphicsMemorySize => 1024;
+        public static string graphicsDeviceName => "Stand-in GPU";
+    }
+}

@@ -1,0 +1,123 @@
+using System.Collections;
+using System.Collections.Generic;
+using CyreLor;
+using CyreLor.UI;
+using CyreLor.UI.FARM;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Player
+{
+    /// <summary>
+    /// The common services with two real windows.
+    /// </summary>
+    public static class CoreScene
+    {
+        public static void Build(Session session)
+        {
+            BaseScene.Build(session);
+            BaseScene.Window<WindowSettingsFarm>(Page.Settings);
+            BaseScene.Window<WindowPurchaseConfirm>(Page.PurchaseConfirm);
+        }
+    }
+}
+
+namespace Tests
+{
+    public class CoreTests
+    {
+        private class Recorder : ISubscriber
+        {
+            public readonly List<string> Messages = new List<string>();
+            public string Description { get; set; }
+            public void Reaction(Message message, params object[] parameters) => Messages.Add(message + " " + string.Join(",", parameters));
+        }
+
+        private static IEnumerator Count(List<int> frames, int id)
+        {
+            while (true)
+            {
+                frames.Add(id);
+                yield return null;
+            }
+        }
+
+        [Fact]
+        public void CoroutinesRunOnePerSender()
+        {
+            new Session("base");
+            var coroutines = StaticType.Coroutines.Instance<ICoroutines>();
+            var frames = new List<int>();
+            object sender = new object();
+            coroutines.StartStaticCoroutine(sender, Count(frames, 1));
+            EngineHost.Run(0.1f);
+            Assert.True(frames.Count >= 3);
+            coroutines.StartStaticCoroutine(sender, Count(frames, 2));
+            frames.Clear();
+            EngineHost.Run(0.1f);
+            Assert.DoesNotContain(1, frames);
+            Assert.Contains(2, frames);
+            coroutines.StopStaticCoroutine(sender);
+            frames.Clear();
+            EngineHost.Run(0.1f);
+            Assert.Empty(frames);
+        }
+
+        [Fact]
+        public void TweenMovesAfterDelayThenCallsBack()
+        {
+            new Session("base");
+            var target = new GameObject("target").transform;
+            bool done = false;
+            StaticType.DOTween.Instance<ITweenAnimation>().Tween(target, () => done = true, TweenParameter.Scale, Vector3.one, 3 * Vector3.one, 1, 0.5f, TweenMode.OneWay, 1);
+            Assert.Equal(Vector3.one, target.localScale);
+            EngineHost.Run(0.4f);
+            Assert.Equal(Vector3.one, target.localScale);
+            EngineHost.Run(0.6f);
+            Assert.InRange(target.localScale.x, 1.2f, 2.9f);
+            Assert.False(done);
+            EngineHost.Run(0.6f);
+            Assert.Equal(3, target.localScale.x, 3);
+            Assert.True(done);
+
+            done = false;
+            StaticType.TweenContainer.Instance<ITweenAnimation>().Tween(target, () => done = true, TweenParameter.Position, Vector3.zero, Vector3.right, 0.5f, 0, TweenMode.OneWay, 1);
+            EngineHost.Run(0.7f);
+            Assert.Equal(1, target.localPosition.x, 3);
+            Assert.True(done);
+        }
+
+        [Fact]
+        public void PageRequestShowsWindowWithArgumentsAndRelaysMessages()
+        {
+            var session = new Session("core");
+            var recorder = new Recorder();
+            StaticType.UI.AddSubscriber(recorder);
+
+            string changes = session.Execute("send UI RequestPage Page.Settings");
+            Assert.Contains("+ Canvas/WindowSettingsFarm/btnStat: button", changes);
+            changes = session.Execute("send UI RequestPage Page.PurchaseConfirm Page.Shop");
+            Assert.Contains("- Canvas/WindowSettingsFarm/btnStat: button", changes);
+            Assert.Contains("+ Canvas/WindowPurchaseConfirm/btnClose: button", changes);
+            Assert.Contains("SetPage PurchaseConfirm,Shop", recorder.Messages);
+            // The window got Page.Shop as the page to return to.
+            session.Execute("click Canvas/WindowPurchaseConfirm/btnClose");
+            Assert.Equal(Page.Shop, StaticType.UI.Instance<IUI>().CurrentPage);
+            Assert.DoesNotContain(session.Screen(), x => x.StartsWith("Canvas/WindowPurchaseConfirm"));
+
+            session.Execute("send UI IncomeCollected 5 Page.Base");
+            Assert.Contains("IncomeCollected 5,Base", recorder.Messages);
+        }
+
+        [Fact]
+        public void TranslateFollowsLanguageAndFallsBackToKey()
+        {
+            new Session("base");
+            Assert.Equal("Russian", "language_Russian".Translate());
+            StaticType.Localization.Instance<ILocalization>().SetSystemLanguage(SystemLanguage.Russian);
+            Assert.Equal("Русский", "language_Russian".Translate());
+            Assert.Equal("no_such_key", "no_such_key".Translate());
+        }
+    }
+}
