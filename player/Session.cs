@@ -148,12 +148,13 @@ namespace Player
         }
 
         /// <summary>
-        /// A send argument: data:&lt;ReferenceType&gt;:&lt;id&gt;, Enum.Member, true/false, an integer (int), a
-        /// number (float), an object path (the object and its components), else the string.
+        /// A send argument: data:&lt;ReferenceType&gt;:&lt;id&gt;, Enum.Member, true/false, an integer (int; 5L
+        /// a long), a number (float), an object path (the object and its components), else the string.
         /// </summary>
         private IEnumerable<object> Argument(string value)
         {
             int integer;
+            long big;
             float number;
             bool flag;
             if (value.StartsWith("data:"))
@@ -168,6 +169,7 @@ namespace Player
             if (enumType != null) yield return Enum.Parse(enumType, value.Substring(dot + 1));
             else if (bool.TryParse(value, out flag)) yield return flag;
             else if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out integer)) yield return integer;
+            else if (value.EndsWith("L") && long.TryParse(value.TrimEnd('L'), NumberStyles.Integer, CultureInfo.InvariantCulture, out big)) yield return big;
             else if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number)) yield return number;
             else if (gameObject != null)
             {

@@ -3,3 +3,5 @@ namespace BreadBox { }
 namespace Core { }
 namespace CyroNor.Snippets { }
 namespace PlayFab.MultiplayerModels { }
+namespace Photon { }
+namespace Photon.Pun { }

@@ -668,7 +668,7 @@ namespace CyreLor
                     {
                         // Reverses the split: number 1234 with pow 5 gives 1.234 × 10^5 = 123400,
                         // precise to four digits.
-                        number = stat.Value / 1000f * Math.Pow(10, item.StatValue);
+                        number = stat.Value / 1000d * Math.Pow(10, item.StatValue);
                     }
                     else
                     {

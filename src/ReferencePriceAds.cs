@@ -7,7 +7,6 @@ namespace CyreLor
     /// A price paid by watching an ad of PlacementId through StaticType.AdsManager; the callback
     /// gets whether it was watched.
     /// </summary>
-    [Serializable]
     public class ReferencePriceAds : Reference, IPrice
     {
         #region Properties

@@ -33,13 +33,14 @@ namespace Tests
             Assert.Contains(Shop + "[units.1]/btnBackImage: image UI/imgGoldPriceButton", screen);
             Assert.Contains(Shop + "[units.2]/unitName: \"??????\"", screen);
             Assert.Contains(Shop + "[units.2]/unitIcon: image Units/unit_2_slot", screen);
-            Assert.Contains(Shop + "[units.2]/saleIcon/saleText: \"-20%\"", screen);
+            Assert.Contains(Shop + "[units.2]/saleText: \"-20%\"", screen);
+            Assert.True(s.Find(Shop + "[units.2]/saleIcon").activeSelf);
+            Assert.False(s.Find(Shop + "[units.1]/saleIcon").activeSelf);
             Assert.Contains(Shop + "[units.2]/btnBackImage: image UI/imgGemPriceButton", screen);
             Assert.Contains(Shop + "[units.2]/buttonBuy: button", screen);
             Assert.Contains(Shop + "[units.3]/unitIcon: image Units/unit_3_hidden", screen);
             Assert.Contains(Shop + "[units.3]/buyButtonPlacer/ItemRequirement(Clone)/requirementText: \"Needs level 2\"", screen);
             Assert.Contains(Shop + "[units.3]/buttonBuy: button (not interactable)", screen);
-            Assert.DoesNotContain(Shop + "[units.1]/saleIcon", screen);
         }
 
         [Fact]
@@ -53,6 +54,11 @@ namespace Tests
             Assert.Equal("units.1", Slot("slots.4").UnitId);
             Assert.True(Logged("Slot slots.4: Bought units.1"));
             Assert.Equal(1, "units.1".GetData<DataUnit>(ReferenceType.Units).BuyNumber);
+            s.Execute("click " + Shop + "[units.1]/buttonBuy");
+            s.Execute("wait 1");
+            var screen = s.Execute("screen");
+            Assert.Contains(Shop + "[units.1]/btnBackImage: image UI/imgUnavailableButton", screen);
+            Assert.Contains(Shop + "[units.1]/buttonBuy: button (not interactable)", screen);
             s.Execute("click " + Shop + "[units.2]/buttonBuy");
             s.Execute("wait 1");
             Assert.True(Logged("page Shop -> GemShop"));
@@ -128,17 +134,22 @@ namespace Tests
         }
 
         [Fact]
-        public void GiftButtonAndRowItemsAreBuilt()
+        public void GiftItemShowsRewardIconAndText()
         {
             var s = new Session("merge");
-            var canvas = s.Find("Canvas").transform;
-            UIItemType.ItemSpecialGift.Create(canvas, new ReferenceRewardUniversal { Icon = "Icons/gems", TextRight = "unit_2" });
-            UIItemType.ItemSpecButton.Create(canvas);
-            UIItemType.ItemSlotsRow.Create(canvas, 7);
+            UIItemType.ItemSpecialGift.Create(s.Find("Canvas").transform, new ReferenceRewardUniversal { Icon = "Icons/gems", TextRight = "unit_2" });
             var screen = s.Execute("screen");
             Assert.Contains("Canvas/ItemSpecialGift(Clone)/icon: image Icons/gems", screen);
             Assert.Contains("Canvas/ItemSpecialGift(Clone)/boostInfoText: \"Soldier\"", screen);
-            Assert.Contains("Canvas/ItemSpecButton(Clone)/button: button", screen);
+        }
+
+        [Fact]
+        public void SpecButtonAndRowItemsAreBuiltWithTheirNames()
+        {
+            var s = new Session("merge");
+            UIItemType.ItemSpecButton.Create(s.Find("Canvas").transform);
+            UIItemType.ItemSlotsRow.Create(s.Find("Canvas").transform, 7);
+            Assert.Contains("Canvas/ItemSpecButton(Clone)/button: button", s.Execute("screen"));
             Assert.NotNull(s.Find("Canvas/Row[7]"));
         }
     }

@@ -58,6 +58,7 @@ namespace Tests
             s.Execute("wait 2");
             Assert.Equal(-300, skip.localPosition.y, 1);
             s.Execute("click Canvas/WindowGameModeSplat/buttonSkip");
+            Assert.True(skip.localScale.x > 1);
             s.Execute("wait 1");
             Assert.True(Logged("UnityAds: show 'rewardedVideo' Finished"));
             var level = "levels.1".GetData<DataLevelSplat>(ReferenceType.Scenes);

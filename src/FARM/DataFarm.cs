@@ -8,12 +8,14 @@ namespace CyreLor.FARM
     public class DataFarm : DataCollection
     {
         #region Properties
+        private IRankSystem rank;
+
         public long Season { get; set; }
         public long HarvestedTimes { get; set; }
         public long TotalSwipes { get; set; }
         public long OpenedPlants => ReferenceType.Plants.GetDatas<DataPlants>().Items.Count(x => x.Opened);
         public new ReferenceFarm Reference => (ReferenceFarm)base.Reference;
-        public IRankSystem Rank => StaticType.RankSystem.Instance<IRankSystem>();
+        public IRankSystem Rank => rank ?? (rank = StaticType.RankSystem.Instance<IRankSystem>());
         public DataSlotsFarm Slots => ReferenceType.Slots.GetDatas<DataSlotsFarm>();
         #endregion
 

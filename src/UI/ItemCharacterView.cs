@@ -4,7 +4,7 @@ using UnityEngine;
 namespace CyreLor.UI
 {
     /// <summary>
-    /// One stat row of a shop card: label and percent, greyed while unactive.
+    /// One stat row of a shop card: label and share (0..1) as percent, greyed while unactive.
     /// </summary>
     public class ItemCharacterView : UIBase, IUIItem
     {
@@ -23,7 +23,7 @@ namespace CyreLor.UI
         {
             bool isUnactive = parameters.Get<bool>(0);
             label.text = parameters.Get<string>(0);
-            value.text = $"{parameters.Get<float>(0)}%";
+            value.text = $"{Mathf.RoundToInt(parameters.Get<float>(0) * 100)}%";
             if (isUnactive)
             {
                 label.color = value.color = unactiveColor;

@@ -64,15 +64,14 @@ namespace DG.Tweening
     public abstract class Tween
     {
         public float timeScale = 1;
-        public object id;
         public object target;
         internal float delay, position;
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease;
-        internal bool started, completed, killed, paused, autoKill = true, unscaled;
+        internal bool started, completed, killed;
         internal Sequence parent;
-        internal TweenCallback onStart, onUpdate, onComplete, onKill;
+        internal TweenCallback onStart, onComplete;
         internal abstract float Duration { get; }
         internal float Full => loops < 0 ? float.PositiveInfinity : delay + Duration * loops;
 
@@ -86,7 +85,6 @@ namespace DG.Tweening
             else if (d <= 0) { loop = 0; t = 1; }
             else { loop = (int)(local / d); t = (local - loop * d) / d; }
             Render(loopType == LoopType.Yoyo && loop % 2 == 1 ? 1 - t : t, loopType == LoopType.Incremental ? loop : 0);
-            onUpdate?.Invoke();
             if (!completed && p >= Full) { completed = true; onComplete?.Invoke(); }
         }
         internal virtual void Begin() { }
@@ -94,11 +92,11 @@ namespace DG.Tweening
 
         internal void Update(float dt)
         {
-            if (killed || paused || parent != null) return;
+            if (killed || parent != null) return;
             position += dt * timeScale;
             try { Goto(position); }
             catch (Exception e) { Debug.LogWarning("DOTween: tween stopped by an error: " + e.Message); Kill(); return; }
-            if (completed && autoKill) Kill();
+            if (completed) Kill();
         }
 
         public void Kill(bool complete = false)
@@ -107,24 +105,14 @@ namespace DG.Tweening
             if (complete) Complete();
             killed = true;
             DOTween.active.Remove(this);
-            onKill?.Invoke();
         }
         public void Complete()
         {
             if (killed || loops < 0) return;
             position = Full;
             Goto(position);
-            if (autoKill && parent == null) Kill();
+            if (parent == null) Kill();
         }
-        public void Pause() => paused = true;
-        public void Play() => paused = false;
-        public void TogglePause() => paused = !paused;
-        public bool IsActive() => !killed;
-        public bool IsPlaying() => !killed && !paused && !completed;
-        public bool IsComplete() => completed;
-        public float Elapsed(bool includeLoops = true) => Math.Max(0, position - delay);
-        float DurationOf(bool includeLoops) => includeLoops ? (loops < 0 ? float.PositiveInfinity : Duration * loops) : Duration;
-        public float GetDuration(bool includeLoops = true) => DurationOf(includeLoops);
     }
 
     public class Tweener : Tween
@@ -160,33 +148,24 @@ namespace DG.Tweening
         }
         public Sequence Append(Tween t) { lastStart = length; return Put(length, t); }
         public Sequence Join(Tween t) => Put(lastStart, t);
-        public Sequence Insert(float atPosition, Tween t) => Put(atPosition, t);
         public Sequence AppendInterval(float interval) { lastStart = length; length += interval; return this; }
-        public Sequence AppendCallback(TweenCallback callback) => InsertCallback(length, callback);
-        public Sequence InsertCallback(float atPosition, TweenCallback callback)
-        {
-            var t = new Tweener { render = (x, i) => { } };
-            t.onComplete = callback;
-            return Put(atPosition, t);
-        }
     }
 
     public static class DOTween
     {
         public static float timeScale = 1;
-        public static Ease defaultEaseType = Ease.OutQuad;
         internal static readonly List<Tween> active = new List<Tween>();
         static DOTween() { EngineHost.Tick += _ => Update(); }
         static void Update()
         {
-            foreach (var t in active.ToArray()) t.Update((t.unscaled ? Time.unscaledDeltaTime : Time.deltaTime) * timeScale);
+            foreach (var t in active.ToArray()) t.Update(Time.deltaTime * timeScale);
         }
         internal static void ResetAll() { active.Clear(); timeScale = 1; }
 
         static Tweener Make<T>(DOGetter<T> getter, DOSetter<T> setter, T end, float duration, Func<T, T, float, T> lerp)
         {
             T start = default;
-            var t = new Tweener { duration = duration, ease = defaultEaseType };
+            var t = new Tweener { duration = duration, ease = Ease.OutQuad };
             t.begin = () => start = getter();
             t.render = (x, loop) => setter(lerp(start, end, x + loop));
             active.Add(t);
@@ -197,7 +176,6 @@ namespace DG.Tweening
         public static Tweener To(DOGetter<double> getter, DOSetter<double> setter, double endValue, float duration) => Make(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t);
         public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration) => Make(getter, setter, endValue, duration, L);
         public static Tweener To(DOGetter<uint> getter, DOSetter<uint> setter, uint endValue, float duration) => Make(getter, setter, endValue, duration, (a, b, t) => (uint)Math.Round(a + ((double)b - a) * t));
-        public static Tweener To(DOGetter<long> getter, DOSetter<long> setter, long endValue, float duration) => Make(getter, setter, endValue, duration, (a, b, t) => (long)Math.Round(a + ((double)b - a) * t));
         public static Tweener To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration) => Make(getter, setter, endValue, duration, Vector2.LerpUnclamped);
         public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration) => Make(getter, setter, endValue, duration, Vector3.LerpUnclamped);
         public static Tweener To(DOGetter<Vector4> getter, DOSetter<Vector4> setter, Vector4 endValue, float duration) => Make(getter, setter, endValue, duration, Vector4.LerpUnclamped);
@@ -209,7 +187,7 @@ namespace DG.Tweening
         // Characters of the end text replace those of the start text from the left.
         public static Tweener To(DOGetter<string> getter, DOSetter<string> setter, string endValue, float duration) =>
             Make(getter, setter, endValue ?? "", duration, (a, b, t) => { int n = Mathf.Clamp(Mathf.RoundToInt(b.Length * t), 0, b.Length); return b.Substring(0, n) + ((a ?? "").Length > n ? a.Substring(n) : ""); });
-        // The end value is in Euler angles; Fast takes the shortest way.
+        // The end value is in Euler angles, reached the shortest way.
         public static Tweener To(DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Vector3 endValue, float duration)
         {
             Vector3 from = default;
@@ -221,14 +199,8 @@ namespace DG.Tweening
         static float Delta(float a, float b) { float d = Mathf.Repeat(b - a, 360); return d > 180 ? d - 360 : d; }
 
         public static Sequence Sequence() { var s = new Sequence(); active.Add(s); return s; }
-        static IEnumerable<Tween> Matching(object targetOrId) => active.Where(t => Equals(t.id, targetOrId) || ReferenceEquals(t.target, targetOrId) || t.target is UnityEngine.Object o && o.Equals(targetOrId)).ToArray();
+        static IEnumerable<Tween> Matching(object targetOrId) => active.Where(t => t.target != null && t.target.Equals(targetOrId)).ToArray();
         public static int Kill(object targetOrId, bool complete = false) { var m = Matching(targetOrId).ToList(); m.ForEach(t => t.Kill(complete)); return m.Count; }
-        public static int KillAll(bool complete = false) { var m = active.ToList(); m.ForEach(t => t.Kill(complete)); return m.Count; }
-        public static int Complete(object targetOrId) { var m = Matching(targetOrId).ToList(); m.ForEach(t => t.Complete()); return m.Count; }
-        public static int Pause(object targetOrId) { var m = Matching(targetOrId).ToList(); m.ForEach(t => t.Pause()); return m.Count; }
-        public static int Play(object targetOrId) { var m = Matching(targetOrId).ToList(); m.ForEach(t => t.Play()); return m.Count; }
-        public static bool IsTweening(object targetOrId) => Matching(targetOrId).Any(t => t.IsPlaying());
-        public static int TotalPlayingTweens() => active.Count(t => t.IsPlaying());
     }
 
     public static class TweenSettingsExtensions
@@ -236,30 +208,9 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween { t.loops = loops == 0 ? 1 : loops; t.loopType = loopType; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
         public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
-        public static T SetAutoKill<T>(this T t, bool autoKill = true) where T : Tween { t.autoKill = autoKill; return t; }
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.unscaled = isIndependentUpdate; return t; }
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
     }
 
-    public static class ShortcutExtensions
-    {
-        static Tweener On(Tweener t, object target) => t.SetTarget(target);
-        public static Tweener DOMove(this Transform tr, Vector3 end, float duration) => On(DOTween.To(() => tr.position, x => tr.position = x, end, duration), tr);
-        public static Tweener DOLocalMove(this Transform tr, Vector3 end, float duration, bool snapping = false) => On(DOTween.To(() => tr.localPosition, x => tr.localPosition = x, end, duration), tr);
-        public static Tweener DOLocalMoveX(this Transform tr, float end, float duration, bool snapping = false) => On(DOTween.To(() => tr.localPosition.x, x => tr.localPosition = new Vector3(x, tr.localPosition.y, tr.localPosition.z), end, duration), tr);
-        public static Tweener DOLocalMoveY(this Transform tr, float end, float duration, bool snapping = false) => On(DOTween.To(() => tr.localPosition.y, x => tr.localPosition = new Vector3(tr.localPosition.x, x, tr.localPosition.z), end, duration), tr);
-        public static Tweener DOScale(this Transform tr, Vector3 end, float duration) => On(DOTween.To(() => tr.localScale, x => tr.localScale = x, end, duration), tr);
-        public static Tweener DOScale(this Transform tr, float end, float duration) => tr.DOScale(new Vector3(end, end, end), duration);
-        public static Tweener DORotate(this Transform tr, Vector3 end, float duration, RotateMode mode = RotateMode.Fast) => On(DOTween.To(() => tr.rotation, x => tr.rotation = x, end, duration), tr);
-        public static Tweener DOAnchorPos(this RectTransform tr, Vector2 end, float duration, bool snapping = false) => On(DOTween.To(() => tr.anchoredPosition, x => tr.anchoredPosition = x, end, duration), tr);
-        public static Tweener DOFade(this UnityEngine.UI.Graphic g, float end, float duration) => On(DOTween.To(() => g.color.a, a => g.color = new Color(g.color.r, g.color.g, g.color.b, a), end, duration), g);
-        public static Tweener DOColor(this UnityEngine.UI.Graphic g, Color end, float duration) => On(DOTween.To(() => g.color, c => g.color = c, end, duration), g);
-        public static Tweener DOFade(this CanvasGroup g, float end, float duration) => On(DOTween.To(() => g.alpha, a => g.alpha = a, end, duration), g);
-        public static int DOKill(this Component c, bool complete = false) => DOTween.Kill(c, complete);
-    }
 }

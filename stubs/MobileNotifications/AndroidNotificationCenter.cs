@@ -45,7 +45,11 @@ namespace Unity.Notifications.Android
         private static readonly Dictionary<int, DateTime> deviceTime = new Dictionary<int, DateTime>();
         private static int lastId;
 
-        public static void RegisterNotificationChannel(AndroidNotificationChannel channel) => Channels[channel.Id] = channel;
+        public static void RegisterNotificationChannel(AndroidNotificationChannel channel)
+        {
+            Channels[channel.Id] = channel;
+            Debug.LogFormat("Notifications: channel '{0}' registered", channel.Id);
+        }
 
         public static int SendNotification(AndroidNotification notification, string channelId)
         {
@@ -55,7 +59,7 @@ namespace Unity.Notifications.Android
             deviceTime[data.Id] = DateTime.Now;
             EngineHost.Tick -= OnTick;
             EngineHost.Tick += OnTick;
-            Debug.LogFormat("Notifications: '{0}' scheduled on '{1}' at {2:u}", notification.Title, channelId, notification.FireTime);
+            Debug.LogFormat("Notifications: '{0}' scheduled on '{1}' at {2:yyyy-MM-dd HH:mm:ss}", notification.Title, channelId, notification.FireTime);
             return data.Id;
         }
         public static void CancelNotification(int id)

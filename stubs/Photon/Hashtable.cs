@@ -1,4 +1,4 @@
-// Stand-in for ExitGames' Hashtable (Photon's property table) and the namespaces PUN's users import.
+// Stand-in for ExitGames' Hashtable (Photon's property table).
 using System.Collections.Generic;
 
 namespace ExitGames.Client.Photon
@@ -13,6 +13,3 @@ namespace ExitGames.Client.Photon
         }
     }
 }
-
-namespace Photon { }
-namespace Photon.Pun { }

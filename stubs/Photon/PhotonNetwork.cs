@@ -68,7 +68,7 @@ public static class PhotonNetwork
             return false;
         }
         connectionState = ConnectionState.Connecting;
-        PhotonServer.Later(() => PhotonServer.Connect(gameVersion));
+        PhotonServer.Later(PhotonServer.Connect);
         return true;
     }
 

@@ -3,7 +3,7 @@ using ExitGames.Client.Photon;
 
 public enum ConnectionState { Disconnected, Connecting, Connected, Disconnecting }
 
-public enum DisconnectCause { ExceptionOnConnect, DisconnectByServerTimeout }
+public enum DisconnectCause { ExceptionOnConnect }
 
 public enum ViewSynchronization { Off, ReliableDeltaCompressed }
 

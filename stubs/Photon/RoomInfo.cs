@@ -42,7 +42,6 @@ public class Room : RoomInfo
     }
 
     public override int PlayerCount => Players.Count;
-    public int MaxPlayers => Options.MaxPlayers;
 
     internal bool Full => Options.MaxPlayers > 0 && Players.Count >= Options.MaxPlayers;
 
@@ -55,15 +54,12 @@ public class Room : RoomInfo
             MasterClientId = player.ID;
     }
 
-    /// <summary>Removes the player; returns the new master client when the master left and others stay.</summary>
-    internal PhotonPlayer Remove(PhotonPlayer player)
+    /// <summary>Removes the player; when the master client leaves, the lowest actor number left takes over.</summary>
+    internal void Remove(PhotonPlayer player)
     {
         Players.Remove(player);
         player.ID = -1;
-        if (Players.Any(p => p.ID == MasterClientId))
-            return null;
-        var master = Players.OrderBy(p => p.ID).FirstOrDefault();
-        MasterClientId = master == null ? 0 : master.ID;
-        return master;
+        if (!Players.Any(p => p.ID == MasterClientId))
+            MasterClientId = Players.Select(p => p.ID).DefaultIfEmpty(0).Min();
     }
 }

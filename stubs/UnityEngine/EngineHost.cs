@@ -13,7 +13,6 @@ namespace UnityEngine
         public static event Action<float> Tick;
         public static event Action<string> LogWritten;
         public static event Action OnReset;
-        public static bool LogToConsole { get; set; } = true;
         public static string ResourcesPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
         public static string PersistentDataPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "save");
         public static string RemoteSettingsPath { get; set; } = Environment.GetEnvironmentVariable("CYRELOR_REMOTE_SETTINGS");
@@ -54,7 +53,9 @@ namespace UnityEngine
                 else if (c.Ready) c.Step();
             }
             Loop.coroutines.RemoveAll(c => c.done);
-            Tick?.Invoke(deltaTime);
+            if (Tick != null)
+                foreach (Action<float> tick in Tick.GetInvocationList())
+                    try { tick(deltaTime); } catch (Exception e) { Debug.LogException(e); }
             foreach (var d in Loop.delayed.Where(d => d.time <= Time.time).ToArray()) { Loop.delayed.Remove(d); Loop.destroyQueue.Add(d.obj); }
             while (Loop.destroyQueue.Count > 0)
             {
@@ -77,9 +78,6 @@ namespace UnityEngine
 
         // Live root objects of the scene, active or not.
         public static GameObject[] Roots() => Loop.objects.Where(g => g && g.transform.parent == null && g.InScene).ToArray();
-
-        // Calls a message by name on one object (most-derived declaration); false when it has no such method.
-        public static bool Call(Object target, string method, params object[] args) => Loop.Send(target, method, args) != Loop.Missing;
 
         // The event system's click on a UI object: pointer down, up and click, bubbling to the first handler up the hierarchy; false when nothing could take it.
         public static bool Click(GameObject go)
@@ -120,7 +118,7 @@ namespace UnityEngine
 
         internal static void Write(string line)
         {
-            if (LogToConsole) Console.WriteLine(line);
+            Console.WriteLine(line);
             LogWritten?.Invoke(line);
         }
     }
@@ -133,7 +131,6 @@ namespace UnityEngine
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<(float time, Object obj)> delayed = new List<(float, Object)>();
         internal static int suspend;
-        internal static readonly object Missing = new object();
         static readonly Assembly stubs = typeof(Object).Assembly;
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -141,7 +138,7 @@ namespace UnityEngine
         // Finds the message on the most-derived class that declares it, private or not.
         internal static object Send(Object target, string name, params object[] args)
         {
-            if (!Object.Alive(target)) return Missing;
+            if (!Object.Alive(target)) return null;
             var key = (target.GetType(), name, args.Length);
             if (!methods.TryGetValue(key, out var m))
             {
@@ -149,7 +146,7 @@ namespace UnityEngine
                     m = t.GetMethods(Declared).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
                 methods[key] = m;
             }
-            if (m == null) return Missing;
+            if (m == null) return null;
             try { return m.Invoke(target, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return null; }
             catch (ArgumentException e) { Debug.LogException(e); return null; }

@@ -13,7 +13,6 @@ namespace UnityEngine
         internal bool destroyed;
         string objectName;
         public virtual string name { get => objectName; set => objectName = value; }
-        public int GetInstanceID() => RuntimeHelpers.GetHashCode(this);
         internal static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
         public static bool operator ==(Object a, Object b) => Alive(a) || Alive(b) ? ReferenceEquals(a, b) : true;
         public static bool operator !=(Object a, Object b) => !(a == b);
@@ -40,14 +39,9 @@ namespace UnityEngine
             if (!Alive(obj)) return;
             if (t > 0) Loop.delayed.Add((Time.time + t, obj)); else if (!Loop.destroyQueue.Contains(obj)) Loop.destroyQueue.Add(obj);
         }
-        public static void DestroyImmediate(Object obj) => Loop.DestroyNow(obj);
-        public static void DontDestroyOnLoad(Object target)
-        {
-            var go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.dontDestroy = true;
-        }
+        // Scenes are never unloaded here (LoadScene only records the name), so every object already survives.
+        public static void DontDestroyOnLoad(Object target) { }
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
         public static Object[] FindObjectsOfType(Type type)
         {
@@ -110,7 +104,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelf0 = true, asset, dontDestroy;
+        internal bool activeSelf0 = true, asset;
         public Transform transform { get; }
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
@@ -164,11 +158,6 @@ namespace UnityEngine
             list.AddRange(t.gameObject.GetComponents<T>());
             foreach (var c in t.children.ToArray()) if (Alive(c)) Collect(c, inactive, list);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent) { var c = t.GetComponent<T>(); if (c != null) return c; }
-            return default;
-        }
         public static GameObject Find(string name)
         {
             var parts = name.TrimStart('/').Split('/');
@@ -195,7 +184,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
     }
 
     public class Behaviour : Component
@@ -227,7 +215,6 @@ namespace UnityEngine
         }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopCoroutine(IEnumerator routine) { foreach (var c in Loop.coroutines) if (c.owner == this && c.Root == routine) c.done = true; }
-        public void StopAllCoroutines() { foreach (var c in Loop.coroutines) if (c.owner == this) c.done = true; }
     }
 
     public class YieldInstruction { }

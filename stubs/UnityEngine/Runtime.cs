@@ -33,18 +33,16 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
         internal static void Advance(float dt)
         {
             frameCount++; unscaledDeltaTime = dt; deltaTime = dt * timeScale;
-            time += deltaTime; unscaledTime += dt; realtimeSinceStartup += dt;
+            time += deltaTime; realtimeSinceStartup += dt;
         }
-        internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+        internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
     }
 
     public static class Application
@@ -57,7 +55,6 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
-        public static void Quit() => Debug.Log("Application.Quit");
     }
 
     public static class Debug
@@ -66,6 +63,12 @@ namespace UnityEngine
         static string Str(object o) => o == null ? "Null" : o is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : o.ToString();
         static string Fmt(string format, object[] args) => string.Format(CultureInfo.InvariantCulture, format, args);
         public static void Log(object message) => EngineHost.Write(Str(message));
+        public static void Log(object message, Object context) => Log(message);
+        public static void LogFormat(Object context, string format, params object[] args) => Log(Fmt(format, args));
+        public static void LogWarning(object message, Object context) => LogWarning(message);
+        public static void LogWarningFormat(Object context, string format, params object[] args) => LogWarning(Fmt(format, args));
+        public static void LogError(object message, Object context) => LogError(message);
+        public static void LogErrorFormat(Object context, string format, params object[] args) => LogError(Fmt(format, args));
         public static void LogFormat(string format, params object[] args) => Log(Fmt(format, args));
         public static void LogWarning(object message) => EngineHost.Write("Warning: " + Str(message));
         public static void LogWarningFormat(string format, params object[] args) => LogWarning(Fmt(format, args));
@@ -133,7 +136,6 @@ namespace UnityEngine
         }
         internal static void Reset() { values = null; Updated = null; }
         public static void ForceUpdate() { values = Read(); Updated?.Invoke(); }
-        public static bool HasKey(string key) => V.ContainsKey(key);
         public static int GetInt(string key, int defaultValue = 0) =>
             V.TryGetValue(key, out var e) && (e.ValueKind == JsonValueKind.Number ? e.TryGetDouble(out var d) : double.TryParse(e.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) ? (int)d : defaultValue;
     }

@@ -24,7 +24,7 @@ namespace CyreLor.UI.FARM
             CyreLor.FARM.DataSlotFarm slot = parameters.Get<CyreLor.FARM.DataSlotFarm>(0);
             PopupType type = parameters.Get<PopupType>(0);
             text.SetText(string.Format(("popup_" + type.ToString().ToLower()).Translate(), type == PopupType.Profit ? slot.ProfitMod : slot.IntervalMod));
-            DelayedAction(lifetime, DestroySelf);
+            Destroy(gameObject, lifetime);
         }
 
         public void DestroySelf()
