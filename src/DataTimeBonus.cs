@@ -26,7 +26,7 @@ namespace CyreLor
         }
 
         /// <summary>
-        /// Starts the bonus for its full duration (the bonus pages call it).
+        /// Starts the bonus for its full duration (for the sun and rain pages, which are not in src).
         /// </summary>
         public void Activate()
         {

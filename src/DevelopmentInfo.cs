@@ -136,7 +136,7 @@ namespace CyreLor
         void OnDestroy()
         {
             DeleteInstance();
-            CyreLor.StaticType.UI.RemoveSubscriber(this);
+            CyreLor.StaticType.Input.RemoveSubscriber(this);
         }
 
         public PlatformType PlatformType
@@ -190,6 +190,8 @@ namespace CyreLor
             {
                 textVersion.text = version;
             }
+            // The F8-F11 keys reach the overlay from the input service.
+            CyreLor.StaticType.Input.AddSubscriber(this);
 
             // Overrides the serialized targetFrameRate set in Awake with a fixed 60.
             Application.targetFrameRate = 60;
@@ -205,6 +207,9 @@ namespace CyreLor
             {
                 infos.Add(info);
             }
+            // Each kind's text shows only while the kind is on.
+            TextMeshProUGUI text = info == DevelopmentInfoType.Version ? textVersion : info == DevelopmentInfoType.FPS ? textFPS : info == DevelopmentInfoType.Ping ? textPing : textCPU;
+            if (text != null) text.gameObject.SetActive(infos.Contains(info));
         }
         const float updateTime = 1f;
         float frames, time;
@@ -212,12 +217,11 @@ namespace CyreLor
 
         void Update()
         {
-            // Every second the one-second frame count joins the running sum and the window
-            // restarts. The sum grows whether or not calculateAVG is set.
+            // Every second the window restarts; its one-second frame count joins the running sum
+            // only between StartAVG and EndAVG.
             if (time >= updateTime)
             {
-                summFrames += frames;
-                summStep++;
+                if (calculateAVG) { summFrames += frames; summStep++; }
                 time = 0f;
                 frames = 0f;
             }

@@ -23,6 +23,7 @@ namespace CyreLor
 	public enum BuffInteractorType
 	{
 		None,
+		Speed,
 	}
 
 	public enum ButtonKey

@@ -1,6 +1,9 @@
 namespace CyreLor
 {
-    public interface IBattleEntity : IEntity
+    /// <summary>
+    /// An entity of the battle, with base and battle prefabs.
+    /// </summary>
+    public interface IBattleEntity : IPrefabEntity
     {
     }
 }

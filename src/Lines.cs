@@ -74,6 +74,12 @@ namespace CyreLor
             instance = this;
         }
 
+        private void Start()
+        {
+            // WeaponUsed reaches the lines through the UI's messages.
+            StaticType.UI.AddSubscriber(this);
+        }
+
         private void OnDestroy()
         {
             instance = null;

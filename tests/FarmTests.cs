@@ -11,7 +11,7 @@ namespace Tests
 {
     public class FarmTests
     {
-        private static string Run(Session s, params string[] commands) { var r = string.Join("", commands.Select(s.Execute)); System.Console.WriteLine(r); return r; }
+        private static string Run(Session s, params string[] commands) => string.Join("", commands.Select(s.Execute));
         private static DataResource Res(string id) => ReferenceType.Resources.GetData<DataResource>(id);
         private static string Shown(Session s) => s.Execute("screen");
         private const string Shop = "Canvas/WindowShopFarm/itemsParent/ItemShop[", Crops = "Canvas/WindowCrops/itemsParent/ItemShop[";
@@ -181,6 +181,109 @@ namespace Tests
             Assert.Equal(60, Res("resources.gems").Value);
             Run(s, "wait 4");
             Assert.DoesNotContain("Profit x2", Shown(s));
+        }
+
+        [Fact]
+        public void PurchaseConfirmReturnsOrBuys()
+        {
+            var s = new Session("farm");
+            Run(s, "click Canvas/WindowTopRight/btnShop");
+            Assert.Contains("+ Canvas/WindowPurchaseConfirm/btnAction", Run(s, "click " + Shop + "actions.seeds]/button"));
+            Assert.Contains("+ Canvas/WindowShopFarm/btnClose", Run(s, "click Canvas/WindowPurchaseConfirm/btnClose"));
+            Assert.Equal(50, Res("resources.gems").Value);
+            Run(s, "click " + Shop + "actions.seeds]/button");
+            Assert.Contains("+ Canvas/WindowShopFarm/btnClose", Run(s, "click Canvas/WindowPurchaseConfirm/btnAction"));
+            Assert.Equal(40, Res("resources.gems").Value);
+            Assert.Equal(25, Res("resources.seeds").Value);
+        }
+
+        [Fact]
+        public void LootBoxesInfoShowsRaritiesAndWeights()
+        {
+            var s = new Session("farm");
+            var shown = Run(s, "click Canvas/WindowTopRight/btnCrops", "click Canvas/WindowCrops/btnInfo");
+            var rows = new[] { "commonTexts[0]: \"Common\"", "goldenTexts[3]: \"Legendary\"", "commonValues[0]: \"60%\"", "commonValues[3]: \"5%\"", "goldenValues[1]: \"40%\"", "goldenValues[2]: \"30%\"" };
+            foreach (var row in rows)
+                Assert.Contains(row, shown);
+            Assert.Contains("+ Canvas/WindowCrops/btnInfo", Run(s, "click Canvas/WindowLootBoxesInfo/btnClose"));
+        }
+
+        [Fact]
+        public void ShopCardsFollowPriceCurrencyAndAffordability()
+        {
+            var s = new Session("farm");
+            ReferenceType.Slots.GetData<DataSlotFarm>("slots.0").Sow(ReferenceType.Plants.GetData<DataPlant>("plants.corn"));
+            var shown = Run(s, "click Canvas/WindowTopRight/btnShop");
+            foreach (var row in new[] { "grades.seeds.profits.1]/button: button (not interactable)", "grades.seeds.profits.1]/price: \"10\"", "grades.seeds.profits.2]/textBloxker", "grades.slot.profits.0.1]/button: button", "timeWarps.hour]/iconPrice: image Icons/gems", "grades.profits.permanent.1]/crown" })
+                Assert.Contains(row, shown);
+            Assert.Equal(new Color(1, 0.69803923f, 0.16470589f, 1), s.Find(Shop + "grades.slot.profits.0.1]/background").GetComponent<Image>().color);
+            Assert.Equal(new Vector2(280, 280), s.Find(Shop + "grades.profits.permanent.1]/icon").GetComponent<RectTransform>().sizeDelta);
+            Assert.Equal(new Vector2(320, 320), s.Find(Shop + "grades.slot.profits.0.1]/icon").GetComponent<RectTransform>().sizeDelta);
+            Res("resources.seeds").Increment(10);
+            Assert.Contains(Shop + "grades.seeds.profits.1]/button: button\n", Shown(s));
+            Run(s, "click " + Shop + "timeWarps.hour]/button", "click Canvas/WindowPurchaseConfirm/btnAction");
+            Assert.Equal(3 * 3600, Res("resources.gold").Value - 500);
+            Assert.Equal(35, Res("resources.gems").Value);
+            Assert.Contains("removeads]/price: \"1.99 USD\"", Shown(s));
+            Assert.Equal(new Color(0, 0.67058825f, 0.8901961f, 1), s.Find(Shop + "cyronor.rollandsplat.removeads]/background").GetComponent<Image>().color);
+            Run(s, "click " + Shop + "cyronor.rollandsplat.removeads]/button", "click Canvas/WindowPurchaseConfirm/btnAction");
+            Assert.Contains(Session.Log, x => x.Contains("Purchase 'cyronor.rollandsplat.removeads' failed"));
+        }
+
+        [Fact]
+        public void CropsLootBoxActionsBuyAndOpen()
+        {
+            var s = new Session("farm");
+            Assert.Contains("actions.lootBox.free]/price: \"Free\"", Run(s, "click Canvas/WindowTopRight/btnCrops"));
+            var boxes = ReferenceType.LootBox.GetDatas<DataLootBoxesFarm>();
+            Run(s, "click " + Crops + "actions.lootBox.free]/button", "click " + Crops + "actions.lootBox.single]/button", "click " + Crops + "actions.lootBox.single]/button");
+            Assert.Equal(3, boxes.Total);
+            Assert.Equal(100, ReferenceType.Actions.GetData<DataAction>("actions.lootBox.single").Reference.Price.Amount);
+            Run(s, "click " + Crops + "actions.lootBox.common]/button");
+            Assert.Equal(5, boxes.Owned);
+            Run(s, "click " + Crops + "actions.lootBox.golden]/button");
+            Assert.Equal(4, boxes.Total);
+            Assert.Equal(1, boxes.GoldenBought);
+            Assert.Equal(4, Session.Log.Count(x => x.StartsWith("Loot box")));
+        }
+
+        [Fact]
+        public void TutorialShowsOnItsPage()
+        {
+            var s = new Session("farm");
+            Assert.False(s.Find("Canvas/WindowTutorial").activeSelf);
+            Run(s, "click Canvas/WindowTopRight/btnTasks");
+            Assert.True(s.Find("Canvas/WindowTutorial").activeSelf);
+            Assert.DoesNotContain("WindowTopRight", Shown(s));
+        }
+
+        [Fact]
+        public void PlantImagesLaysOutAndAnimates()
+        {
+            var s = new Session("farm");
+            var slot = s.Find("Canvas/Slot").GetComponent<SlotAnimations>();
+            slot.PlantImages(ReferenceType.Plants.GetData<DataPlant>("plants.wheat"));
+            Assert.Equal(3, slot.Items.Count);
+            Assert.Equal(new[] { new Vector2(0, 120), new Vector2(-60, 80), new Vector2(40, 40) }, slot.Items.Select(x => x.Rect.anchoredPosition));
+            var before = slot.Items[0].plant.rectTransform.localRotation;
+            Run(s, "wait 0.5");
+            Assert.NotEqual(before, slot.Items[0].plant.rectTransform.localRotation);
+        }
+
+        [Fact]
+        public void ConfirmedBuyRefusedByPriceChangesNothing()
+        {
+            new Session("farm");
+            var bonus = ReferenceType.PermatentBonuses.GetData<DataBonusFarm>("pBonus.profits.permanent");
+            var offer = ShopItemData.GetOffers(Page.Shop).First(x => x.ID == "grades.profits.permanent.1");
+            Res("resources.gems").Increment(-20);
+            offer.Buy(StaticType.ProfileCommon.Instance<IPayer>(), true);
+            Assert.Equal(0, bonus.Grade);
+            Assert.Equal(30, Res("resources.gems").Value);
+            Res("resources.gems").Increment(10);
+            offer.Buy(StaticType.ProfileCommon.Instance<IPayer>(), true);
+            Assert.Equal(1, bonus.Grade);
+            Assert.Equal(0, Res("resources.gems").Value);
         }
     }
 }

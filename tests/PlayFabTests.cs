@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using CyreLor;
 using CyreLor.UI;
@@ -61,6 +60,23 @@ namespace Tests
         }
 
         private static int Count(string text) => Session.Log.Count(x => x.Contains(text));
+
+        private static string[] Lines(Session session, string marker) =>
+            session.Screen().Where(x => x.Contains(marker)).Select(x => x.Substring(x.IndexOf(marker) + marker.Length)).ToArray();
+
+        /// <summary>
+        /// A first run that uploads a profile after the main tutorial or before it.
+        /// </summary>
+        private static string Upload(bool tutorial, double gems)
+        {
+            var session = Start();
+            Get<DataString>(ReferenceType.Strings, "strings.login").Set("Alice");
+            if (tutorial) Get<DataTutorial>(ReferenceType.Tutorials, "tutorials.main").Complete();
+            Gems(gems);
+            session.Execute("pause");
+            session.Execute("wait 0.1");
+            return session.SaveDir;
+        }
         #endregion
 
         #region Jobs
@@ -104,16 +120,10 @@ namespace Tests
         [Fact]
         public void SecondRunWithOtherLocalProfileOffersServerOrLocal()
         {
-            var session = Start();
-            var dir = session.SaveDir;
-            Get<DataString>(ReferenceType.Strings, "strings.login").Set("Alice");
-            Get<DataTutorial>(ReferenceType.Tutorials, "tutorials.main").Complete();
-            Gems(100);
-            session.Execute("pause");
-            session.Execute("wait 0.1");
+            var dir = Upload(true, 100);
             Gems(200);
 
-            session = Start(dir);
+            var session = Start(dir);
             var screen = session.Execute("screen");
             Assert.Contains("WindowServerData/server: \"login: Alice\nlevel: 1\nhard: 100\"", screen);
             Assert.Contains("WindowServerData/local: \"login: Alice\nlevel: 1\nhard: 300\"", screen);
@@ -156,22 +166,60 @@ namespace Tests
         public void TopRowsShowPlaceNickScoreRewardAndOwnDelta()
         {
             var session = Start();
-            Rival("Rival", 6, 2000);
+            Rival("Ann", 6, 2000);
+            Rival("Bob", 6, 1000);
+            Rival("Cid", 5, 5000);
             session.Execute("wait 3");
             Score(123456);
             session.Execute("wait 0.2");
             session.Execute("send UI RequestPage Page.Tournament");
-            var rows = Object.FindObjectsOfType<ItemTop>().OrderBy(x => x.transform.GetSiblingIndex()).ToList();
-            Assert.Equal(2, rows.Count);
-            string screen = session.Execute("screen");
-            // ... filled in once the rows' paths are known
+            Assert.Equal(new[] { "goldMedal", "silverMedal", "bronzeMedal", "backPlaceMy" }, Lines(session, "/iconMedal: image UI/Top/"));
+            Assert.Equal(new[] { "\"4\"" }, Lines(session, "/place: "));
+            Assert.Equal(new[] { "\"Ann\"", "\"Bob\"", "\"Cid\"", "\"Player_" + MyId + "\"" }, Lines(session, "/nick: "));
+            Assert.Equal(new[] { "\"2M\"", "\"1M\"", "\"500000\"", "\"123400\"" }, Lines(session, "/score: "));
+            Assert.Equal(new[] { "\"100\"", "\"50\"", "\"25\"", "\"10\"" }, Lines(session, "/reward: "));
+            Assert.Equal(new[] { "Other", "Other", "Other", "My" }, Lines(session, "/backItem: image UI/Top/backItem"));
+            var mine = Object.FindObjectsOfType<ItemTop>().Single(x => x.DataMember != null && x.DataMember.IsMe);
+            Assert.Equal(Color.yellow, mine.transform.Find("nick").GetComponent<TMPro.TextMeshProUGUI>().color);
+            Assert.Empty(Lines(session, "deltaText: "));
+
+            session.Execute("wait 3");
+            Score(3000000);
+            session.Execute("wait 0.3");
+            Assert.Equal(new[] { "\"3\"" }, Lines(session, "/deltaGO/deltaText: "));
+            Assert.Equal("\"Player_" + MyId + "\"", Lines(session, "/nick: ")[0]);
         }
 
         [Fact]
         public void TournamentReminderIsScheduledOnce()
         {
             Start();
-            Assert.Equal(1, Count("notifications_tournament"));
+            Assert.Equal(2, Count("GetLeaderboardAroundPlayerRequest"));
+            Assert.Equal(1, Count("scheduled on 'notifications_tournament'"));
+        }
+        #endregion
+
+        #region Rules
+        [Fact]
+        public void HardCurrencyWithinTenPercentKeepsLocalProfile()
+        {
+            var dir = Upload(true, 100);
+            Gems(10);
+            var session = Start(dir);
+            Assert.Equal(Page.Base, StaticType.UI.Instance<IUI>().CurrentPage);
+            session.Execute("pause");
+            session.Execute("wait 0.1");
+            Assert.Equal(110.0, Cloud("resources", "resources.gems", "Value"));
+        }
+
+        [Fact]
+        public void BeforeMainTutorialLocalProfileIsKept()
+        {
+            var dir = Upload(false, 100);
+            Gems(200);
+            Start(dir);
+            Assert.Equal(Page.Base, StaticType.UI.Instance<IUI>().CurrentPage);
+            Assert.Equal(300, Get<DataResource>(ReferenceType.Resources, "resources.gems").Value);
         }
         #endregion
     }

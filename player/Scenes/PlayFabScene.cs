@@ -32,7 +32,9 @@ namespace Player
             BaseScene.Window<WindowServerData>(Page.ServerData);
 
             var row = BaseScene.Prefab<ItemTop>();
-            row.transform.Find("deltaGO").gameObject.SetActive(false);
+            var delta = row.transform.Find("deltaGO");
+            row.transform.Find("deltaText").SetParent(delta, false);
+            delta.gameObject.SetActive(false);
             foreach (var sprite in new[] { "goldMedal", "silverMedal", "bronzeMedal", "backItemMy", "backItemOther", "backResorceMy", "backResourceOther", "backPlaceMy", "backPlaceOther" })
             {
                 BaseScene.Set(row, sprite, Resources.Load<Sprite>("UI/Top/" + sprite));

@@ -4,8 +4,9 @@ using System.Linq;
 namespace CyreLor.FARM
 {
     /// <summary>
-    /// A shop offer: a bonus grade, an action or a time warp with its price. Buy asks for
-    /// Page.PurchaseConfirm first; confirmed, it pays and applies the offer.
+    /// A shop offer: a bonus grade, an action, a time warp or an in-app purchase with its price.
+    /// Buy asks for Page.PurchaseConfirm first; confirmed, it pays and applies the offer (a
+    /// purchase goes to the store).
     /// </summary>
     public class ShopItemData : IShopItemData
     {
@@ -64,6 +65,12 @@ namespace CyreLor.FARM
                 return;
             }
 
+            if (IsPurchase)
+            {
+                StaticType.InApp.Instance<IInAppListener>().BuyPurchase(Data.Id);
+                return;
+            }
+
             if (!Price.Pay(payer))
             {
                 return;
@@ -84,14 +91,18 @@ namespace CyreLor.FARM
                 return;
             }
 
+            // Loot-box actions have no reward here: their card opens the box.
             ReferencePriceResource reward = ((ReferenceAction)Data.Reference).Reward;
-            double amount = IsTimeWarp ? ReferenceType.Slots.GetDatas<DataSlotsFarm>().CurrentIncome * ((ReferenceRewardEarning)reward).Seconds : reward.Amount;
-            payer.GetDatas<DataResources>(ReferenceType.Resources).GetItem<DataResource>(reward.ResourceId).Increment(amount);
+            if (reward != null)
+            {
+                double amount = IsTimeWarp ? ReferenceType.Slots.GetDatas<DataSlotsFarm>().CurrentIncome * ((ReferenceRewardEarning)reward).Seconds : reward.Amount;
+                payer.GetDatas<DataResources>(ReferenceType.Resources).GetItem<DataResource>(reward.ResourceId).Increment(amount);
+            }
         }
 
         /// <summary>
         /// The offers of a page: on Page.Crops the loot-box actions, else every grade of the bonuses
-        /// (of filled slots for slot bonuses), the other actions and the time warps.
+        /// (of filled slots for slot bonuses), the other actions, the time warps and the purchases.
         /// </summary>
         public static List<IShopItemData> GetOffers(Page page)
         {
@@ -105,7 +116,8 @@ namespace CyreLor.FARM
             return ReferenceType.PermatentBonuses.GetDatas<DataBonusesFarm>().Items.Where(x => !x.Reference.SlotAttachment || ReferenceType.Slots.GetData<DataSlotFarm>(x.Reference.Slot).IsFilled)
                 .SelectMany(x => grades.Where(g => g.Bonus == x.ReferenceId).Select(g => (IShopItemData)new ShopItemData(x, page, g)))
                 .Concat(actions.Where(x => !x.ReferenceId.Contains("lootBox")).Select(x => new ShopItemData(x, page)))
-                .Concat(ReferenceType.TimeWarps.GetDatas<DataCollection>().Items.Select(x => new ShopItemData(x, page))).ToList();
+                .Concat(ReferenceType.TimeWarps.GetDatas<DataCollection>().Items.Select(x => new ShopItemData(x, page)))
+                .Concat(ReferenceType.Purchases.GetDatas<DataPurchases>().Items.Select(x => new ShopItemData(x, page))).ToList();
         }
         #endregion
     }

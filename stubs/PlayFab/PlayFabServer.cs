@@ -93,8 +93,8 @@ namespace PlayFab
         public static void IncrementVersion(string name) => Call(s =>
         {
             var st = Stat(s, name);
-            st.Version++;
-            return st.NextReset = DateTime.UtcNow.AddDays(s.ResetDays);
+            st.NextReset = DateTime.UtcNow.AddDays(s.ResetDays);
+            return ++st.Version;
         });
 
         public static void UpdateStatistics(State s, string id, List<StatisticUpdate> updates)

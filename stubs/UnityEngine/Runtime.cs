@@ -105,9 +105,11 @@ namespace UnityEngine
                 if (file == null) return null;
                 o = new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
             }
-            else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            else if (typeof(Component).IsAssignableFrom(type) && !typeof(Transform).IsAssignableFrom(type))
+                // A prefab's component: only a prefab made at that path (Load<GameObject>) carries one.
+                return cache.TryGetValue((path, typeof(GameObject)), out o) && o ? ((GameObject)o).GetComponent(type) : null;
+            else if (type == typeof(GameObject) || typeof(Transform).IsAssignableFrom(type))
             {
-                if (type.IsAbstract || type.IsInterface) return null;
                 var go = new GameObject(Path.GetFileName(path)) { asset = true };
                 o = type == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(type) ? (Object)go.transform : go.AddComponent(type);
             }

@@ -1,0 +1,10 @@
+namespace CyreLor
+{
+    /// <summary>
+    /// The game's entities by id.
+    /// </summary>
+    public interface IEntitiesContainer : IStatic
+    {
+        IWeaponEntity GetWeaponByID(int id);
+    }
+}
