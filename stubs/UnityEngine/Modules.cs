@@ -4,15 +4,21 @@ using System;
 namespace UnityEngine.SceneManagement
 {
     public struct Scene { public string name { get; internal set; } }
-    // Loading only records the active scene: the player builds scenes itself.
+    // The player builds the scene itself; a level's own objects are the prefab it made at Resources "Scenes/<name>",
+    // which a load instantiates in place of the previous level's.
     public static class SceneManager
     {
         internal static string activeSceneName = "";
+        static GameObject level;
         public static Scene GetActiveScene() => new Scene { name = activeSceneName };
         public static void LoadScene(string sceneName)
         {
             activeSceneName = sceneName;
             Debug.Log("LoadScene " + sceneName);
+            if (level) Object.Destroy(level);
+            var prefab = Resources.Loaded<GameObject>("Scenes/" + sceneName);
+            level = prefab ? Object.Instantiate(prefab) : null;
+            if (level) level.name = sceneName;
         }
     }
 }

@@ -92,6 +92,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
         internal static void Reset() => cache.Clear();
+        internal static T Loaded<T>(string path) where T : Object => cache.TryGetValue((path, typeof(T)), out var o) && o ? (T)o : null;
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
         public static Object Load(string path) => Load(path, typeof(TextAsset));
         // Text assets come from files; other assets (art, prefabs) are blank placeholders named by their path.
