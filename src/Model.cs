@@ -5,7 +5,7 @@ using UnityEngine;
 namespace CyreLor
 {
     /// <summary>
-    /// Model prefab under Models/: placed at a point with the offsets of its type.
+    /// Model prefab under Models/: placed at a point with its parent offsets.
     /// </summary>
     public class Model : MonoBehaviour, IModel
     {

@@ -26,10 +26,10 @@ namespace Player
                 new WeaponEntity("2", WeaponClass.AssaultRifle, WeaponSlot.Primary, "Rifles", "Missing", ""),
                 new WeaponEntity("3", WeaponClass.None, WeaponSlot.Helmet, "", "", "Helmet01") });
             var medkit = BaseScene.Set(BaseScene.Set(BaseScene.Set(BaseScene.Set(new PickUpSettings(), "name", "Medkit"),
-                "interactor", BuffInteractorType.Speed), "type", ImpactType.Timer), "settings", Rows(new object[] { "Speed", 3 }));
+                "interactor", BuffInteractorType.Speed), "type", ImpactType.Timer), "settings", Rows("Speed", 3));
             BaseScene.Set(BaseScene.Add<PickUpStorage>(services), "settings", new List<PickUpSettings> { medkit });
             var ak = BaseScene.Set(BaseScene.Set(BaseScene.Set(BaseScene.Set(new WeaponSettings("AK"), "id", 1), "icon", "ak"),
-                "weaponClass", WeaponClass.AssaultRifle), "settings", Rows(new object[] { "Mass", 4 }));
+                "weaponClass", WeaponClass.AssaultRifle), "settings", Rows("Mass", 4));
             var rifles = BaseScene.Set(BaseScene.Set(new WeaponAnimatorController(), "weaponClass", WeaponClass.AssaultRifle),
                 "animatorController", new RuntimeAnimatorController { name = "Rifles" });
             var storage = BaseScene.Set(BaseScene.Add<WeaponStorage>(services), "weapons", new List<WeaponSettings> { ak });
@@ -43,11 +43,12 @@ namespace Player
             BaseScene.Add<RoomView>(null, "Room").gameObject.AddComponent<Collider>();
 
             var unit = new GameObject("Unit", typeof(Collider), typeof(WeaponSwitcher), typeof(SettingsContainer));
-            BaseScene.Set(unit.GetComponent<SettingsContainer>(), "settings", Rows(new object[] { "Speed", 0, 20, 5 }));
+            BaseScene.Set(unit.GetComponent<SettingsContainer>(), "settings", Rows("Speed", 0, 20, 5));
             BaseScene.Set(unit.AddComponent<BuffInteractor>(), "type", BuffInteractorType.Speed);
             BaseScene.Add<WeaponPoint>(unit.transform);
-            new GameObject("Head").transform.SetParent(new GameObject("Root").transform, false);
-            GameObject.Find("Root").transform.SetParent(unit.transform, false);
+            var root = new GameObject("Root").transform;
+            root.SetParent(unit.transform, false);
+            new GameObject("Head").transform.SetParent(root, false);
             BaseScene.Add<ItemPoint>(unit.transform, "Helmet");
 
             var pickups = new GameObject("Pickups").transform;
@@ -68,6 +69,6 @@ namespace Player
             }
         }
 
-        static Settings Rows(params object[] rows) => new Settings(rows);
+        static Settings Rows(params object[] row) => new Settings(new object[] { row });
     }
 }

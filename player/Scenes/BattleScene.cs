@@ -8,8 +8,8 @@ namespace Player
     /// <summary>
     /// The network battle: the common services, the battle services (scene manager with the
     /// Config/Battle maps, net events dispatcher, respawn controller with a level of spawn points,
-    /// AI dispatcher, units loader, profile), one connector and the unit prefabs under
-    /// Models/Units. The game starts in lev_base.
+    /// AI dispatcher, units loader, profile), one connector, the unit prefabs under Models/Units
+    /// and the battle objects (BattleObjectsScene). The game starts in lev_base.
     /// </summary>
     public static class BattleScene
     {
@@ -54,6 +54,7 @@ namespace Player
                 foreach (var type in new[] { typeof(PhotonView), typeof(PController), typeof(NetObjectsDisabler), typeof(Sync) })
                     unit.AddComponent(type);
             }
+            BattleObjectsScene.Add(services);
         }
 
         static string Argument(string name)

@@ -95,7 +95,8 @@ namespace UnityEngine
         internal static T Loaded<T>(string path) where T : Object => cache.TryGetValue((path, typeof(T)), out var o) && o ? (T)o : null;
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
         public static Object Load(string path) => Load(path, typeof(TextAsset));
-        // Text assets come from files; other assets (art, prefabs) are blank placeholders named by their path.
+        // Text assets come from files; other assets (art, prefabs) are blank placeholders named by their path; a component
+        // comes only from the prefab (GameObject) loaded at that path.
         public static Object Load(string path, Type type)
         {
             if (path == null) return null;
