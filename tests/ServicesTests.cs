@@ -77,6 +77,8 @@ namespace Tests
             StaticType.Analitycs.Instance<IAnalitycs>().SendPurchase(item);
             Assert.Contains($"Amplitude: transaction {{inapp_id: {RemoveAds}, currency: USD, price: 1.99, transaction_id: t-1}}", Session.Log);
             Assert.Contains("Amplitude: notification {id: daily, status: shedule}", Session.Log);
+            new Session("playfab").Execute("wait 2");
+            Assert.Contains("Amplitude: login {success: True}", Session.Log);
         }
 
         [Fact]
