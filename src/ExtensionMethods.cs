@@ -116,9 +116,8 @@ namespace CyreLor
         }
 
         /// <summary>
-        /// With no background, projects just past the near clip plane. With one, it maps each axis
-        /// to its fraction of the background's half-size, from -1 to 1 around the centre, using z
-        /// as well.
+        /// With no background, projects just past the near clip plane. With one, it maps x and y
+        /// to their fraction of the background's half-size, from -1 to 1 around the centre.
         /// </summary>
         public static Vector3 ScreenToWorld(this Vector3 vec, Camera cam, RectTransform backGround = null)
         {
@@ -129,7 +128,7 @@ namespace CyreLor
             else
             {
                 var result = new Vector3(vec.x, vec.y, 0);
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < 2; i++)
                 {
                     result[i] = vec[i] / (backGround.sizeDelta[i] / 2f);
                 }
