@@ -42,6 +42,7 @@ namespace Player
             var type = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(name, false, true)).FirstOrDefault(x => x != null);
             if (type == null) throw new ArgumentException("No scene " + scene);
             type.GetMethod("Build").Invoke(null, new object[] { this });
+            // The profile is read from the save folder on first use: before the first frame.
             StaticType.ProfileCommon.Instance<IProfileCommon>().GetDatas<DataCollection>(ReferenceType.Resources);
             EngineHost.RunFrame();
         }
@@ -72,8 +73,8 @@ namespace Player
                     bool down = a[2] == "down";
                     KeyCode code;
                     ButtonKey key;
-                    if (Enum.TryParse(a[1], out code)) EngineHost.SetKey(code, down);
-                    if (Enum.TryParse(a[1], out key)) StaticType.Input.Instance().Event(Message.PlayerButtonState, key, down ? ButtonMode.Down : ButtonMode.Up);
+                    if (Enum.TryParse(a[1], out key)) EngineHost.SetButton(a[1], down);
+                    else if (Enum.TryParse(a[1], out code)) EngineHost.SetKey(code, down);
                     break;
                 case "mouse": EngineHost.SetMouse(new Vector3(Number(a[1]), Number(a[2])), a.Length > 3 ? int.Parse(a[3]) : -1); break;
                 case "scroll": EngineHost.SetScroll(Number(a[1])); break;

@@ -24,7 +24,6 @@ using UnityEngine;
             IronSourceEvents.InterstitialAdShowSucceededEvent += InterstitialAdShowSucceededEvent;
             IronSourceEvents.InterstitialAdClickedEvent += InterstitialAdClickedEvent;
             IronSourceEvents.InterstitialAdClosedEvent += InterstitialAdClosedEvent;
-            IronSourceEvents.InterstitialAdShowFailedEvent += InterstitialAdShowFailedEvent;
         }
         private void UnSubscribe()
         {
@@ -65,15 +64,6 @@ using UnityEngine;
         void InterstitialAdReadyEvent()
         {
             Ready = true;
-        }
-
-        void InterstitialAdShowFailedEvent(string error)
-        {
-            if (callback != null)
-            {
-                callback(false);
-                callback = null;
-            }
         }
 
         void InterstitialAdOpenedEvent()

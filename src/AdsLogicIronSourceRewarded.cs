@@ -44,7 +44,6 @@ using UnityEngine;
             IronSourceEvents.RewardedVideoAdStartedEvent += RewardedVideoAdStartedEvent;
             IronSourceEvents.RewardedVideoAdEndedEvent += RewardedVideoAdEndedEvent;
             IronSourceEvents.RewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
-            IronSourceEvents.RewardedVideoAdShowFailedEvent += RewardedVideoAdShowFailedEvent;
         }
         private void UnSubscribe()
         {
@@ -68,8 +67,6 @@ using UnityEngine;
                 callback = null;
             }
         }
-
-        void RewardedVideoAdShowFailedEvent(string error) => RewardedVideoAdClosedEvent();
 
         /// <summary>
         /// Closing a rewarded ad without its reward reports false.

@@ -5,12 +5,10 @@ namespace CyreLor
     /// </summary>
     public class DataBonusSummary
     {
-        public SettingName Name { get; private set; }
         public double Bonus { get; private set; }
 
-        public DataBonusSummary(SettingName name, double bonus)
+        public DataBonusSummary(double bonus)
         {
-            Name = name;
             Bonus = bonus;
         }
     }

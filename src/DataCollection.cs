@@ -15,7 +15,6 @@ namespace CyreLor
         /// The key of the collection in the profile ("resources").
         /// </summary>
         public string Id { get; set; }
-        public ReferenceType Type { get; set; }
         public ReferenceCollection Reference { get; private set; }
         /// <summary>
         /// The records of an untyped collection; DataCollection&lt;T&gt; keeps typed ones.
@@ -34,7 +33,6 @@ namespace CyreLor
         public virtual void Init(ReferenceCollection reference)
         {
             Reference = reference;
-            Type = reference.Type;
             foreach (var item in reference.All)
             {
                 if (item.Data != null) Add(item.Data);

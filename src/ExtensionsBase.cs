@@ -93,11 +93,6 @@ namespace CyreLor
             return profile == null ? null : profile.GetDatas<T>(type);
         }
 
-        public static T GetDatas<T>(this ISubscriber sender, ReferenceType type) where T : DataCollection
-        {
-            return type.GetDatas<T>();
-        }
-
         public static T GetData<T>(this ReferenceType type, string id) where T : Data
         {
             var datas = type.GetDatas<DataCollection>();
@@ -271,7 +266,7 @@ namespace CyreLor
         /// </summary>
         public static double CurrentTime()
         {
-            return (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+            return DateTime.UtcNow.GetTimestamp();
         }
 
         public static double GetTimestamp(this DateTime time)
@@ -283,8 +278,7 @@ namespace CyreLor
         #region Objects
         public static T GetOrAdd<T>(this GameObject gameObject) where T : Component
         {
-            T component = gameObject.GetComponent<T>();
-            return component != null ? component : gameObject.AddComponent<T>();
+            return gameObject.Autolink<T>();
         }
 
         /// <summary>

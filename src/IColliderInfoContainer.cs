@@ -1,11 +1,8 @@
-using UnityEngine;
-
 namespace CyreLor
 {
     public interface IColliderInfoContainer : IStatic
     {
         void Register(ColliderInfo info);
         void UnRegister(ColliderInfo info);
-        ColliderInfo GetInfo(Collider collider);
     }
 }

@@ -9,7 +9,6 @@ namespace CyreLor
     {
         void AddCollidable(Collider[] colliders, ICollider obj);
         void AddCollidable(Collider collider, ICollider obj);
-        void RemoveCollidable(Collider[] colliders);
         ICollider GetCollider(Collider collider);
     }
 }

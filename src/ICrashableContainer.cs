@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace CyreLor
 {
     public interface ICrashableContainer : IStatic
@@ -9,6 +7,5 @@ namespace CyreLor
         /// Asks the network to destroy the object; false when the id is not registered.
         /// </summary>
         bool DestroyRequest(int id);
-        void DestroyReceive(int id);
     }
 }

@@ -1,9 +1,6 @@
-using UnityEngine;
-
 namespace CyreLor
 {
     public interface ICursorController : IStatic
     {
-        void EnableCursor(bool enable);
     }
 }

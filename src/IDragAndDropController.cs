@@ -5,7 +5,6 @@ namespace CyreLor
     /// </summary>
     public interface IDragAndDropController : IStatic
     {
-        IDraggableObject Dragged { get; }
         void DragObject(IDraggableObject draggableObject);
         void DropObject(IDroppableObject target);
     }

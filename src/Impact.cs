@@ -14,8 +14,6 @@ namespace CyreLor
         private ISettingsContainer target;
         #endregion
 
-        public ImpactType Type => type;
-
         public Impact(ImpactType type, Settings settings)
         {
             this.type = type;

@@ -39,11 +39,6 @@ namespace CyreLor
             return All.FirstOrDefault(x => x.Id == id) as T;
         }
 
-        public Reference Get(string id)
-        {
-            return GetItem<Reference>(id);
-        }
-
         protected virtual void Add(Reference item)
         {
             Items.Add(item);

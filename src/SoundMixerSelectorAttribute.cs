@@ -7,11 +7,8 @@ namespace CyreLor
     /// </summary>
     public class SoundMixerSelectorAttribute : PropertyAttribute
     {
-        public SoundMixer[] Mixers { get; private set; }
-
         public SoundMixerSelectorAttribute(params SoundMixer[] mixers)
         {
-            Mixers = mixers;
         }
     }
 }

@@ -13,7 +13,7 @@ namespace CyreLor
         public DataBonusSummary GetSummary(SettingName settingName)
         {
             var bonuses = ReferenceType.PermatentBonuses.GetDatas<DataBonusesFarm>();
-            return new DataBonusSummary(settingName, bonuses.Items.Select(x => DataBonusesFarm.GetGrade(x, x.Grade)).Where(x => x != null).Sum(x => (double)x.Settings[settingName].current));
+            return new DataBonusSummary(bonuses.Items.Select(x => DataBonusesFarm.GetGrade(x, x.Grade)).Where(x => x != null).Sum(x => (double)x.Settings[settingName].current));
         }
     }
 }

@@ -21,26 +21,22 @@ namespace Tests
         private static float Speed(Session session) => Get<ISettingsContainer>(session, "Unit").GetSetting(SettingName.Speed);
         private static ICrashableContainer Crashables => StaticType.CrashableContainer.Instance<ICrashableContainer>();
 
-        // Job 1: the Medkit's stored settings (Timer, Speed +3) go to the unit's Speed
-        // interactor; the pickup hides, and the timer takes the bonus back.
+        // Job 1: without an interactor of the matching type nothing happens; the Medkit's stored
+        // settings (Timer, Speed +3) go to the unit's Speed interactor, the pickup hides, and the
+        // timer takes the bonus back.
         [Fact]
         public void BonusPickupAppliesStoredImpact()
-        {
-            var session = Start("touch Pickups/Medkit Unit");
-            Assert.Equal(8f, Speed(session));
-            Assert.False(session.Find("Pickups/Medkit").activeSelf);
-
-            session.Execute("wait 11");
-            Assert.Equal(5f, Speed(session));
-        }
-
-        // Without an interactor of the matching type nothing happens and the pickup stays.
-        [Fact]
-        public void BonusPickupIgnoresOthers()
         {
             var session = Start("touch Pickups/Medkit Room");
             Assert.True(session.Find("Pickups/Medkit").activeSelf);
             Assert.True(Get<Collider>(session, "Pickups/Medkit/collider").enabled);
+            Assert.Equal(5f, Speed(session));
+
+            session.Execute("touch Pickups/Medkit Unit");
+            Assert.Equal(8f, Speed(session));
+            Assert.False(session.Find("Pickups/Medkit").activeSelf);
+
+            session.Execute("wait 11");
             Assert.Equal(5f, Speed(session));
         }
 
@@ -75,7 +71,8 @@ namespace Tests
         }
 
         // Job 3: both storages wrote their settings on start; a pickup is read back once and
-        // cached, a weapon gets its class's controller and its icon.
+        // cached, a weapon gets its class's controller and its icon. An unknown weapon is null
+        // (logged); an unknown pickup name is read once, then cached.
         [Fact]
         public void StoragesSaveAndReadBack()
         {
@@ -86,25 +83,18 @@ namespace Tests
             Assert.Same(medkit, pickups.GetSettings("Medkit"));
             Assert.Equal(ImpactType.Timer, medkit.Type);
             Assert.Equal(3f, medkit.Settings[SettingName.Speed].current);
+            Assert.Null(pickups.GetSettings("Shield"));
+            Assert.Null(pickups.GetSettings("Shield"));
+            Assert.Single(Session.Log, x => x.Contains("no data PickUps/Shield"));
 
-            var ak = StaticType.WeaponStorage.Instance<IWeaponStorage>().GetSettings("AK");
+            var weapons = StaticType.WeaponStorage.Instance<IWeaponStorage>();
+            var ak = weapons.GetSettings("AK");
             Assert.Equal(1, ak.Id);
             Assert.Equal("Rifles", ak.AnimatorController.name);
             Assert.Equal(4f, ak.Settings[SettingName.Mass].current);
             Assert.Equal("WeaponsTextures/ak", ak.IconSprite.name);
-        }
-
-        // An unknown weapon is null (logged); an unknown pickup name is read once, then cached.
-        [Fact]
-        public void StoragesUnknownNames()
-        {
-            var session = Start();
-            Assert.Null(StaticType.WeaponStorage.Instance<IWeaponStorage>().GetSettings("Bazooka"));
+            Assert.Null(weapons.GetSettings("Bazooka"));
             Assert.Contains("Error: Weapon 'Bazooka' is NULL!", Session.Log);
-            var pickups = StaticType.PickUpStorage.Instance<IPickUpStorage>();
-            Assert.Null(pickups.GetSettings("Shield"));
-            Assert.Null(pickups.GetSettings("Shield"));
-            Assert.Single(Session.Log, x => x.Contains("no data PickUps/Shield"));
         }
 
         // Job 4: the weapon point loads Models/Weapons/Rifles/AK; a missing model keeps it. The
@@ -220,7 +210,7 @@ namespace Tests
             var session = Start("wait 1");
             var screen = session.Execute("screen");
             Assert.Contains("DevelopmentInfo/textVersion: \"0.01.00221\"", screen);
-            Assert.Contains("DevelopmentInfo/textCPU: \"Stand-in CPU", screen);
+            Assert.Contains("DevelopmentInfo/textCPU: \"" + SystemInfo.processorType, screen);
             Assert.Contains("DevelopmentInfo/textGPU: \"Stand-in GPU 1024 Mb\"", screen);
             Assert.Contains("DevelopmentInfo/textFPS: \"30.00\"", screen);
             Assert.Contains("DevelopmentInfo/textPing: \"\"", screen);

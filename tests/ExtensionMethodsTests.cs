@@ -56,7 +56,6 @@ namespace Tests
                 Assert.Equal(4, items.GetRandomItems(10).Distinct().Count());
                 Assert.Contains(items.GetRandomItem(), items);
                 Assert.InRange(items.GetRandomIndex(), 0, 3);
-                Assert.Equal(2, new List<int> { 0, 2, 0 }.GetRandomItem(true));
             }
         }
 

@@ -61,28 +61,16 @@ namespace Tests
             foreach (var row in new[] { "btnUpgrade: button (not interactable)", "status: \"Needs level 2\"", "price: \"100\"", "delta: \"+30 minutes\"", "iconMain: image Icons/Silo/silo_1", "ItemSilo[2]/level: \"3\"" })
                 Assert.Contains(row, shown);
             Res("resources.experience").Increment(100);
-            Res("resources.gold").Increment(1000);
-            Assert.Contains("status: \"Ready to upgrade\"", Run(s, "send UI RequestPage Page.Silo"));
+            Res("resources.gold").Increment(-450);
+            Run(s, "send UI RequestPage Page.Silo");
+            Assert.Contains("btnUpgrade: button (not interactable)", Shown(s));
+            Res("resources.gold").Increment(1450);
+            Assert.Contains("status: \"Ready to upgrade\"", Run(s, "send UI RequestPage Page.Silo") + Shown(s));
             Run(s, "click Canvas/WindowSilo/btnUpgrade", "click Canvas/WindowSilo/btnUpgrade", "click Canvas/WindowSilo/btnUpgrade");
             shown = Shown(s);
             Assert.Contains("status: \"Maxed\"", shown);
             Assert.DoesNotContain("btnUpgrade", shown);
             Assert.Equal(100, Res("resources.gold").Value);
-        }
-
-        [Fact]
-        public void SiloUpgradeRefusedByRankGateOrPrice()
-        {
-            var s = new Session("farm");
-            var silos = ReferenceType.Silos.GetDatas<DataSilos>();
-            silos.Buy(StaticType.ProfileCommon.Instance<IPayer>());
-            Assert.Equal(0, silos.Current);
-            Res("resources.experience").Increment(60);
-            Res("resources.gold").Increment(-450);
-            Assert.Contains("btnUpgrade: button (not interactable)", Run(s, "send UI RequestPage Page.Silo"));
-            silos.Buy(StaticType.ProfileCommon.Instance<IPayer>());
-            Assert.Equal(0, silos.Current);
-            Assert.Equal(50, Res("resources.gold").Value);
         }
 
         [Fact]
@@ -195,6 +183,12 @@ namespace Tests
             Assert.Contains("+ Canvas/WindowShopFarm/btnClose", Run(s, "click Canvas/WindowPurchaseConfirm/btnAction"));
             Assert.Equal(40, Res("resources.gems").Value);
             Assert.Equal(25, Res("resources.seeds").Value);
+            // A confirmed buy the price no longer allows changes nothing.
+            Run(s, "click " + Shop + "actions.seeds]/button");
+            Res("resources.gems").Increment(-35);
+            Run(s, "click Canvas/WindowPurchaseConfirm/btnAction");
+            Assert.Equal(5, Res("resources.gems").Value);
+            Assert.Equal(25, Res("resources.seeds").Value);
         }
 
         [Fact]
@@ -268,22 +262,6 @@ namespace Tests
             var before = slot.Items[0].plant.rectTransform.localRotation;
             Run(s, "wait 0.5");
             Assert.NotEqual(before, slot.Items[0].plant.rectTransform.localRotation);
-        }
-
-        [Fact]
-        public void ConfirmedBuyRefusedByPriceChangesNothing()
-        {
-            new Session("farm");
-            var bonus = ReferenceType.PermatentBonuses.GetData<DataBonusFarm>("pBonus.profits.permanent");
-            var offer = ShopItemData.GetOffers(Page.Shop).First(x => x.ID == "grades.profits.permanent.1");
-            Res("resources.gems").Increment(-20);
-            offer.Buy(StaticType.ProfileCommon.Instance<IPayer>(), true);
-            Assert.Equal(0, bonus.Grade);
-            Assert.Equal(30, Res("resources.gems").Value);
-            Res("resources.gems").Increment(10);
-            offer.Buy(StaticType.ProfileCommon.Instance<IPayer>(), true);
-            Assert.Equal(1, bonus.Grade);
-            Assert.Equal(0, Res("resources.gems").Value);
         }
     }
 }

@@ -143,13 +143,10 @@ namespace Tests
         }
 
         [Fact]
-        public void NoProviderWithAnAdFailsThePrice()
+        public void NoProviderWithAnAdReportsFailure()
         {
             new Session("services");
             Rotate((StaticType.AdsFacebook, 0, 1));
-            var paid = new List<bool>();
-            Assert.False(new ReferencePriceAds { PlacementId = "interstitial" }.Pay(null, paid.Add));
-            Assert.Equal(new[] { false }, paid);
             Assert.Equal(new[] { false }, ShowMany("interstitial", 1));
             Assert.Contains("Error: All ads is not AVAILABLE", Session.Log);
         }

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace CyreLor.NET
 {
     /// <summary>
@@ -9,25 +7,6 @@ namespace CyreLor.NET
     /// </summary>
     public interface IConnector : IStatic
     {
-        bool IsMaster { get; }
-        /// <summary>
-        /// Room players plus the AI dispatcher's bots.
-        /// </summary>
-        int PlayersCount { get; }
-        int MaxPlayersCount { get; }
-        bool Ready { get; }
-        bool Master { get; }
         int Team { get; }
-
-        void Init();
-        void Connect();
-        void CheckOnStart();
-        GameObject InitialSpawn(bool ai, int team, string weaponId);
-        GameObject SpawnWithTeam(bool ai, string weaponId);
-        /// <summary>
-        /// Picks the hero prefab by index.
-        /// </summary>
-        void SetHero(int hero);
-        string GetRandomPrefab();
     }
 }

@@ -6,13 +6,9 @@ using UnityEngine;
 public class Amplitude
 {
     public static Amplitude Instance { get; } = new Amplitude();
-    public string ApiKey { get; private set; }
     public readonly List<KeyValuePair<string, IDictionary<string, object>>> Events = new List<KeyValuePair<string, IDictionary<string, object>>>();
 
-    public void Init(string apiKey)
-    {
-        ApiKey = apiKey;
-    }
+    public void Init(string apiKey) { }
     public void LogEvent(string eventName, IDictionary<string, object> properties)
     {
         Events.Add(new KeyValuePair<string, IDictionary<string, object>>(eventName, properties));

@@ -11,7 +11,6 @@ namespace AudienceNetwork
         public string PlacementId { get; }
         public bool Rewarded { get; }
         public bool IsLoaded { get; private set; }
-        public GameObject Owner { get; private set; }
         public Action OnLoaded;
         public Action<bool> OnClosed;
 
@@ -20,7 +19,7 @@ namespace AudienceNetwork
             PlacementId = placementId;
             Rewarded = rewarded;
         }
-        public void Register(GameObject owner) => Owner = owner;
+        public void Register(GameObject owner) { }
         public void Load()
         {
             IsLoaded = true;

@@ -15,33 +15,11 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
     public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
-    public enum Ease
-    {
-        Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InQuart, OutQuart, InOutQuart,
-        InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo, InCirc, OutCirc, InOutCirc, InElastic, OutElastic, InOutElastic,
-        InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce
-    }
+    // The eases the project's Ease names (matched by name).
+    public enum Ease { Linear, InQuad, OutQuad, InOutQuad, OutCubic, OutBounce }
 
-    public static class EaseCurve
+    internal static class EaseCurve
     {
-        // In-curve of each family; Out and InOut are derived from it.
-        static float In(Ease e, float t)
-        {
-            switch (((int)e - 2) / 3)
-            {
-                case 0: return 1 - Mathf.Cos(t * Mathf.PI / 2);
-                case 1: return t * t;
-                case 2: return t * t * t;
-                case 3: return t * t * t * t;
-                case 4: return t * t * t * t * t;
-                case 5: return t == 0 ? 0 : Mathf.Pow(2, 10 * (t - 1));
-                case 6: return 1 - Mathf.Sqrt(1 - t * t);
-                case 7: return t == 0 || t == 1 ? t : -Mathf.Pow(2, 10 * (t - 1)) * Mathf.Sin((t - 1.075f) * 2 * Mathf.PI / 0.3f);
-                case 8: return t * t * (2.70158f * t - 1.70158f);
-                default: return 1 - BounceOut(1 - t);
-            }
-        }
         static float BounceOut(float t)
         {
             if (t < 1 / 2.75f) return 7.5625f * t * t;
@@ -51,12 +29,14 @@ namespace DG.Tweening
         }
         public static float Evaluate(Ease e, float t)
         {
-            if (e <= Ease.Linear) return t;
-            switch (((int)e - 2) % 3)
+            switch (e)
             {
-                case 0: return In(e, t);
-                case 1: return 1 - In(e, 1 - t);
-                default: return t < 0.5f ? In(e, 2 * t) / 2 : 1 - In(e, 2 - 2 * t) / 2;
+                case Ease.InQuad: return t * t;
+                case Ease.OutQuad: return 1 - (1 - t) * (1 - t);
+                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
+                case Ease.OutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
+                case Ease.OutBounce: return BounceOut(t);
+                default: return t;
             }
         }
     }

@@ -17,7 +17,6 @@ public class IronSource
         IronSourceEvents.RewardedVideoAvailabilityChangedEvent?.Invoke(true);
     }
     public bool IsRewardedVideoAvailable() => AppKey != null;
-    public bool IsInterstitialReady() => interstitialLoaded;
     public void LoadInterstitial()
     {
         interstitialLoaded = AppKey != null;

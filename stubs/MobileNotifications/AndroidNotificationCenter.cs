@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace Unity.Notifications.Android
 {
-    public enum Importance { None, Low, Default, High }
+    public enum Importance { Default }
 
     public class AndroidNotificationChannel
     {

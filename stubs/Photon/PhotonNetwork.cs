@@ -132,7 +132,6 @@ public static class PhotonNetwork
         PhotonView view = obj.GetComponent<PhotonView>();
         view.viewID = AllocateViewID(owner);
         view.ownerId = owner;
-        view.instantiationData = data;
         return obj;
     }
 

@@ -7,7 +7,6 @@ public class PhotonView : MonoBehaviour
     public int viewID;
     /// <summary>The owning player's actor number; 0 for a scene object, owned by the room.</summary>
     public int ownerId;
-    public object[] instantiationData;
     public ViewSynchronization synchronization;
     public List<Component> ObservedComponents;
 

@@ -14,14 +14,14 @@ namespace PlayFab.ClientModels
 
     public class GetAccountInfoRequest { public string PlayFabId; }
     public class UserTitleInfo { public string DisplayName; }
-    public class UserAccountInfo { public string PlayFabId; public UserTitleInfo TitleInfo; }
+    public class UserAccountInfo { public UserTitleInfo TitleInfo; }
     public class GetAccountInfoResult : PlayFabResultCommon { public UserAccountInfo AccountInfo; }
 
     public class UpdateUserTitleDisplayNameRequest { public string DisplayName; }
     public class UpdateUserTitleDisplayNameResult : PlayFabResultCommon { public string DisplayName; }
 
     public class GetUserDataRequest { public List<string> Keys; }
-    public class UserDataRecord { public string Value; public DateTime LastUpdated; }
+    public class UserDataRecord { public string Value; }
     public class GetUserDataResult : PlayFabResultCommon { public Dictionary<string, UserDataRecord> Data; }
     public class UpdateUserDataRequest { public Dictionary<string, string> Data; }
     public class UpdateUserDataResult : PlayFabResultCommon { }
@@ -31,8 +31,8 @@ namespace PlayFab.ClientModels
     public class UpdatePlayerStatisticsResult : PlayFabResultCommon { }
 
     public class PlayerProfileViewConstraints { public bool ShowDisplayName; public bool ShowStatistics; }
-    public class StatisticModel { public string Name; public int Value; public int Version; }
-    public class PlayerProfileModel { public string PlayerId; public string DisplayName; public List<StatisticModel> Statistics; }
+    public class StatisticModel { public string Name; public int Value; }
+    public class PlayerProfileModel { public List<StatisticModel> Statistics; }
     public class PlayerLeaderboardEntry { public string PlayFabId; public string DisplayName; public int Position; public int StatValue; public PlayerProfileModel Profile; }
     public class GetLeaderboardAroundPlayerRequest
     {

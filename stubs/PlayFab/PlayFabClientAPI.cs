@@ -38,7 +38,7 @@ namespace PlayFab
                 T result;
                 try
                 {
-                    if (!login && playFabId == null) throw new PlayFabException("NotAuthenticated", "Must be logged in to call this method");
+                    if (!login && playFabId == null) throw new PlayFabException("NotLoggedIn", "no player has logged in");
                     result = PlayFabServer.Call(call);
                 }
                 catch (PlayFabException e)
@@ -81,7 +81,7 @@ namespace PlayFab
             Call(request, success, failure, s =>
             {
                 var id = request.PlayFabId ?? playFabId;
-                return new GetAccountInfoResult { AccountInfo = new UserAccountInfo { PlayFabId = id, TitleInfo = new UserTitleInfo { DisplayName = PlayFabServer.Get(s, id).DisplayName } } };
+                return new GetAccountInfoResult { AccountInfo = new UserAccountInfo { TitleInfo = new UserTitleInfo { DisplayName = PlayFabServer.Get(s, id).DisplayName } } };
             });
 
         public static void UpdateUserTitleDisplayName(UpdateUserTitleDisplayNameRequest request, Action<UpdateUserTitleDisplayNameResult> success, Action<PlayFabError> failure) =>
@@ -102,7 +102,7 @@ namespace PlayFab
                 var data = PlayFabServer.Get(s, playFabId).Data;
                 foreach (var pair in request.Data)
                     if (pair.Value == null) data.Remove(pair.Key);
-                    else data[pair.Key] = new UserDataRecord { Value = pair.Value, LastUpdated = DateTime.UtcNow };
+                    else data[pair.Key] = new UserDataRecord { Value = pair.Value };
                 return new UpdateUserDataResult();
             });
 

@@ -57,7 +57,7 @@ namespace PlayFab
             bool created = false;
             if (!s.Logins.TryGetValue(loginId, out var id))
             {
-                if (!create) throw new PlayFabException("AccountNotFound", "User not found");
+                if (!create) throw new PlayFabException("AccountNotFound", "no account for " + loginId);
                 id = Guid.NewGuid().ToString("N").Substring(0, 16).ToUpperInvariant();
                 s.Logins[loginId] = id;
                 s.Players[id] = new Player();
@@ -71,8 +71,8 @@ namespace PlayFab
 
         public static string SetDisplayName(State s, string id, string name)
         {
-            if (name == null || name.Length < 3 || name.Length > 25) throw new PlayFabException("InvalidParams", "Display name must be 3-25 characters");
-            if (s.Players.Any(p => p.Key != id && p.Value.DisplayName == name)) throw new PlayFabException("NameNotAvailable", "Name not available");
+            if (name == null || name.Length < 3 || name.Length > 25) throw new PlayFabException("InvalidParams", "a display name has 3 to 25 characters");
+            if (s.Players.Any(p => p.Key != id && p.Value.DisplayName == name)) throw new PlayFabException("NameNotAvailable", "another player has that name");
             return Get(s, id).DisplayName = name;
         }
 
@@ -123,10 +123,9 @@ namespace PlayFab
                 StatValue = p.Value.Statistics[request.StatisticName][version],
                 Profile = c == null ? null : new PlayerProfileModel
                 {
-                    PlayerId = p.Key, DisplayName = c.ShowDisplayName ? p.Value.DisplayName : null,
                     Statistics = !c.ShowStatistics ? null : p.Value.Statistics
                         .Where(v => v.Value.ContainsKey(Stat(s, v.Key).Version))
-                        .Select(v => new StatisticModel { Name = v.Key, Version = Stat(s, v.Key).Version, Value = v.Value[Stat(s, v.Key).Version] }).ToList()
+                        .Select(v => new StatisticModel { Name = v.Key, Value = v.Value[Stat(s, v.Key).Version] }).ToList()
                 }
             }).Skip(start).Take(max).ToList();
             return new GetLeaderboardAroundPlayerResult { Leaderboard = board, Version = version, NextReset = st.NextReset };

@@ -8,7 +8,6 @@ namespace TMPro
         string value = "";
         public string text { get => value; set => this.value = value ?? ""; }
         public void SetText(string text) => this.text = text;
-        public override string ToString() => value;
     }
     public class TextMeshProUGUI : TMP_Text { }
 }

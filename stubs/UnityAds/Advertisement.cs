@@ -4,17 +4,15 @@ using System;
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed, Skipped, Finished }
+    public enum ShowResult { Failed, Finished }
 
     public static class Advertisement
     {
         public static string GameId { get; private set; }
-        public static bool TestMode { get; private set; }
 
         public static void Initialize(string gameId, bool testMode)
         {
             GameId = gameId;
-            TestMode = testMode;
         }
         public static bool IsReady(string placementId) => GameId != null;
         public static void Show(string placementId, Action<ShowResult> resultCallback)

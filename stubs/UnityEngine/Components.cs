@@ -8,7 +8,7 @@ namespace UnityEngine
     public class Material : Object { }
     public class Mesh : Object { }
     public class RuntimeAnimatorController : Object { }
-    public enum AvatarIKGoal { LeftFoot, RightFoot, LeftHand, RightHand }
+    public enum AvatarIKGoal { }
 
     public struct GradientColorKey { public Color color; public float time; public GradientColorKey(Color col, float time) { color = col; this.time = time; } }
     public struct GradientAlphaKey { public float alpha, time; public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; } }
@@ -17,7 +17,6 @@ namespace UnityEngine
     {
         public GradientColorKey[] colorKeys { get; set; } = { new GradientColorKey(Color.white, 0), new GradientColorKey(Color.white, 1) };
         public GradientAlphaKey[] alphaKeys { get; set; } = { new GradientAlphaKey(1, 0), new GradientAlphaKey(1, 1) };
-        public void SetKeys(GradientColorKey[] colors, GradientAlphaKey[] alphas) { colorKeys = colors; alphaKeys = alphas; }
         // Linear blend between the keys on each side of time.
         public Color Evaluate(float time)
         {
@@ -42,15 +41,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main
-        {
-            get
-            {
-                Camera first = null;
-                foreach (var c in FindObjectsOfType<Camera>()) { if (!c.enabled) continue; if (c.tag == "MainCamera") return c; first = first ?? c; }
-                return first;
-            }
-        }
         public float fieldOfView { get; set; } = 60;
         public float orthographicSize { get; set; } = 5;
         public float nearClipPlane { get; set; } = 0.3f;
@@ -60,11 +50,6 @@ namespace UnityEngine
         {
             var o = transform.position;
             return new Vector3(o.x + (p.x - Screen.width / 2f) * UnitsPerPixel, o.y + (p.y - Screen.height / 2f) * UnitsPerPixel, o.z + p.z);
-        }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            var o = transform.position;
-            return new Vector3((p.x - o.x) / UnitsPerPixel + Screen.width / 2f, (p.y - o.y) / UnitsPerPixel + Screen.height / 2f, p.z - o.z);
         }
     }
 
@@ -94,18 +79,16 @@ namespace UnityEngine
     public class TrailRenderer : Renderer { public bool emitting { get; set; } = true; public void Clear() { } }
     public class Animator : Behaviour { }
 
-    // Records what it plays.
+    // Logs what it plays.
     public class AudioSource : Behaviour
     {
-        public AudioClip LastPlayed { get; private set; }
-        public void PlayOneShot(AudioClip clip) { if (clip == null) return; LastPlayed = clip; Debug.Log("Audio: play " + clip.name); }
+        public void PlayOneShot(AudioClip clip) { if (clip != null) Debug.Log("Audio: play " + clip.name); }
     }
 
     public enum ParticleSystemStopBehavior { StopEmittingAndClear, StopEmitting }
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play(bool withChildren = true) => isPlaying = true;
-        public void Stop(bool withChildren = true, ParticleSystemStopBehavior stopBehavior = ParticleSystemStopBehavior.StopEmitting) => isPlaying = false;
+        public void Play(bool withChildren = true) { }
+        public void Stop(bool withChildren = true, ParticleSystemStopBehavior stopBehavior = ParticleSystemStopBehavior.StopEmitting) { }
     }
 }

@@ -25,7 +25,7 @@ namespace UnityEngine
             Loop.destroyQueue.Clear(); Loop.delayed.Clear(); Loop.suspend = 0;
             Time.Reset(); Input.Reset(); RemoteSettings.Reset(); Resources.Reset();
             Random.InitState(0); Application.targetFrameRate = -1; Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
-            SceneManagement.SceneManager.activeSceneName = ""; DG.Tweening.DOTween.ResetAll();
+            DG.Tweening.DOTween.ResetAll();
             OnReset?.Invoke();
         }
 
@@ -73,6 +73,7 @@ namespace UnityEngine
         }
 
         public static void SetKey(KeyCode key, bool down) => Input.SetKey(key, down);
+        public static void SetButton(string buttonName, bool down) => Input.SetButton(buttonName, down);
         public static void SetMouse(Vector3 position, int button = -1) => Input.SetMouse(position, button);
         public static void SetScroll(float value) => Input.SetScroll(value);
 
@@ -85,7 +86,7 @@ namespace UnityEngine
             if (!go || !go.activeInHierarchy) return false;
             var s = go.GetComponent<UI.Selectable>();
             if (s != null && (!s.isActiveAndEnabled || !s.IsInteractable())) return false;
-            var data = new PointerEventData(EventSystem.current) { pointerPress = go, position = Input.mousePosition };
+            var data = new PointerEventData();
             ExecuteEvents.ExecuteHierarchy<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             ExecuteEvents.ExecuteHierarchy<IPointerUpHandler>(go, h => h.OnPointerUp(data));
             return ExecuteEvents.ExecuteHierarchy<IPointerClickHandler>(go, h => h.OnPointerClick(data)) != null;
@@ -95,7 +96,7 @@ namespace UnityEngine
         public static void Drop(GameObject dragged, GameObject target)
         {
             if (!dragged || !dragged.activeInHierarchy) return;
-            var data = new PointerEventData(EventSystem.current) { pointerDrag = dragged, position = Input.mousePosition };
+            var data = new PointerEventData();
             ExecuteEvents.ExecuteHierarchy<IBeginDragHandler>(dragged, h => h.OnBeginDrag(data));
             ExecuteEvents.ExecuteHierarchy<IDragHandler>(dragged, h => h.OnDrag(data));
             if (target && target.activeInHierarchy) ExecuteEvents.ExecuteHierarchy<IDropHandler>(target, h => h.OnDrop(data));
@@ -196,7 +197,7 @@ namespace UnityEngine
             }
             else if (o is Component c)
             {
-                if (c is Transform) { Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead."); return; }
+                if (c is Transform) { Debug.LogError("Destroy of a Transform: destroy its GameObject instead"); return; }
                 if (c is MonoBehaviour mb)
                 {
                     if (mb.onEnabled) { mb.onEnabled = false; Send(mb, "OnDisable"); }

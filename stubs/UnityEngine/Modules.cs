@@ -3,17 +3,13 @@ using System;
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name { get; internal set; } }
     // The player builds the scene itself; a level's own objects are the prefab it made at Resources "Scenes/<name>",
     // which a load instantiates in place of the previous level's.
     public static class SceneManager
     {
-        internal static string activeSceneName = "";
         static GameObject level;
-        public static Scene GetActiveScene() => new Scene { name = activeSceneName };
         public static void LoadScene(string sceneName)
         {
-            activeSceneName = sceneName;
             Debug.Log("LoadScene " + sceneName);
             if (level) Object.Destroy(level);
             var prefab = Resources.Loaded<GameObject>("Scenes/" + sceneName);
@@ -25,7 +21,8 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    // Only imported (src/Lines.cs): a type keeps the namespace in the assembly.
+    public enum ShadowCastingMode { }
 }
 
 namespace UnityEngine.Profiling

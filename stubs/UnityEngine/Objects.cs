@@ -39,7 +39,7 @@ namespace UnityEngine
             if (!Alive(obj)) return;
             if (t > 0) Loop.delayed.Add((Time.time + t, obj)); else if (!Loop.destroyQueue.Contains(obj)) Loop.destroyQueue.Add(obj);
         }
-        // Scenes are never unloaded here (LoadScene only records the name), so every object already survives.
+        // A scene load replaces only the level object LoadScene made, so every other object already survives.
         public static void DontDestroyOnLoad(Object target) { }
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
@@ -57,7 +57,7 @@ namespace UnityEngine
 
         static Object Clone(Object original, Transform parent, bool worldStays, bool deferActivation = false)
         {
-            if (!Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            if (!Alive(original)) throw new ArgumentException("Instantiate of a null or destroyed object");
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
             if (srcGo == null)
             {
@@ -83,7 +83,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
         {
-            var go = new GameObject(src.name) { activeSelf0 = src.activeSelf, tag = src.tag, layer = src.layer };
+            var go = new GameObject(src.name) { activeSelf0 = src.activeSelf };
             map[src] = go; map[src.transform] = go.transform;
             go.transform.CopyFrom(src.transform);
             foreach (var c in src.components)
@@ -106,7 +106,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelf0 = true, asset;
         public Transform transform { get; }
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -116,9 +115,6 @@ namespace UnityEngine
             Loop.objects.Add(this);
             foreach (var t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
-        public GameObject gameObject => this;
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf => activeSelf0;
         public bool activeInHierarchy => activeSelf0 && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool InScene => !transform.root.gameObject.asset;
@@ -159,18 +155,6 @@ namespace UnityEngine
             list.AddRange(t.gameObject.GetComponents<T>());
             foreach (var c in t.children.ToArray()) if (Alive(c)) Collect(c, inactive, list);
         }
-        public static GameObject Find(string name)
-        {
-            var parts = name.TrimStart('/').Split('/');
-            foreach (var go in Loop.objects.ToArray())
-            {
-                if (!Alive(go) || !go.InScene || !go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
-                var t = go.transform; bool ok = true;
-                for (int i = parts.Length - 2; i >= 0 && ok; i--) { t = t.parent; ok = t != null && t.name == parts[i]; }
-                if (ok && (!name.StartsWith("/") || t.parent == null)) return go;
-            }
-            return null;
-        }
     }
 
     public class Component : Object
@@ -178,11 +162,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject?.transform;
         public override string name { get => gameObject?.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type t) => gameObject.GetComponent(t);
-        public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
@@ -207,7 +187,7 @@ namespace UnityEngine
             if (routine == null) return null;
             if (!gameObject.activeInHierarchy)
             {
-                Debug.LogErrorFormat("Coroutine couldn't be started because the the game object '{0}' is inactive!", name);
+                Debug.LogErrorFormat("StartCoroutine on '{0}', whose object is not active: not started", name);
                 return null;
             }
             var c = new Coroutine(this, routine);
@@ -216,7 +196,6 @@ namespace UnityEngine
             return c;
         }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in Loop.coroutines) if (c.owner == this && c.Root == routine) c.done = true; }
     }
 
     public class YieldInstruction { }
@@ -229,8 +208,7 @@ namespace UnityEngine
         internal readonly int frame = Time.frameCount;
         float resumeAt = float.MinValue;
         Coroutine waitFor;
-        internal IEnumerator Root { get; }
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; Root = routine; stack.Push(routine); }
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
         internal bool Ready => Time.time >= resumeAt && (waitFor == null || waitFor.done);
         internal void Step()
         {
@@ -254,6 +232,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class PropertyAttribute : Attribute { }
-    public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+    public sealed class SpaceAttribute : PropertyAttribute { }
 
 }

@@ -33,16 +33,14 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
         internal static void Advance(float dt)
         {
-            frameCount++; unscaledDeltaTime = dt; deltaTime = dt * timeScale;
-            time += deltaTime; realtimeSinceStartup += dt;
+            frameCount++; deltaTime = dt * timeScale;
+            time += deltaTime;
         }
-        internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+        internal static void Reset() { time = deltaTime = 0; timeScale = 1; frameCount = 0; }
     }
 
     public static class Application
@@ -65,7 +63,6 @@ namespace UnityEngine
         public static void Log(object message) => EngineHost.Write(Str(message));
         public static void Log(object message, Object context) => Log(message);
         public static void LogFormat(Object context, string format, params object[] args) => Log(Fmt(format, args));
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogWarningFormat(Object context, string format, params object[] args) => LogWarning(Fmt(format, args));
         public static void LogError(object message, Object context) => LogError(message);
         public static void LogErrorFormat(Object context, string format, params object[] args) => LogError(Fmt(format, args));
@@ -80,12 +77,8 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { this.text = text; bytes = System.Text.Encoding.UTF8.GetBytes(text); }
-        internal TextAsset(byte[] data) { bytes = data; text = System.Text.Encoding.UTF8.GetString(data); }
+        internal TextAsset(byte[] data) { text = System.Text.Encoding.UTF8.GetString(data); }
         public string text { get; }
-        public byte[] bytes { get; }
-        public override string ToString() => text;
     }
 
     public static class Resources
@@ -94,7 +87,6 @@ namespace UnityEngine
         internal static void Reset() => cache.Clear();
         internal static T Loaded<T>(string path) where T : Object => cache.TryGetValue((path, typeof(T)), out var o) && o ? (T)o : null;
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-        public static Object Load(string path) => Load(path, typeof(TextAsset));
         // Text assets come from files; other assets (art, prefabs) are blank placeholders named by their path; a component
         // comes only from the prefab (GameObject) loaded at that path.
         public static Object Load(string path, Type type)
@@ -146,16 +138,17 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static Vector3 mouseDelta;
         public static Vector3 mousePosition { get; private set; }
         public static Vector2 mouseScrollDelta { get; private set; }
         public static bool GetKey(KeyCode key) => held.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
+        // Virtual buttons named in the input settings: pressed or released this frame.
+        static readonly HashSet<string> buttonsDown = new HashSet<string>(), buttonsUp = new HashSet<string>();
+        public static bool GetButtonDown(string buttonName) => buttonsDown.Contains(buttonName);
+        public static bool GetButtonUp(string buttonName) => buttonsUp.Contains(buttonName);
+        internal static void SetButton(string buttonName, bool isDown) => (isDown ? buttonsDown : buttonsUp).Add(buttonName);
         public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => up.Contains(KeyCode.Mouse0 + button);
         public static float GetAxis(string axisName)
         {
             var n = axisName.Replace("_", " ").ToLowerInvariant();
@@ -168,8 +161,7 @@ namespace UnityEngine
         }
         internal static void SetKey(KeyCode key, bool isDown)
         {
-            if (isDown && held.Add(key)) down.Add(key);
-            else if (!isDown && held.Remove(key)) up.Add(key);
+            if (isDown) held.Add(key); else held.Remove(key);
         }
         internal static void SetMouse(Vector3 position, int button)
         {
@@ -178,7 +170,7 @@ namespace UnityEngine
             for (int b = 0; b < 3; b++) SetKey(KeyCode.Mouse0 + b, b == button);
         }
         internal static void SetScroll(float value) => mouseScrollDelta = new Vector2(0, value);
-        internal static void EndFrame() { down.Clear(); up.Clear(); mouseDelta = Vector3.zero; mouseScrollDelta = Vector2.zero; }
+        internal static void EndFrame() { mouseDelta = Vector3.zero; mouseScrollDelta = Vector2.zero; buttonsDown.Clear(); buttonsUp.Clear(); }
         internal static void Reset() { held.Clear(); EndFrame(); mousePosition = Vector3.zero; }
     }
 
@@ -197,10 +189,13 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier { get; set; } = "device-" + Environment.MachineName.Aggregate(2166136261u, (h, c) => (h ^ c) * 16777619u).ToString("x8");
-        public static string processorType => "Stand-in CPU";
-        public static int processorFrequency => 2000;
+        // The host's processor model (Linux), empty when unknown.
+        public static string processorType => File.Exists("/proc/cpuinfo") && File.ReadLines("/proc/cpuinfo").FirstOrDefault(l => l.StartsWith("model name")) is string l ? l.Split(':')[1].Trim() : "";
+        // MHz of the host's first core (Linux), 0 when unknown.
+        public static int processorFrequency => File.Exists("/proc/cpuinfo") && File.ReadLines("/proc/cpuinfo").FirstOrDefault(l => l.StartsWith("cpu MHz")) is string l
+            && double.TryParse(l.Split(':')[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var mhz) ? (int)mhz : 0;
         public static int processorCount => Environment.ProcessorCount;
-        public static int systemMemorySize => 4096;
+        public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes >> 20);
         public static int graphicsMemorySize => 1024;
         public static string graphicsDeviceName => "Stand-in GPU";
     }

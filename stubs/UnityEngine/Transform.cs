@@ -51,7 +51,7 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentT) return;
-            for (var t = p; t != null; t = t.parentT) if (t == this) { Debug.LogError("Cannot parent a transform to its own child."); return; }
+            for (var t = p; t != null; t = t.parentT) if (t == this) { Debug.LogError("SetParent: the new parent is inside " + name); return; }
             Vector3 pos = position, scale = lossyScale; Quaternion rot = rotation;
             parentT?.children.Remove(this);
             parentT = p;
@@ -82,7 +82,6 @@ namespace UnityEngine
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
         public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         internal virtual void CopyFrom(Transform s) { localPosition = s.localPosition; localRotation = s.localRotation; localScale = s.localScale; }

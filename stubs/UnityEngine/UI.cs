@@ -11,14 +11,12 @@ namespace UnityEngine
     {
         public float alpha { get; set; } = 1;
         public bool interactable { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 }
 
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     [Serializable]
     public abstract class UnityEventBase { public abstract void RemoveAllListeners(); }
@@ -31,29 +29,12 @@ namespace UnityEngine.Events
         public override void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var c in calls.ToArray()) c(); }
     }
-    [Serializable]
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
-        public override void RemoveAllListeners() => calls.Clear();
-        public void Invoke(T0 arg) { foreach (var c in calls.ToArray()) c(arg); }
-    }
 }
 
 namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour { public virtual bool IsActive() => isActiveAndEnabled; }
-    public class EventSystem : UIBehaviour { public static EventSystem current { get; set; } }
-    public class BaseEventData { public BaseEventData(EventSystem eventSystem) { } }
-    public class PointerEventData : BaseEventData
-    {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 position { get; set; }
-        public GameObject pointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
-    }
+    public class PointerEventData { }
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
@@ -105,7 +86,7 @@ namespace UnityEngine.UI
             for (var t = transform; t != null; t = t.parent)
             {
                 var g = t.GetComponent<CanvasGroup>();
-                if (g != null && g.enabled) { if (!g.interactable) return false; if (g.ignoreParentGroups) break; }
+                if (g != null && g.enabled && !g.interactable) return false;
             }
             return true;
         }
@@ -118,10 +99,8 @@ namespace UnityEngine.UI
     }
     public class Toggle : Selectable, IPointerClickHandler
     {
-        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         bool on;
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-        public bool isOn { get => on; set { if (on == value) return; on = value; onValueChanged.Invoke(on); } }
+        public bool isOn { get => on; set => on = value; }
         public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) isOn = !on; }
     }
     public class LayoutElement : UIBehaviour

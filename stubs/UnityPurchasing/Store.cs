@@ -1,5 +1,5 @@
 // Stand-in for the in-app store (Unity IAP and the platform store behind it): it offers the asked products
-// found in its catalog (a local file, one "id|title|price|currency" a line, named by CatalogPath), answers
+// found in its catalog (Resources/StoreCatalog.txt, one "id|title|price|currency" a line), answers
 // every purchase unpaid (the payment is declined) and restores nothing.
 using System;
 using System.Collections.Generic;
@@ -18,11 +18,9 @@ namespace UnityEngine.Purchasing
 
     public static class Store
     {
-        public static string CatalogPath { get; set; }
-
         public static List<Product> Initialize(IEnumerable<string> productIds)
         {
-            var path = CatalogPath ?? Path.Combine(EngineHost.ResourcesPath, "StoreCatalog.txt");
+            var path = Path.Combine(EngineHost.ResourcesPath, "StoreCatalog.txt");
             var catalog = File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('|')).Where(f => f.Length == 4) : Enumerable.Empty<string[]>();
             return catalog.Where(f => productIds.Contains(f[0])).Select(f => new Product
                 { Id = f[0], Title = f[1], Price = decimal.Parse(f[2], CultureInfo.InvariantCulture), Currency = f[3] }).ToList();
