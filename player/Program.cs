@@ -12,7 +12,7 @@ namespace Player
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("usage: player <farm|splat|merge|battle|base> [--platform X] [--save DIR] [--seed N]");
+                Console.WriteLine("usage: player <farm|splat|merge|battle|playfab|services|base> [--platform X] [--save DIR] [--seed N] [--connector connector|onscene|dynamic]");
                 return 1;
             }
             string platform = null, save = null;

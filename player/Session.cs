@@ -39,7 +39,7 @@ namespace Player
             EngineHost.PersistentDataPath = SaveDir;
             if (platform != null) EngineHost.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), platform, true);
             string name = "Player." + char.ToUpperInvariant(scene[0]) + scene.Substring(1) + "Scene";
-            var type = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(name, false, true)).FirstOrDefault(x => x != null);
+            var type = AppDomain.CurrentDomain.GetAssemblies().Select(x => x.GetType(name, false, true)).FirstOrDefault(x => x?.GetMethod("Build") != null);
             if (type == null) throw new ArgumentException("No scene " + scene);
             type.GetMethod("Build").Invoke(null, new object[] { this });
             // The profile is read from the save folder on first use: before the first frame.

@@ -189,8 +189,9 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier { get; set; } = "device-" + Environment.MachineName.Aggregate(2166136261u, (h, c) => (h ^ c) * 16777619u).ToString("x8");
-        // The host's processor model (Linux), empty when unknown.
-        public static string processorType => File.Exists("/proc/cpuinfo") && File.ReadLines("/proc/cpuinfo").FirstOrDefault(l => l.StartsWith("model name")) is string l ? l.Split(':')[1].Trim() : "";
+        // The host's processor model (Linux), else its architecture.
+        public static string processorType => File.Exists("/proc/cpuinfo") && File.ReadLines("/proc/cpuinfo").FirstOrDefault(l => l.StartsWith("model name")) is string l
+            ? l.Split(':')[1].Trim() : System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture.ToString();
         // MHz of the host's first core (Linux), 0 when unknown.
         public static int processorFrequency => File.Exists("/proc/cpuinfo") && File.ReadLines("/proc/cpuinfo").FirstOrDefault(l => l.StartsWith("cpu MHz")) is string l
             && double.TryParse(l.Split(':')[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var mhz) ? (int)mhz : 0;
