@@ -113,7 +113,7 @@ namespace Player
         }
 
         /// <summary>
-        /// Every active text, button, toggle and image, by path.
+        /// Every active text, button, toggle, image that is on and CanvasGroup alpha other than 1, by path.
         /// </summary>
         public List<string> Screen()
         {
@@ -139,7 +139,9 @@ namespace Player
             var toggle = transform.GetComponent<Toggle>();
             if (toggle != null) result.Add(path + ": toggle " + (toggle.isOn ? "on" : "off") + (toggle.interactable ? "" : " (not interactable)"));
             var image = transform.GetComponent<Image>();
-            if (image != null) result.Add(path + ": image " + (image.sprite != null ? image.sprite.name : "none"));
+            if (image != null && image.enabled) result.Add(path + ": image " + (image.sprite != null ? image.sprite.name : "none"));
+            var group = transform.GetComponent<CanvasGroup>();
+            if (group != null && group.alpha != 1) result.Add(path + ": alpha " + group.alpha.ToString(CultureInfo.InvariantCulture));
             foreach (var child in Children(transform)) Describe(child, path + "/" + child.name, result);
         }
 

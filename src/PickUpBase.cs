@@ -120,7 +120,7 @@ namespace CyreLor
         /// Children implementing IPickUpSubscriber listen to this pickup, and child senders report
         /// back to it.
         /// </summary>
-        private void Start()
+        protected virtual void Start()
         {
             var subscribers = GetComponentsInChildren<IPickUpSubscriber>();
             for (int i = 0; i < subscribers.Length; i++)

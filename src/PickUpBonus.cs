@@ -22,8 +22,9 @@ namespace CyreLor
             }
         }
 
-        private void Start()
+        protected override void Start()
         {
+            base.Start();
             SetActiveAfterInteract = true;
             // Settings are pulled from storage by object name only when type is left at its
             // default in the inspector.

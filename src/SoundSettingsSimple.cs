@@ -34,8 +34,15 @@ namespace CyreLor
             }
         }
 
+        /// <summary>
+        /// EffectRequest plays its target's sound here.
+        /// </summary>
         public void Reaction(Message message, params object[] parameters)
         {
+            if (message == Message.EffectRequest)
+            {
+                Play(parameters.Get<EffectTarget>(0), transform.position);
+            }
         }
         #endregion
     }

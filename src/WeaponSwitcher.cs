@@ -4,7 +4,7 @@ namespace CyreLor
 {
     /// <summary>
     /// Holds a unit's weapon object: takes a weapon (a held one is replaced only when forced, and
-    /// dropped) and drops it on ItemDropped.
+    /// dropped) and drops it on ItemDropped, which the own unit's switcher hears from the UI.
     /// </summary>
     public class WeaponSwitcher : MonoBehaviour, IWeaponSwitcher
     {
@@ -37,6 +37,14 @@ namespace CyreLor
             if (message == Message.ItemDropped && weapon != null)
             {
                 Drop();
+            }
+        }
+
+        private void Start()
+        {
+            if (isMine)
+            {
+                StaticType.UI.AddSubscriber(this);
             }
         }
 

@@ -22,8 +22,8 @@ namespace Tests
         private static ICrashableContainer Crashables => StaticType.CrashableContainer.Instance<ICrashableContainer>();
 
         // Job 1: without an interactor of the matching type nothing happens; the Medkit's stored
-        // settings (Timer, Speed +3) go to the unit's Speed interactor, the pickup hides, and the
-        // timer takes the bonus back.
+        // settings (Timer, Speed +3) go to the unit's Speed interactor, the pickup hides (a hidden
+        // pickup is touched no more), and the timer takes the bonus back.
         [Fact]
         public void BonusPickupAppliesStoredImpact()
         {
@@ -35,13 +35,15 @@ namespace Tests
             session.Execute("touch Pickups/Medkit Unit");
             Assert.Equal(8f, Speed(session));
             Assert.False(session.Find("Pickups/Medkit").activeSelf);
+            session.Execute("touch Pickups/Medkit Unit");
+            Assert.Equal(8f, Speed(session));
 
             session.Execute("wait 11");
             Assert.Equal(5f, Speed(session));
         }
 
-        // Job 2: the unit's switcher takes the rifle (kinematic, colliders off); dropping it
-        // makes it physical and touchable again.
+        // Job 2: the unit's switcher takes the rifle (kinematic, colliders off); the UI's
+        // ItemDropped drops it, physical and touchable again, and it can be taken again.
         [Fact]
         public void WeaponPickupIsTakenAndDropped()
         {
@@ -51,10 +53,22 @@ namespace Tests
             Assert.True(rifle.GetComponent<Rigidbody>().isKinematic);
             Assert.False(rifle.GetComponentInChildren<Collider>(true).enabled);
 
-            Get<IWeaponSwitcher>(session, "Unit").Reaction(Message.ItemDropped);
+            session.Execute("send UI ItemDropped");
             Assert.Null(rifle.transform.parent);
             Assert.False(rifle.GetComponent<Rigidbody>().isKinematic);
             Assert.True(rifle.GetComponentInChildren<Collider>(true).enabled);
+            session.Execute("touch Rifle Unit");
+            Assert.Same(rifle, session.Find("Unit/Rifle"));
+        }
+
+        // A taken pickup plays its pickup sound; a touch that takes nothing plays none.
+        [Fact]
+        public void PickupPlaysItsSound()
+        {
+            var session = Start("touch Pickups/Medkit Room");
+            Assert.DoesNotContain(Session.Log, x => x.StartsWith("Audio: play"));
+            session.Execute("touch Pickups/Medkit Unit");
+            Assert.Single(Session.Log, "Audio: play Sounds/pickup");
         }
 
         // A held weapon is not replaced by touching another one.

@@ -2,26 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using CyreLor;
 using CyreLor.UI;
-using CyreLor.UI.FARM;
 using Player;
 using UnityEngine;
 using Xunit;
-
-namespace Player
-{
-    /// <summary>
-    /// The common services with two real windows.
-    /// </summary>
-    public static class CoreScene
-    {
-        public static void Build(Session session)
-        {
-            BaseScene.Build(session);
-            BaseScene.Window<WindowSettingsFarm>(Page.Settings);
-            BaseScene.Window<WindowPurchaseConfirm>(Page.PurchaseConfirm);
-        }
-    }
-}
 
 namespace Tests
 {
@@ -91,7 +74,7 @@ namespace Tests
         [Fact]
         public void PageRequestShowsWindowWithArgumentsAndRelaysMessages()
         {
-            var session = new Session("core");
+            var session = new Session("farm");
             var recorder = new Recorder();
             StaticType.UI.AddSubscriber(recorder);
 
@@ -118,6 +101,19 @@ namespace Tests
             StaticType.Localization.Instance<ILocalization>().SetSystemLanguage(SystemLanguage.Russian);
             Assert.Equal("Русский", "language_Russian".Translate());
             Assert.Equal("no_such_key", "no_such_key".Translate());
+        }
+
+        // screen prints a CanvasGroup's alpha other than 1 (a slot busy at a spawn) and leaves out
+        // images that are off (the back of a card whose unit isn't owned).
+        [Fact]
+        public void ScreenShowsAlphaAndLeavesOutImagesOff()
+        {
+            var session = new Session("merge");
+            string changes = session.Execute("drop Canvas/WindowBoardMergeGame/rowsParent/Row[0]/Slot[slots.1]/unitRoot/Unit[units.1] Canvas/WindowBoardMergeGame/spawnsParent/Spawn[0]");
+            Assert.Contains("+ Canvas/WindowBoardMergeGame/rowsParent/Row[0]/Slot[slots.1]/canvasGroup: alpha 0.3", changes);
+            session.Execute("send UI RequestPage Page.Shop");
+            Assert.Contains("Canvas/WindowShopMergeGame/content/ItemShopUnit[units.1]/backImage: image Units/unit_1_back", session.Screen());
+            Assert.DoesNotContain(session.Screen(), x => x.Contains("ItemShopUnit[units.2]/backImage"));
         }
     }
 }

@@ -14,8 +14,9 @@ namespace Tests
         private class Recorder : ISubscriber
         {
             public readonly List<Message> Messages = new List<Message>();
+            public readonly List<object[]> Parameters = new List<object[]>();
             public string Description { get; set; }
-            public void Reaction(Message message, params object[] parameters) { Messages.Add(message); }
+            public void Reaction(Message message, params object[] parameters) { Messages.Add(message); Parameters.Add(parameters); }
         }
 
         private static Session Start(string connector, params string[] commands)
@@ -140,7 +141,7 @@ namespace Tests
         }
 
         // A spawn that arrives before the battle level waits in the queue and is made when it
-        // loads; a player's leaving reaches the connector's subscribers.
+        // loads; a player's leaving reaches the connector's subscribers with his nick and id.
         [Fact]
         public void ConnectorDynamicQueuesEarlySpawns()
         {
@@ -155,15 +156,15 @@ namespace Tests
             session.Execute("wait 15");
             var other = Units.Single(x => x.GetComponent<PhotonView>().viewID == 2001);
             Assert.False(other.IsMine);
-            Assert.Equal(2, other.GetComponent<PhotonView>().ownerId);
             Assert.Equal(2, Units.Length);
 
             session.Execute("net leave bob");
             session.Execute("wait 0.1");
-            Assert.Contains(Message.Disconnected, recorder.Messages);
+            Assert.Equal(new object[] { "bob", 2 }, recorder.Parameters[recorder.Messages.IndexOf(Message.Disconnected)]);
         }
 
-        // Job 4: disconnecting sends the player back to the base level.
+        // Job 4: disconnecting sends the player back to the base level; his hero goes with the
+        // room, so the next battle has one hero.
         [Fact]
         public void DisconnectReturnsToBase()
         {
@@ -175,6 +176,10 @@ namespace Tests
             Assert.False(PhotonNetwork.connected);
             Assert.Equal("lev_base", Scenes.CurrentMap.Path);
             Assert.Equal(Page.Base, Page);
+            Assert.Empty(Units);
+            session.Execute("send UI ToBattle");
+            session.Execute("wait 1");
+            Assert.True(Assert.Single(Units).IsMine);
         }
     }
 }

@@ -8,7 +8,8 @@ namespace Player
     /// The battle objects of the battle scene: services (JSON parser, asset bundles, entities,
     /// input, cursor, pickup and weapon storages, crashable and colliders containers), the
     /// development overlay, the base camera, lines, a room; a Unit with a weapon switcher, a buff
-    /// interactor, a weapon point and a helmet point; pickups (Medkit, Rifle); the model prefabs
+    /// interactor, a weapon point and a helmet point; pickups (Medkit, Rifle) with their pickup sound (the
+    /// scene's sound 0); the model prefabs
     /// under Models/; the battle maps' crates (the level prefabs Scenes/&lt;map&gt;).
     /// </summary>
     public static class BattleObjectsScene
@@ -52,8 +53,14 @@ namespace Player
             BaseScene.Add<ItemPoint>(unit.transform, "Helmet");
 
             var pickups = new GameObject("Pickups").transform;
+            StaticType.Sounds.Instance<Sounds>().Clips.Add(Resources.Load<AudioClip>("Sounds/pickup"));
             BaseScene.Add<PickUpBonus>(pickups, "Medkit").gameObject.AddComponent<SettingsContainer>();
             BaseScene.Add<PickUpWeapon>(pickups, "Rifle").gameObject.AddComponent<Rigidbody>();
+            foreach (Transform pickup in pickups)
+            {
+                var sound = BaseScene.Set(BaseScene.Add<SoundSettingsSimple>(pickup, "Sound"), "targets", new List<EffectTarget> { EffectTarget.PickUp });
+                BaseScene.Set(sound, "sounds", new List<int> { 0 });
+            }
 
             // Prefabs (the engine's placeholder assets) given their components.
             Resources.Load<GameObject>("Models/Weapons/Rifles/AK").AddComponent<Model>();

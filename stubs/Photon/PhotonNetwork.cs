@@ -109,18 +109,20 @@ public static class PhotonNetwork
         return owner * 1000 + last;
     }
 
-    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data) => Spawn(prefabName, position, rotation, data, player.ID);
+    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data) => Spawn(prefabName, position, rotation, data, player);
 
     /// <summary>Master client only: the object belongs to the room.</summary>
     public static GameObject InstantiateSceneObject(string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data)
     {
         if (isMasterClient)
-            return Spawn(prefabName, position, rotation, data, 0);
+            return Spawn(prefabName, position, rotation, data, null);
         Debug.LogError("PhotonNetwork: only the master client instantiates scene objects");
         return null;
     }
 
-    static GameObject Spawn(string prefabName, Vector3 position, Quaternion rotation, object[] data, int owner)
+    /// <summary>A player's object goes on his list in the server, to be destroyed when he leaves the room;
+    /// a null owner makes a scene object.</summary>
+    static GameObject Spawn(string prefabName, Vector3 position, Quaternion rotation, object[] data, PhotonPlayer owner)
     {
         GameObject prefab = room == null ? null : Resources.Load<GameObject>(prefabName);
         if (prefab == null || prefab.GetComponent<PhotonView>() == null)
@@ -130,8 +132,9 @@ public static class PhotonNetwork
         }
         GameObject obj = Object.Instantiate(prefab, position, rotation);
         PhotonView view = obj.GetComponent<PhotonView>();
-        view.viewID = AllocateViewID(owner);
-        view.ownerId = owner;
+        view.viewID = AllocateViewID(owner == null ? 0 : owner.ID);
+        if (owner != null)
+            PhotonServer.Instantiated(owner).Add(obj);
         return obj;
     }
 

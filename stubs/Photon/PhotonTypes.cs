@@ -5,9 +5,10 @@ public enum ConnectionState { Disconnected, Connecting, Connected, Disconnecting
 
 public enum DisconnectCause { ExceptionOnConnect }
 
-public enum ViewSynchronization { Off, ReliableDeltaCompressed }
+public enum ViewSynchronization { ReliableDeltaCompressed }
 
-public enum ReceiverGroup { Others, All, MasterClient }
+/// <summary>No value 0: the default (no receivers named) reaches the other clients only.</summary>
+public enum ReceiverGroup { All = 1, MasterClient }
 
 public enum EventCaching { DoNotCache, AddToRoomCache }
 

@@ -58,7 +58,6 @@ public class Room : RoomInfo
     internal void Remove(PhotonPlayer player)
     {
         Players.Remove(player);
-        player.ID = -1;
         if (!Players.Any(p => p.ID == MasterClientId))
             MasterClientId = Players.Select(p => p.ID).DefaultIfEmpty(0).Min();
     }

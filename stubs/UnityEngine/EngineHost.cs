@@ -103,10 +103,11 @@ namespace UnityEngine
             ExecuteEvents.ExecuteHierarchy<IEndDragHandler>(dragged, h => h.OnEndDrag(data));
         }
 
-        // The other object's collider enters the trigger: OnTriggerEnter on both sides.
+        // The other object's collider enters the trigger: OnTriggerEnter on both sides, when both are active with an enabled collider.
         public static void TriggerEnter(GameObject trigger, GameObject other)
         {
-            var a = trigger.GetComponentInChildren<Collider>(true); var b = other.GetComponentInChildren<Collider>(true);
+            var a = trigger.GetComponentsInChildren<Collider>().FirstOrDefault(c => c.enabled); var b = other.GetComponentsInChildren<Collider>().FirstOrDefault(c => c.enabled);
+            if (a == null || b == null) return;
             foreach (var mb in trigger.GetComponents<MonoBehaviour>()) Loop.Send(mb, "OnTriggerEnter", b);
             foreach (var mb in other.GetComponents<MonoBehaviour>()) Loop.Send(mb, "OnTriggerEnter", a);
         }
