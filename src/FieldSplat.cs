@@ -12,7 +12,10 @@ namespace CyreLor
         private DataLevelsSplat levels;
         private DataLevelsSplat Levels => levels ?? (levels = ReferenceType.Scenes.GetDatas<DataLevelsSplat>());
 
-        private void Start()
+        /// <summary>
+        /// Begins the current level: each level begins when the game mode shows it.
+        /// </summary>
+        public void StartGame()
         {
             Levels.CurrentLevel.Begin();
         }

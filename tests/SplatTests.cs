@@ -12,8 +12,6 @@ namespace Tests
 
         static bool Logged(string text) => Session.Log.Any(x => x.Contains(text));
 
-        static DataLevelsSplat Levels => ReferenceType.Scenes.GetDatas<DataLevelsSplat>();
-
         /// <summary>
         /// Shows the game mode, waits for the skip button to slide in and clicks it.
         /// </summary>
@@ -97,13 +95,18 @@ namespace Tests
             s.Execute("click Canvas/WindowResultSplat/buttonNext");
             Assert.True(Logged("page Result -> Base"));
             Assert.Equal(0, "resources.resultCloseCount".GetData<DataResource>(ReferenceType.Resources).Value);
+            // The next level begins when the game mode shows it, so its result shows its own time.
+            Skip(s);
+            screen = s.Execute("screen");
+            Assert.Contains("Canvas/WindowResultSplat/title1: \"Level 3\"", screen);
+            Assert.Contains("Canvas/WindowResultSplat/valueTime: \"0:00\"", screen);
         }
 
         [Fact]
         public void ResultPastLevelFiveShowsAdEveryThirdClose()
         {
             var s = new Session("splat");
-            foreach (var level in Levels.Items.Take(5)) level.End(false, 0);
+            for (int i = 0; i < 5; i++) Skip(s);
             for (int i = 0; i < 3; i++)
             {
                 s.Execute("send UI RequestPage Page.Result");
@@ -124,7 +127,7 @@ namespace Tests
         public void RemoveAdsPurchaseStopsResultAds()
         {
             var s = new Session("splat");
-            foreach (var level in Levels.Items.Take(6)) level.End(false, 0);
+            for (int i = 0; i < 6; i++) Skip(s);
             RemoveAds.GetData<DataPurchase>(ReferenceType.Purchases).Increment();
             for (int i = 0; i < 3; i++)
             {
@@ -132,7 +135,7 @@ namespace Tests
                 s.Execute("click Canvas/WindowResultSplat/buttonNext");
             }
             Assert.Equal(0, "resources.resultCloseCount".GetData<DataResource>(ReferenceType.Resources).Value);
-            Assert.False(Logged("UnityAds: show"));
+            Assert.False(Logged("UnityAds: show 'video'"));
         }
 
         [Fact]

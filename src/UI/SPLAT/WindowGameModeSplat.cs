@@ -20,6 +20,7 @@ namespace CyreLor.UI.SPLAT
         protected override void AfterShow(params object[] parameters)
         {
             base.AfterShow(parameters);
+            FindObjectOfType<FieldSplat>().StartGame();
             #region Tween
 
             // Stops any tween still running from an earlier show, so the button can be put back at
