@@ -9,8 +9,8 @@ namespace Player
 {
     /// <summary>
     /// The merge game: the common services, the drag-and-drop controller, the board window on
-    /// Page.Base, the shop window on Page.Shop and the item prefabs, with the Config/Merge units
-    /// and slots.
+    /// Page.Base, the shop window on Page.Shop (its no-slot caption with its text) and the item
+    /// prefabs, with the Config/Merge units and slots.
     /// </summary>
     public static class MergeScene
     {
@@ -21,7 +21,8 @@ namespace Player
             StaticType.Localization.Instance<Localization>().Folders.Add("Localization/Merge");
             BaseScene.Add<DragAndDropController>(BaseScene.Services);
             BaseScene.Window<WindowBoardMergeGame>(Page.Base);
-            BaseScene.Window<WindowShopMergeGame>(Page.Shop);
+            var shop = BaseScene.Window<WindowShopMergeGame>(Page.Shop);
+            BaseScene.Add<TextMeshProUGUI>(shop.transform.Find("noSlotCaption"), "text").text = "merge_no_free_slot".Translate();
 
             var card = BaseScene.Prefab<ItemShopUnitMergeGames>("ItemShopUnit");
             foreach (var sprite in new[] { "imgGoldPriceButton", "imgGemPriceButton", "imgADSPriceButton", "imgUnavailableButton" })

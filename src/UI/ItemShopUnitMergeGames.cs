@@ -103,7 +103,8 @@ namespace CyreLor.UI
         public void Initialize(object[] parameters)
         {
             unitData = parameters.Get<DataUnit>(0);
-            unitData.OnChangedItem += UpdateItem;
+            // Hears every unit: a purchase of another one can meet this card's requirement.
+            unitData.Collection.OnChangedCollection += UpdateItem;
             dataSlots = GetDatas<DataSlots>(ReferenceType.Slots);
             onShowDelegate = parameters.Get<WindowShopMergeGame.ShowNoSlotCaptionDelegate>(0);
             OpenGemShopWindow = parameters.Get<WindowShopMergeGame.OpenGemShopWindow>(0);
@@ -230,7 +231,7 @@ namespace CyreLor.UI
         {
             if (unitData != null)
             {
-                unitData.OnChangedItem -= UpdateItem;
+                unitData.Collection.OnChangedCollection -= UpdateItem;
             }
 
             if (dataResources != null)
