@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using CyreLor;
 using CyreLor.UI;
@@ -16,9 +18,15 @@ namespace Tests
         static DataSlot Slot(string id) => id.GetData<DataSlot>(ReferenceType.Slots);
         static double Resource(string id) => id.GetData<DataResource>(ReferenceType.Resources).Value;
 
-        static void FillBoard()
+        /// <summary>
+        /// A merge run over a profile saved in its save folder.
+        /// </summary>
+        static Session WithProfile(string profile)
         {
-            foreach (var slot in ReferenceType.Slots.GetDatas<DataSlots>().Items.Where(x => x.UnitId == null)) slot.SetUnit("units.1", UnitAction.Generated);
+            string folder = Path.Combine(Path.GetTempPath(), "cyrelor-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "profile.json"), profile);
+            return new Session("merge", saveDir: folder);
         }
 
         [Fact]
@@ -66,17 +74,33 @@ namespace Tests
         }
 
         [Fact]
+        public void PurchaseMakesTheCardsItUnlocksBuyable()
+        {
+            var s = WithProfile("{ \"resources\": { \"items\": [ { \"id\": \"resources.gold\", \"Value\": 600 }, { \"id\": \"resources.gems\", \"Value\": 20 } ] } }");
+            s.Execute("send UI RequestPage Page.Shop");
+            s.Execute("click " + Shop + "[units.2]/buttonBuy");
+            s.Execute("wait 1");
+            var screen = s.Execute("screen");
+            Assert.Contains(Shop + "[units.3]/buyButtonPlacer/ItemPriceViewUnit(Clone)/priceText: \"500\"", screen);
+            Assert.Contains(Shop + "[units.3]/buttonBuy: button", screen);
+            s.Execute("click " + Shop + "[units.3]/buttonBuy");
+            s.Execute("wait 1");
+            Assert.True(Logged("Slot slots.5: Bought units.3"));
+        }
+
+        [Fact]
         public void ShopCardWithoutFreeSlotShowsCaption()
         {
-            var s = new Session("merge");
-            FillBoard();
+            var s = WithProfile("{ \"slots\": { \"items\": [ { \"id\": \"slots.4\", \"UnitId\": \"units.1\" }, { \"id\": \"slots.5\", \"UnitId\": \"units.1\" } ] } }");
+            const string Caption = "Canvas/WindowShopMergeGame/noSlotCaption/text: \"No free slot\"";
             s.Execute("send UI RequestPage Page.Shop");
+            Assert.DoesNotContain(Caption, s.Execute("screen"));
             s.Execute("click " + Shop + "[units.1]/buttonBuy");
             s.Execute("wait 0.5");
-            Assert.True(s.Find("Canvas/WindowShopMergeGame/noSlotCaption").activeSelf);
+            Assert.Contains(Caption, s.Execute("screen"));
             Assert.Equal(100, Resource("resources.gold"));
             s.Execute("wait 2");
-            Assert.False(s.Find("Canvas/WindowShopMergeGame/noSlotCaption").activeSelf);
+            Assert.DoesNotContain(Caption, s.Execute("screen"));
         }
 
         [Fact]
@@ -88,7 +112,7 @@ namespace Tests
             Assert.Contains(Board + "Row[1]/Slot[slots.4]/normalSlot: image none", screen);
             Assert.DoesNotContain(Board + "Row[1]/Slot[slots.4]/unitRoot/Unit", screen);
             Assert.Contains(Board + "Row[1]/Slot[+]/addSlot: image none", screen);
-            Slot("slots.2").SetState(UnitState.Busy);
+            s.Execute($"drop {Board}Row[0]/Slot[slots.2]/unitRoot/Unit[units.1] Canvas/WindowBoardMergeGame/spawnsParent/Spawn[0]");
             Assert.Equal(0.3f, s.Find(Board + "Row[0]/Slot[slots.2]/canvasGroup").GetComponent<CanvasGroup>().alpha);
             s.Execute("click " + Board + "Row[1]/Slot[+]/button");
             Assert.True(Logged("page Base -> VIP"));
@@ -102,7 +126,7 @@ namespace Tests
             s.Execute($"drop {unit} {Board}Row[1]/Slot[slots.4]");
             Assert.Equal("units.1", Slot("slots.1").UnitId);
             Assert.Null(Slot("slots.4").UnitId);
-            "tutorials.main".GetData<DataTutorial>(ReferenceType.Tutorials).Complete();
+            s = WithProfile("{ \"tutorials\": { \"items\": [ { \"id\": \"tutorials.main\", \"IsCompleted\": true } ] } }");
             s.Execute($"drop {unit} {Board}Row[1]/Slot[slots.4]");
             Assert.Null(Slot("slots.1").UnitId);
             Assert.Contains(Board + "Row[1]/Slot[slots.4]/unitRoot/Unit[units.1]/icon: image Units/unit_1_slot", s.Execute("screen"));
