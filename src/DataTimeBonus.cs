@@ -15,7 +15,6 @@ namespace CyreLor
         public Clamper Left => new Clamper(0, Reference.Duration, (float)Seconds);
 
         public DataTimeBonus(string id, IReference reference) : base(id, reference) { }
-        public DataTimeBonus(Dictionary<string, object> data) : base(data) { }
 
         /// <summary>
         /// The bonus's value of a setting while it runs, else 0.
@@ -26,17 +25,21 @@ namespace CyreLor
         }
 
         /// <summary>
-        /// Starts the bonus for its full duration (for the sun and rain pages, which are not in src).
+        /// A bonus saved while running counts down from its saved seconds.
         /// </summary>
-        public void Activate()
+        public override void Deserealize(Dictionary<string, object> data)
         {
-            Seconds = Reference.Duration;
-            Send();
-            StaticType.Coroutines.Instance<ICoroutines>().StartStaticCoroutine(this, Countdown());
+            base.Deserealize(data);
+            if (Seconds > 0) StaticType.Coroutines.Instance<ICoroutines>().StartStaticCoroutine(this, Countdown());
         }
 
+        /// <summary>
+        /// Raises the start on the next frame, once the windows listen, and the end when no seconds are left.
+        /// </summary>
         private IEnumerator Countdown()
         {
+            yield return null;
+            Send();
             while (Seconds > 0)
             {
                 yield return null;

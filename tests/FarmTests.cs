@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using CyreLor;
 using CyreLor.FARM;
@@ -15,6 +17,18 @@ namespace Tests
         private static DataResource Res(string id) => ReferenceType.Resources.GetData<DataResource>(id);
         private static string Shown(Session s) => s.Execute("screen");
         private const string Shop = "Canvas/WindowShopFarm/itemsParent/ItemShop[", Crops = "Canvas/WindowCrops/itemsParent/ItemShop[";
+        private const string SeedsBonus = "resources: {items: [{Id: 'resources.seeds', Value: 40}]}, permatentbonuses: {items: [{Id: 'pBonus.seeds.profits', Grade: 1}]}";
+
+        /// <summary>
+        /// A farm run on a save folder that holds this profile (the save file's collections).
+        /// </summary>
+        private static Session Saved(string profile)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "cyrelor-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "profile.json"), "{" + profile + "}");
+            return new Session("farm", saveDir: dir);
+        }
 
         [Fact]
         public void SettingsButtonsLeadWhereTheySay()
@@ -36,17 +50,15 @@ namespace Tests
             Assert.Contains("WindowLanguage/buttonPrefab/text: \"English\"", shown);
             Assert.Contains("WindowLanguage/buttonPrefab(Clone)/text: \"Russian\"", shown);
             Assert.Contains("+ Canvas/WindowSettingsFarm/btnStat", Run(s, "click Canvas/WindowLanguage/buttonPrefab(Clone)"));
-            Assert.Contains("label[0]: \"Уровень\"", Run(s, "click Canvas/WindowSettingsFarm/btnStat"));
+            var stat = Run(s, "click Canvas/WindowSettingsFarm/btnStat");
+            Assert.Contains("label[0]: \"Уровень\"", stat);
+            Assert.Contains("label[11]: \"Сундуки\"", stat);
         }
 
         [Fact]
         public void StatShowsTwelveRowsFromProfile()
         {
-            var s = new Session("farm");
-            Res("resources.experience").Increment(35);
-            Res("resources.gold.total").Increment(1234);
-            ReferenceType.Farm.GetDatas<DataFarm>().NextSeason();
-            ReferenceType.Slots.GetData<DataSlotFarm>("slots.0").Sow(ReferenceType.Plants.GetData<DataPlant>("plants.corn"));
+            var s = Saved("resources: {items: [{Id: 'resources.experience', Value: 35}, {Id: 'resources.gold.total', Value: 1234}]}, farm: {HarvestedTimes: 1}, plants: {items: [{Id: 'plants.corn', Opened: true}]}");
             var shown = Run(s, "send UI RequestPage Page.Stat");
             Assert.Equal(12, shown.Split('\n').Count(x => x.Contains("WindowStat/value[")));
             foreach (var row in new[] { "subtitle: \"Level 3\"", "value[0]: \"3\"", "value[1]: \"35\"", "value[2]: \"1\"", "value[3]: \"1.234K\"", "value[10]: \"1\"", "value[11]: \"0\"" })
@@ -60,78 +72,83 @@ namespace Tests
             var shown = Run(s, "send UI RequestPage Page.Silo");
             foreach (var row in new[] { "btnUpgrade: button (not interactable)", "status: \"Needs level 2\"", "price: \"100\"", "delta: \"+30 minutes\"", "iconMain: image Icons/Silo/silo_1", "ItemSilo[2]/level: \"3\"" })
                 Assert.Contains(row, shown);
-            Res("resources.experience").Increment(100);
-            Res("resources.gold").Increment(-450);
-            Run(s, "send UI RequestPage Page.Silo");
-            Assert.Contains("btnUpgrade: button (not interactable)", Shown(s));
-            Res("resources.gold").Increment(1450);
+            s = Saved("resources: {items: [{Id: 'resources.experience', Value: 100}, {Id: 'resources.gold', Value: 50}]}");
+            Assert.Contains("btnUpgrade: button (not interactable)", Run(s, "send UI RequestPage Page.Silo") + Shown(s));
+            s = Saved("resources: {items: [{Id: 'resources.experience', Value: 100}, {Id: 'resources.gold', Value: 1500}]}");
             Assert.Contains("status: \"Ready to upgrade\"", Run(s, "send UI RequestPage Page.Silo") + Shown(s));
-            Run(s, "click Canvas/WindowSilo/btnUpgrade", "click Canvas/WindowSilo/btnUpgrade", "click Canvas/WindowSilo/btnUpgrade");
+            Run(s, "click Canvas/WindowSilo/btnUpgrade");
+            Assert.Equal("Audio: play Sounds/scoreUp", Session.Log.Last());
+            Run(s, "click Canvas/WindowSilo/btnUpgrade", "click Canvas/WindowSilo/btnUpgrade");
             shown = Shown(s);
             Assert.Contains("status: \"Maxed\"", shown);
             Assert.DoesNotContain("btnUpgrade", shown);
             Assert.Equal(100, Res("resources.gold").Value);
+            Assert.Equal("Audio: play Sounds/levelUp", Session.Log.Last());
         }
 
         [Fact]
-        public void SunAndRainBonuses()
+        public void SavedSunAndRainBonusesRunOn()
         {
-            var s = new Session("farm");
-            Assert.Contains("UI: page Base -> BonusSun", Run(s, "click Canvas/WindowSun/btnSun") + string.Join("\n", Session.Log));
-            Assert.Contains("+ Canvas/WindowCrops/btnClose", Run(s, "send UI RequestPage Page.Base", "click Canvas/WindowTopRight/btnCrops"));
-            Run(s, "send UI RequestPage Page.Base");
-            ReferenceType.TimeBonuses.GetData<DataTimeBonus>("timeBonuses.rain").Activate();
-            Run(s, "wait 1");
+            var s = Saved(SeedsBonus + ", slots: {items: [{Id: 'slots.0', PlantId: 'plants.wheat'}]}, timebonuses: {items: [{Id: 'timeBonuses.sun', Seconds: 3}, {Id: 'timeBonuses.rain', Seconds: 100}]}");
             var shown = Shown(s);
             Assert.Contains("cloudValue: \"2X\"", shown);
-            Assert.Contains("cloudTimeIcon: image", shown);
-            Assert.Matches("cloudTime: \"01:5\\d\"", shown);
-            ReferenceType.Slots.GetData<DataSlotFarm>("slots.0").Sow(ReferenceType.Plants.GetData<DataPlant>("plants.wheat"));
-            ReferenceType.TimeBonuses.GetData<DataTimeBonus>("timeBonuses.sun").Activate();
-            Assert.Equal(3, DG.Tweening.DOTween.timeScale);
+            Assert.Contains("cloudTime: \"01:40\"", shown);
+            Assert.Contains("Audio: play Sounds/levelUp", Session.Log);
             Run(s, "send UI IncomeCollected Canvas/WindowSun/sunIcon");
             Assert.NotNull(s.Find("Canvas/WindowSun/btnSun/sunIcon(Clone)"));
             Assert.False(s.Find("Canvas/WindowSun/sunIcon").activeSelf);
-            Run(s, "wait 31");
-            Assert.Equal(1, DG.Tweening.DOTween.timeScale);
-            Assert.Contains("UI: page Base -> SunResult", Session.Log);
+            // Three times faster: the count that takes 3.1 s ends within 1.1 s.
+            Assert.Contains("val: \"200%\"", Run(s, "send UI RequestPage Page.NextSeasonBonus", "wait 1.1"));
+            Run(s, "wait 2");
+            Assert.Contains("UI: page NextSeasonBonus -> SunResult", Session.Log);
+            Assert.Equal("Audio: play Sounds/popup", Session.Log.Last(x => x.StartsWith("Audio")));
             Assert.Equal(1, ReferenceType.Slots.GetDatas<DataSlotsFarm>().CurrentIncome);
+            Assert.Contains("cloudTime: \"01:3", Run(s, "send UI RequestPage Page.Base", "wait 2"));
+            Assert.Contains("UI: page Base -> BonusSun", Run(s, "click Canvas/WindowSun/btnSun") + string.Join("\n", Session.Log));
+        }
+
+        [Fact]
+        public void ShopNotificationSoundsOnceUntilTheShopOpens()
+        {
+            var s = new Session("farm");
+            Run(s, "send UI ShopNotification", "send UI ShopNotification", "wait 1");
+            Assert.Equal(1, Session.Log.Count(x => x == "Audio: play Sounds/popup"));
+            Run(s, "click Canvas/WindowTopRight/btnShop", "click Canvas/WindowShopFarm/btnClose", "send UI ShopNotification", "wait 1");
+            Assert.Equal(2, Session.Log.Count(x => x == "Audio: play Sounds/popup"));
         }
 
         [Fact]
         public void MarketOpensWithSlotsAndGoesToHarvest()
         {
-            var s = new Session("farm");
+            var s = Saved("resources: {items: [{Id: 'resources.gold.season', Value: 1234}]}");
             var shown = Run(s, "send UI RequestPage Page.Market");
             Assert.Contains("text1: \"Fill more slots\"", shown);
             Assert.Contains("buttonText: \"OK\"", shown);
             foreach (var slot in new[] { "slots.0", "slots.1" })
-                ReferenceType.Slots.GetData<DataSlotFarm>(slot).Sow(ReferenceType.Plants.GetData<DataPlant>("plants.wheat"));
-            Res("resources.gold.season").Increment(1234);
+                Run(s, "send UI RequestPage Page.PickPlant data:Slots:" + slot, "click Canvas/WindowPickPlant/itemsParent/ItemPickPlant[plants.wheat]/button");
             shown = Run(s, "send UI RequestPage Page.Market", "wait 0.1");
             foreach (var row in new[] { "value1: \"+61\"", "value2: \"+122%\"", "buttonText: \"To market\"" })
                 Assert.Contains(row, shown);
             Run(s, "click Canvas/WindowMarket/btnMarket");
-            Assert.Contains("UI: page Market -> Harvest", Session.Log);
-            ReferenceType.Longs.GetData<DataLong>("longs.seasonStart").Set((long)ExtensionsBase.CurrentTime());
-            Assert.Contains("buttonText: \"Watch an ad\"", Run(s, "send UI RequestPage Page.Market", "wait 0.1"));
-            Session.Log.Clear();
-            Run(s, "click Canvas/WindowMarket/btnMarket", "wait 1");
             Assert.Contains("UI: page Market -> Harvest", Session.Log);
             Assert.Contains("+ Canvas/WindowNextSeason/value4: \"+61\"", Run(s, "send UI RequestPage Page.NextSeason"));
             Run(s, "click Canvas/WindowNextSeason/btnMarket");
             Assert.Contains("UI: page NextSeason -> NextSeasonBonus", Session.Log);
             Assert.Equal(61, Res("resources.seeds").Value);
             Assert.Equal(0, Res("resources.gold.season").Value);
+            // The new season restarts the market's timer: until it runs out, an ad opens the market.
+            Assert.Contains("buttonText: \"Watch an ad\"", Run(s, "send UI RequestPage Page.Market", "wait 0.1"));
+            Session.Log.Clear();
+            Run(s, "click Canvas/WindowMarket/btnMarket", "wait 1");
+            Assert.Contains("UI: page Market -> Harvest", Session.Log);
         }
 
         [Fact]
         public void NewSeasonBonusCountsUpWithSound()
         {
-            var s = new Session("farm");
-            ReferenceType.PermatentBonuses.GetData<DataBonusFarm>("pBonus.seeds.profits").Grade = 1;
-            Res("resources.seeds").Increment(40);
+            var s = Saved(SeedsBonus);
             Assert.Contains("val: \"0%\"", Run(s, "send UI RequestPage Page.NextSeasonBonus"));
+            Assert.Contains("Audio: play Sounds/popup", Session.Log);
             Assert.Contains("val: \"0%\"", Run(s, "wait 0.5") + Shown(s));
             Run(s, "wait 1.5");
             Assert.DoesNotContain("val: \"0%\"", Shown(s));
@@ -155,13 +172,13 @@ namespace Tests
         [Fact]
         public void PopupsForSlotChangesAndRankUp()
         {
-            var s = new Session("farm");
-            var slot = ReferenceType.Slots.GetData<DataSlotFarm>("slots.0");
-            slot.SetProfitMod(2);
-            slot.SetIntervalMod(3);
-            var shown = Run(s, "wait 0.1") + Shown(s);
+            var s = Saved("slots: {items: [{Id: 'slots.0', PlantId: 'plants.wheat'}]}");
+            Run(s, "click Canvas/WindowTopRight/btnShop");
+            foreach (var grade in new[] { "grades.slot.profits.0.1", "grades.slot.interval.0.1" })
+                Run(s, "click " + Shop + grade + "]/button", "click Canvas/WindowPurchaseConfirm/btnAction");
+            var shown = Run(s, "click Canvas/WindowShopFarm/btnClose", "wait 0.1") + Shown(s);
             Assert.Contains("text: \"Profit x2\"", shown);
-            Assert.Contains("text: \"Speed x3\"", shown);
+            Assert.Contains("text: \"Speed x2\"", shown);
             Res("resources.experience").Increment(12);
             shown = Shown(s);
             Assert.Contains("textLevelUp: \"Level 2\"", shown);
@@ -205,19 +222,25 @@ namespace Tests
         [Fact]
         public void ShopCardsFollowPriceCurrencyAndAffordability()
         {
-            var s = new Session("farm");
-            ReferenceType.Slots.GetData<DataSlotFarm>("slots.0").Sow(ReferenceType.Plants.GetData<DataPlant>("plants.corn"));
+            var s = Saved("slots: {items: [{Id: 'slots.0', PlantId: 'plants.corn'}]}");
             var shown = Run(s, "click Canvas/WindowTopRight/btnShop");
             foreach (var row in new[] { "grades.seeds.profits.1]/button: button (not interactable)", "grades.seeds.profits.1]/price: \"10\"", "grades.seeds.profits.2]/textBloxker", "grades.slot.profits.0.1]/button: button", "timeWarps.hour]/iconPrice: image Icons/gems", "grades.profits.permanent.1]/crown" })
                 Assert.Contains(row, shown);
+            foreach (var row in new[] { "grades.slot.profits.0.1]/text: \"Corn profits 2X\"", "grades.seeds.profits.1]/text: \"Seeds earn 2 times more\"", "timeWarps.hour]/text: \"Time warp 1h 0m\"" })
+                Assert.Contains(row, shown);
+            foreach (var card in new[] { "actions.seeds]/", "timeWarps.hour]/", "removeads]/" })
+            {
+                Assert.DoesNotContain(card + "crown", shown);
+                Assert.DoesNotContain(card + "textBloxker", shown);
+            }
             Assert.Equal(new Color(1, 0.69803923f, 0.16470589f, 1), s.Find(Shop + "grades.slot.profits.0.1]/background").GetComponent<Image>().color);
             Assert.Equal(new Vector2(280, 280), s.Find(Shop + "grades.profits.permanent.1]/icon").GetComponent<RectTransform>().sizeDelta);
             Assert.Equal(new Vector2(320, 320), s.Find(Shop + "grades.slot.profits.0.1]/icon").GetComponent<RectTransform>().sizeDelta);
-            Res("resources.seeds").Increment(10);
+            Run(s, "click " + Shop + "actions.seeds]/button", "click Canvas/WindowPurchaseConfirm/btnAction");
             Assert.Contains(Shop + "grades.seeds.profits.1]/button: button\n", Shown(s));
             Run(s, "click " + Shop + "timeWarps.hour]/button", "click Canvas/WindowPurchaseConfirm/btnAction");
             Assert.Equal(3 * 3600, Res("resources.gold").Value - 500);
-            Assert.Equal(35, Res("resources.gems").Value);
+            Assert.Equal(25, Res("resources.gems").Value);
             Assert.Contains("removeads]/price: \"1.99 USD\"", Shown(s));
             Assert.Equal(new Color(0, 0.67058825f, 0.8901961f, 1), s.Find(Shop + "cyronor.rollandsplat.removeads]/background").GetComponent<Image>().color);
             Run(s, "click " + Shop + "cyronor.rollandsplat.removeads]/button", "click Canvas/WindowPurchaseConfirm/btnAction");
@@ -225,20 +248,35 @@ namespace Tests
         }
 
         [Fact]
-        public void CropsLootBoxActionsBuyAndOpen()
+        public void CropsOpenOwnedOrBoughtLootBoxes()
         {
             var s = new Session("farm");
             Assert.Contains("actions.lootBox.free]/price: \"Free\"", Run(s, "click Canvas/WindowTopRight/btnCrops"));
             var boxes = ReferenceType.LootBox.GetDatas<DataLootBoxesFarm>();
-            Run(s, "click " + Crops + "actions.lootBox.free]/button", "click " + Crops + "actions.lootBox.single]/button", "click " + Crops + "actions.lootBox.single]/button");
-            Assert.Equal(3, boxes.Total);
-            Assert.Equal(100, ReferenceType.Actions.GetData<DataAction>("actions.lootBox.single").Reference.Price.Amount);
+            Run(s, "click " + Crops + "actions.lootBox.free]/button");
+            Assert.Equal(0, boxes.Total);
+            Run(s, "click " + Crops + "actions.lootBox.single]/button");
+            Assert.Equal(1, boxes.Total);
+            Assert.Equal(450, Res("resources.gold").Value);
+            Assert.Equal(0, boxes.Owned);
             Run(s, "click " + Crops + "actions.lootBox.common]/button");
             Assert.Equal(5, boxes.Owned);
-            Run(s, "click " + Crops + "actions.lootBox.golden]/button");
-            Assert.Equal(4, boxes.Total);
+            Run(s, "click " + Crops + "actions.lootBox.free]/button", "click " + Crops + "actions.lootBox.golden]/button");
+            Assert.Equal(4, boxes.Owned);
+            Assert.Equal(3, boxes.Total);
             Assert.Equal(1, boxes.GoldenBought);
-            Assert.Equal(4, Session.Log.Count(x => x.StartsWith("Loot box")));
+            Assert.Contains("actions.lootBox.free]/textBoxesCount: \"4\"", Run(s, "click Canvas/WindowCrops/btnClose", "click Canvas/WindowTopRight/btnCrops"));
+        }
+
+        [Fact]
+        public void SingleLootBoxWhosePaymentFailsOpensNothing()
+        {
+            // Three bought before: the next costs 4 x 50.
+            var s = Saved("resources: {items: [{Id: 'resources.gold', Value: 150}]}, lootbox: {Bought: 3}");
+            Run(s, "click Canvas/WindowTopRight/btnCrops", "click " + Crops + "actions.lootBox.single]/button");
+            Assert.Equal(150, Res("resources.gold").Value);
+            Assert.Equal(0, ReferenceType.LootBox.GetDatas<DataLootBoxesFarm>().Total);
+            Assert.DoesNotContain(Session.Log, x => x.StartsWith("Loot box"));
         }
 
         [Fact]

@@ -30,18 +30,18 @@ namespace Player
             var ads = BaseScene.Set(BaseScene.Set(new AdsMediationSettings(), "type", StaticType.AdsUnity), "max", 1);
             BaseScene.Set(BaseScene.Add<AdsContainer>(BaseScene.Services), "advertisements", new List<AdsMediationSettings> { ads });
 
-            BaseScene.Window<WindowTopRight>(Page.Base);
-            BaseScene.Window<WindowSun>(Page.Base);
+            BaseScene.Set(BaseScene.Window<WindowTopRight>(Page.Base), "soundNotification", 3);
+            BaseScene.Set(BaseScene.Set(BaseScene.Window<WindowSun>(Page.Base), "soundActivated", 2), "soundDeactivated", 3);
             BaseScene.Set(BaseScene.Set(BaseScene.Window<WindowPopups>(Page.Base), "soundPopup", 3), "soundLevelUp", 2);
             BaseScene.Window<WindowSettingsFarm>(Page.Settings);
             Text(BaseScene.Window<WindowLanguage>(Page.Language).transform.Find("buttonPrefab"), "text");
             var stat = BaseScene.Window<WindowStat>(Page.Stat);
             BaseScene.Set(stat, "labels", Texts(stat.transform, "label", 12));
             BaseScene.Set(stat, "values", Texts(stat.transform, "value", 12));
-            BaseScene.Window<WindowSilo>(Page.Silo);
+            BaseScene.Set(BaseScene.Set(BaseScene.Window<WindowSilo>(Page.Silo), "soundUpgrade", 1), "soundLevelUp", 2);
             BaseScene.Window<WindowMarket>(Page.Market);
             BaseScene.Set(BaseScene.Window<WindowMarket>(Page.NextSeason), "nextSeason", true).name = "WindowNextSeason";
-            BaseScene.Set(BaseScene.Window<WindowNewSeasonBonus>(Page.NextSeasonBonus), "soundScoreUp", 1);
+            BaseScene.Set(BaseScene.Set(BaseScene.Window<WindowNewSeasonBonus>(Page.NextSeasonBonus), "soundScoreUp", 1), "soundMarket", 3);
             BaseScene.Window<WindowPickPlant>(Page.PickPlant).transform.Find("itemsParent").gameObject.AddComponent<GridLayoutGroup>().cellSize = new Vector2(200, 250);
             BaseScene.Window<WindowPurchaseConfirm>(Page.PurchaseConfirm);
             var info = BaseScene.Window<WindowLootBoxesInfo>(Page.LootBoxesInfo);
@@ -53,7 +53,11 @@ namespace Player
             BaseScene.Set(BaseScene.Window<WindowShopFarm>(Page.Crops), "page", Page.Crops).name = "WindowCrops";
             BaseScene.Window<WindowTutorial>(Page.Tasks);
 
-            BaseScene.Set(BaseScene.Prefab<ItemShop>(), "soundClick", 0);
+            var shop = BaseScene.Set(BaseScene.Prefab<ItemShop>(), "soundClick", 0);
+            foreach (var name in new[] { "crown", "textBloxker" })
+            {
+                shop.transform.Find(name).gameObject.SetActive(false);
+            }
             BaseScene.Prefab<ItemPickPlant>();
             BaseScene.Prefab<ItemPopup>();
             BaseScene.Prefab<ItemSilo>();

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace CyreLor.FARM
 {
     public class DataAction : Data
@@ -7,6 +5,5 @@ namespace CyreLor.FARM
         public new ReferenceAction Reference => (ReferenceAction)base.Reference;
 
         public DataAction(string id, IReference reference) : base(id, reference) { }
-        public DataAction(Dictionary<string, object> data) : base(data) { }
     }
 }

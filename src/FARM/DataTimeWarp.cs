@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace CyreLor.FARM
 {
     /// <summary>
@@ -10,6 +8,5 @@ namespace CyreLor.FARM
         public new ReferenceAction Reference => (ReferenceAction)base.Reference;
 
         public DataTimeWarp(string id, IReference reference) : base(id, reference) { }
-        public DataTimeWarp(Dictionary<string, object> data) : base(data) { }
     }
 }

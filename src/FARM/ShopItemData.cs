@@ -91,7 +91,7 @@ namespace CyreLor.FARM
                 return;
             }
 
-            // Loot-box actions have no reward here: their card opens the box.
+            // A loot-box action's reward is owned boxes (the single one's is the box its card then opens).
             ReferencePriceResource reward = ((ReferenceAction)Data.Reference).Reward;
             if (reward != null)
             {
