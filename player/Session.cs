@@ -78,6 +78,7 @@ namespace Player
                     break;
                 case "mouse": EngineHost.SetMouse(new Vector3(Number(a[1]), Number(a[2])), a.Length > 3 ? int.Parse(a[3]) : -1); break;
                 case "scroll": EngineHost.SetScroll(Number(a[1])); break;
+                case "ads" when a.Length > 1 && a[1] == "skip": AdScreen.SkipNext(); break;
                 case "wait": EngineHost.Run(Number(a[1])); break;
                 case "pause": EngineHost.Pause(true); break;
                 case "resume": EngineHost.Pause(false); break;

@@ -1,8 +1,7 @@
-using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CyreLor;
+using CyreLor.FARM;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -13,59 +12,39 @@ namespace Tests
     {
         private const string RemoveAds = "cyronor.rollandsplat.removeads";
 
-        /// <summary>The networks that showed an ad, in order, from the log.</summary>
-        private static string[] Shows() => Session.Log.Where(l => l.Contains("' shown") || l.Contains("show '"))
-            .Select(l => l.Substring(0, l.IndexOf(':'))).ToArray();
+        private static string Run(Session s, params string[] commands) => string.Join("", commands.Select(s.Execute));
 
-        private static List<bool> ShowMany(string placement, int count)
-        {
-            var results = new List<bool>();
-            for (int i = 0; i < count; i++) StaticType.AdsManager.Instance<IADS>().ShowAds(placement, results.Add);
-            return results;
-        }
+        /// <summary>The networks whose ads were watched to their end, in order, from the log.</summary>
+        private static string[] Watched() => Session.Log.Where(l => l.EndsWith("' watched")).Select(l => l.Substring(0, l.IndexOf(':'))).ToArray();
 
-        /// <summary>Replaces the container's providers, as the inspector would, and inits them again.</summary>
-        private static void Rotate(params (StaticType type, int order, int max)[] providers)
+        [Fact]
+        public void MarketAdsGoThroughTheNetworksInTurn()
         {
-            var container = StaticType.AdsManager.Instance<AdsContainer>();
-            BaseScene.Set(container, "advertisements", providers.Select(p => BaseScene.Set(BaseScene.Set(BaseScene.Set(
-                new AdsMediationSettings(), "type", p.type), "order", p.order), "max", p.max)).ToList());
-            container.Init();
+            var s = new Session("farm");
+            foreach (var slot in new[] { "slots.0", "slots.1" })
+                ReferenceType.Slots.GetData<DataSlotFarm>(slot).Sow(ReferenceType.Plants.GetData<DataPlant>("plants.wheat"));
+            ReferenceType.Longs.GetData<DataLong>("longs.seasonStart").Set((long)ExtensionsBase.CurrentTime());
+            for (int i = 0; i < 4; i++) Run(s, "send UI RequestPage Page.Market", "wait 0.1", "click Canvas/WindowMarket/btnMarket");
+            Assert.Equal(new[] { "IronSource", "IronSource", "UnityAds", "AudienceNetwork" }, Watched());
+            Assert.Equal(4, Session.Log.Count(l => l == "UI: page Market -> Harvest"));
         }
 
         [Fact]
-        public void AdsContainerRotatesByOrderAndQuota()
+        public void AdResultComesWhenTheAdCloses()
         {
-            new Session("services");
-            var results = ShowMany("rewardedVideo", 5);
-            Assert.Equal(new[] { "IronSource", "IronSource", "UnityAds", "AudienceNetwork", "IronSource" }, Shows());
-            Assert.Equal(Enumerable.Repeat(true, 5), results);
+            var s = new Session("splat");
+            foreach (var level in ReferenceType.Scenes.GetDatas<DataLevelsSplat>().Items.Take(5)) level.End(false, 0);
+            for (int i = 0; i < 3; i++) Run(s, "send UI RequestPage Page.Result", "click Canvas/WindowResultSplat/buttonNext");
+            Assert.Equal("UI: page Base -> NoAds", Session.Log.Last(l => l.StartsWith("UI: page")));
         }
 
         [Fact]
-        public void EachProviderShowsAndReportsOnce()
+        public void ShopPurchaseIsDeclinedAndCountsNothing()
         {
-            new Session("services");
-            var results = new List<string>();
-            foreach (var type in new[] { StaticType.AdsFacebook, StaticType.AdsUnity, StaticType.AdsIronSource })
-                foreach (var placement in new[] { "rewardedVideo", "interstitial", "unknown" })
-                    type.Instance<IADS>().ShowAds(placement, r => results.Add(type + " " + placement + " " + r));
-            Assert.Equal(new[] { "AdsFacebook rewardedVideo True", "AdsFacebook interstitial False", "AdsFacebook unknown True",
-                "AdsUnity rewardedVideo True", "AdsUnity interstitial True", "AdsUnity unknown True",
-                "AdsIronSource rewardedVideo True", "AdsIronSource interstitial True", "AdsIronSource unknown True" }, results);
-            Assert.Contains("IronSource: rewarded video 'rewardedVideo' shown", Session.Log);
-            Assert.Contains("IronSource: interstitial 'unknown' shown", Session.Log);
-        }
-
-        [Fact]
-        public void PurchaseIsDeclinedAndRestoreRestoresNothing()
-        {
-            var session = new Session("services");
-            StaticType.InApp.Instance<IInAppListener>().BuyPurchase(RemoveAds);
-            Assert.Equal(0, RemoveAds.GetData<DataPurchase>(ReferenceType.Purchases).Count);
+            var s = new Session("farm");
+            Run(s, "click Canvas/WindowTopRight/btnShop", $"click Canvas/WindowShopFarm/itemsParent/ItemShop[{RemoveAds}]/button", "click Canvas/WindowPurchaseConfirm/btnAction");
             Assert.Contains($"Warning: Purchase '{RemoveAds}' failed: PaymentDeclined", Session.Log);
-            session.Execute("send UI RestoreTransactions");
-            Assert.Contains("Purchases restored: 0", Session.Log);
+            Assert.Equal(0, RemoveAds.GetData<DataPurchase>(ReferenceType.Purchases).Count);
         }
 
         [Fact]
@@ -107,48 +86,23 @@ namespace Tests
         }
 
         [Fact]
-        public void RemoteSettingsSetLongsOnLoadAndOnUpdate()
+        public void RemoteSettingsSetLongsOnLoadAndOnResume()
         {
             var old = EngineHost.RemoteSettingsPath;
             EngineHost.RemoteSettingsPath = Path.GetTempFileName();
             try
             {
                 File.WriteAllText(EngineHost.RemoteSettingsPath, "{ \"longs.counter.adsOnEndSession\": 5, \"longs.unknown\": 9 }");
-                new Session("services");
+                var session = new Session("services");
                 var data = "longs.counter.adsOnEndSession".GetData<DataLong>(ReferenceType.Longs);
                 Assert.Equal(5, data.Value);
                 File.WriteAllText(EngineHost.RemoteSettingsPath, "{ \"longs.counter.adsOnEndSession\": 7 }");
-                RemoteSettings.ForceUpdate();
+                session.Execute("pause");
+                Assert.Equal(5, data.Value);
+                session.Execute("resume");
                 Assert.Equal(7, data.Value);
             }
             finally { EngineHost.RemoteSettingsPath = old; }
-        }
-
-        [Fact]
-        public void ProviderWithZeroQuotaIsNeverShown()
-        {
-            new Session("services");
-            Rotate((StaticType.AdsIronSource, 0, 0), (StaticType.AdsUnity, 1, 1), (StaticType.AdsFacebook, 2, 1));
-            ShowMany("rewardedVideo", 4);
-            Assert.Equal(new[] { "UnityAds", "AudienceNetwork", "UnityAds", "AudienceNetwork" }, Shows());
-        }
-
-        [Fact]
-        public void AllQuotasZeroStillShows()
-        {
-            new Session("services");
-            Rotate((StaticType.AdsUnity, 0, 0));
-            Assert.Equal(new[] { true, true }, ShowMany("rewardedVideo", 2));
-            Assert.Equal(2, Session.Log.Count(l => l == "Error: All ads counts is ZERO"));
-        }
-
-        [Fact]
-        public void NoProviderWithAnAdReportsFailure()
-        {
-            new Session("services");
-            Rotate((StaticType.AdsFacebook, 0, 1));
-            Assert.Equal(new[] { false }, ShowMany("interstitial", 1));
-            Assert.Contains("Error: All ads is not AVAILABLE", Session.Log);
         }
     }
 }

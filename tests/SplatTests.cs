@@ -60,7 +60,7 @@ namespace Tests
             s.Execute("click Canvas/WindowGameModeSplat/buttonSkip");
             Assert.True(skip.localScale.x > 1);
             s.Execute("wait 1");
-            Assert.True(Logged("UnityAds: show 'rewardedVideo' Finished"));
+            Assert.True(Logged("'rewardedVideo' watched"));
             var level = "levels.1".GetData<DataLevelSplat>(ReferenceType.Scenes);
             Assert.True(level.Skipped);
             Assert.Equal(7, level.Steps);
@@ -76,8 +76,9 @@ namespace Tests
         public void UnwatchedAdDoesNothing()
         {
             var s = new Session("splat");
-            UnityEngine.Advertisements.Advertisement.Initialize(null, false);
+            s.Execute("ads skip");
             Skip(s);
+            Assert.True(Logged("'rewardedVideo' closed early"));
             Assert.False("levels.1".GetData<DataLevelSplat>(ReferenceType.Scenes).Skipped);
             Assert.False(s.Find("Level/Unit/effectsComplete").activeSelf);
         }
@@ -108,7 +109,7 @@ namespace Tests
             {
                 s.Execute("send UI RequestPage Page.Result");
                 s.Execute("click Canvas/WindowResultSplat/buttonNext");
-                Assert.Equal(i == 2, Logged("UnityAds: show 'video'"));
+                Assert.Equal(i == 2, Logged("'video' shown"));
             }
             Assert.Equal(1, Session.Log.Count(x => x.Contains("-> NoAds")));
             for (int i = 0; i < 3; i++)
@@ -116,7 +117,7 @@ namespace Tests
                 s.Execute("send UI RequestPage Page.Result");
                 s.Execute("click Canvas/WindowResultSplat/buttonNext");
             }
-            Assert.Equal(2, Session.Log.Count(x => x.Contains("UnityAds: show 'video'")));
+            Assert.Equal(2, Session.Log.Count(x => x.Contains("'video' shown")));
             Assert.Equal(1, Session.Log.Count(x => x.Contains("-> NoAds")));
         }
 
@@ -132,7 +133,7 @@ namespace Tests
                 s.Execute("click Canvas/WindowResultSplat/buttonNext");
             }
             Assert.Equal(0, "resources.resultCloseCount".GetData<DataResource>(ReferenceType.Resources).Value);
-            Assert.False(Logged("UnityAds: show"));
+            Assert.False(Logged("'video' shown"));
         }
 
         [Fact]

@@ -26,9 +26,7 @@ namespace Player
             BaseScene.Add<RankSystem>(BaseScene.Services);
             BaseScene.Add<SummaryInfo>(BaseScene.Services);
             BaseScene.Add<UnityPurchasingAPI>(BaseScene.Services);
-            BaseScene.Set(BaseScene.Add<AdsManager>(BaseScene.Services), "androidId", "farm");
-            var ads = BaseScene.Set(BaseScene.Set(new AdsMediationSettings(), "type", StaticType.AdsUnity), "max", 1);
-            BaseScene.Set(BaseScene.Add<AdsContainer>(BaseScene.Services), "advertisements", new List<AdsMediationSettings> { ads });
+            ServicesScene.AddAds();
 
             BaseScene.Window<WindowTopRight>(Page.Base);
             BaseScene.Window<WindowSun>(Page.Base);

@@ -19,12 +19,26 @@ namespace Player
         }
 
         /// <summary>
-        /// Under Services: AdsContainer (StaticType.AdsManager) rotating IronSource (Order 0, 2 ads
-        /// in a row), Unity Ads (1, 1) and Facebook (2, 1) on the placements "rewardedVideo"
-        /// (rewarded) and "interstitial" (Facebook has none for it); purchases; Amplitude;
-        /// notifications with a daily one in 1 minute; remote settings for the given Longs keys.
+        /// Under Services: the ads (AddAds); purchases; Amplitude; notifications with a daily one in
+        /// 1 minute; remote settings for the given Longs keys.
         /// </summary>
         public static void AddServices(Session session, params string[] remoteLongKeys)
+        {
+            AddAds();
+            var services = BaseScene.Services;
+            BaseScene.Add<UnityPurchasingAPI>(services);
+            With(BaseScene.Add<AmplitudeAPI>(services), "id", "services");
+            With(BaseScene.Add<AndroidNotificationSystem>(services), "startNotifications", new[] {
+                With(new Notification(), "title", "notification_daily_title", "text", "notification_daily_text", "minutes", 1, "channelId", "daily") });
+            With(BaseScene.Add<UnityRemoteSettingsAPI>(services), "longKeys", remoteLongKeys);
+        }
+
+        /// <summary>
+        /// The ads the game scenes share, under Services: AdsContainer (StaticType.AdsManager)
+        /// rotating IronSource (Order 0, 2 ads in a row), Unity Ads (1, 1) and Facebook (2, 1) on the
+        /// placements "rewardedVideo" (rewarded) and "interstitial" (Facebook has none for it).
+        /// </summary>
+        public static void AddAds()
         {
             var services = BaseScene.Services;
             With(BaseScene.Add<AdsIronSource>(services), "androidKey", "services-android", "iOSKey", "services-ios", "videoPlacements", new List<string> { "rewardedVideo" });
@@ -36,11 +50,6 @@ namespace Player
                 With(new AdsMediationSettings(), "type", StaticType.AdsFacebook, "order", 2, "max", 1),
                 With(new AdsMediationSettings(), "type", StaticType.AdsUnity, "order", 1, "max", 1),
                 With(new AdsMediationSettings(), "type", StaticType.AdsIronSource, "order", 0, "max", 2) });
-            BaseScene.Add<UnityPurchasingAPI>(services);
-            With(BaseScene.Add<AmplitudeAPI>(services), "id", "services");
-            With(BaseScene.Add<AndroidNotificationSystem>(services), "startNotifications", new[] {
-                With(new Notification(), "title", "notification_daily_title", "text", "notification_daily_text", "minutes", 1, "channelId", "daily") });
-            With(BaseScene.Add<UnityRemoteSettingsAPI>(services), "longKeys", remoteLongKeys);
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ using UnityEngine;
 namespace Player
 {
     /// <summary>
-    /// The splat game: the common services, the ads (AdsContainer over Unity Ads), the main window
+    /// The splat game: the common services, the ads (ServicesScene.AddAds), the main window
     /// on Page.Base, the game-mode window on Page.GameMode, the result window on Page.Result, a
     /// level (Field, Unit) and the camera, with the Config/Splat levels.
     /// </summary>
@@ -18,9 +18,7 @@ namespace Player
             BaseScene.Build(session);
             StaticType.References.Instance<ReferencesContainer>().Folders.Add("Config/Splat");
             StaticType.Localization.Instance<Localization>().Folders.Add("Localization/Splat");
-            BaseScene.Set(BaseScene.Add<AdsManager>(BaseScene.Services), "androidId", "splat");
-            var ads = BaseScene.Set(BaseScene.Set(new AdsMediationSettings(), "type", StaticType.AdsUnity), "max", 1);
-            BaseScene.Set(BaseScene.Add<AdsContainer>(BaseScene.Services), "advertisements", new List<AdsMediationSettings> { ads });
+            ServicesScene.AddAds();
 
             BaseScene.Window<WindowMain>(Page.Base, Page.Main);
             var gameMode = BaseScene.Window<WindowGameModeSplat>(Page.GameMode);

@@ -1,6 +1,6 @@
 // Stand-in for the Facebook Audience Network SDK: an interstitial or rewarded video ad for a network
-// placement id, registered to a game object. Loading always fills; a loaded ad shows once, is watched to its
-// end and closes, telling whether it was watched; showing an ad that is not loaded fails.
+// placement id, registered to a game object. Loading always fills; a loaded ad shows once and closes on a
+// later frame, telling whether it was watched to its end; showing an ad that is not loaded fails.
 using System;
 using UnityEngine;
 
@@ -30,7 +30,11 @@ namespace AudienceNetwork
             Debug.LogFormat("AudienceNetwork: {0} '{1}' {2}", Rewarded ? "rewarded video" : "interstitial", PlacementId, IsLoaded ? "shown" : "not loaded");
             if (!IsLoaded) return false;
             IsLoaded = false;
-            OnClosed?.Invoke(true);
+            AdScreen.Show(watched =>
+            {
+                Debug.LogFormat("AudienceNetwork: {0} '{1}' {2}", Rewarded ? "rewarded video" : "interstitial", PlacementId, watched ? "watched" : "closed early");
+                OnClosed?.Invoke(watched);
+            });
             return true;
         }
     }

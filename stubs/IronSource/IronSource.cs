@@ -1,7 +1,8 @@
 // Stand-in for the IronSource mediation SDK: the agent the IronSource provider initializes, loads and
 // shows ads on, and the events it raises. Once initialized a rewarded video is always available; an
-// interstitial must be loaded and is used up by its show. A shown ad opens and closes at once; a rewarded
-// one grants its reward before it closes. A show with nothing available raises the show-failed event.
+// interstitial must be loaded and is used up by its show. A shown ad opens at once and closes on a later
+// frame; a rewarded one watched to its end grants its reward before it closes, one closed early does not.
+// A show with nothing available raises the show-failed event.
 using System;
 using UnityEngine;
 
@@ -30,7 +31,11 @@ public class IronSource
         interstitialLoaded = false;
         IronSourceEvents.InterstitialAdOpenedEvent?.Invoke();
         IronSourceEvents.InterstitialAdShowSucceededEvent?.Invoke();
-        IronSourceEvents.InterstitialAdClosedEvent?.Invoke();
+        AdScreen.Show(watched =>
+        {
+            Debug.LogFormat("IronSource: interstitial '{0}' {1}", placement, watched ? "watched" : "closed early");
+            IronSourceEvents.InterstitialAdClosedEvent?.Invoke();
+        });
     }
     public void ShowRewardedVideo(string placement)
     {
@@ -38,9 +43,16 @@ public class IronSource
         if (!IsRewardedVideoAvailable()) { IronSourceEvents.RewardedVideoAdShowFailedEvent?.Invoke("not available"); return; }
         IronSourceEvents.RewardedVideoAdOpenedEvent?.Invoke();
         IronSourceEvents.RewardedVideoAdStartedEvent?.Invoke();
-        IronSourceEvents.RewardedVideoAdEndedEvent?.Invoke();
-        IronSourceEvents.RewardedVideoAdRewardedEvent?.Invoke(placement);
-        IronSourceEvents.RewardedVideoAdClosedEvent?.Invoke();
+        AdScreen.Show(watched =>
+        {
+            Debug.LogFormat("IronSource: rewarded video '{0}' {1}", placement, watched ? "watched" : "closed early");
+            if (watched)
+            {
+                IronSourceEvents.RewardedVideoAdEndedEvent?.Invoke();
+                IronSourceEvents.RewardedVideoAdRewardedEvent?.Invoke(placement);
+            }
+            IronSourceEvents.RewardedVideoAdClosedEvent?.Invoke();
+        });
     }
 }
 

@@ -1,10 +1,11 @@
-// Stand-in for the Unity Ads SDK: initialized with the game id, it has an ad for every placement and a
-// shown ad plays to its end; before initialization nothing is ready and a show fails.
+// Stand-in for the Unity Ads SDK: initialized with the game id, it has an ad for every placement; a shown
+// ad reports on a later frame, when it closes, Finished or (closed before its end) Skipped. Before
+// initialization nothing is ready and a show fails at once.
 using System;
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed, Finished }
+    public enum ShowResult { Failed, Finished, Skipped }
 
     public static class Advertisement
     {
@@ -17,9 +18,13 @@ namespace UnityEngine.Advertisements
         public static bool IsReady(string placementId) => GameId != null;
         public static void Show(string placementId, Action<ShowResult> resultCallback)
         {
-            var result = IsReady(placementId) ? ShowResult.Finished : ShowResult.Failed;
-            Debug.LogFormat("UnityAds: show '{0}' {1}", placementId, result);
-            resultCallback?.Invoke(result);
+            Debug.LogFormat("UnityAds: ad '{0}' {1}", placementId, IsReady(placementId) ? "shown" : "not ready");
+            if (!IsReady(placementId)) { resultCallback?.Invoke(ShowResult.Failed); return; }
+            AdScreen.Show(watched =>
+            {
+                Debug.LogFormat("UnityAds: ad '{0}' {1}", placementId, watched ? "watched" : "closed early");
+                resultCallback?.Invoke(watched ? ShowResult.Finished : ShowResult.Skipped);
+            });
         }
     }
 }

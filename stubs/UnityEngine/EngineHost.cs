@@ -70,6 +70,7 @@ namespace UnityEngine
         {
             foreach (var b in Loop.behaviours.ToArray())
                 if (!b.destroyed && b.awoken && b.gameObject.activeInHierarchy) Loop.Send(b, "OnApplicationPause", paused);
+            if (!paused) RemoteSettings.Fetch();
         }
 
         public static void SetKey(KeyCode key, bool down) => Input.SetKey(key, down);

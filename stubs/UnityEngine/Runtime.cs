@@ -117,7 +117,8 @@ namespace UnityEngine
         }
     }
 
-    // Remote config values read from the JSON object in the file EngineHost.RemoteSettingsPath names.
+    // Remote config values read from the JSON object in the file EngineHost.RemoteSettingsPath names; the
+    // engine fetches them again (Updated) when the application resumes.
     public static class RemoteSettings
     {
         public delegate void UpdatedEventHandler();
@@ -131,7 +132,7 @@ namespace UnityEngine
             return JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(path));
         }
         internal static void Reset() { values = null; Updated = null; }
-        public static void ForceUpdate() { values = Read(); Updated?.Invoke(); }
+        internal static void Fetch() { values = Read(); Updated?.Invoke(); }
         public static int GetInt(string key, int defaultValue = 0) =>
             V.TryGetValue(key, out var e) && (e.ValueKind == JsonValueKind.Number ? e.TryGetDouble(out var d) : double.TryParse(e.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) ? (int)d : defaultValue;
     }
