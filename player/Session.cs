@@ -71,10 +71,8 @@ namespace Player
                 case "mousedown": EngineHost.MouseDown(Find(a[1])); break;
                 case "key":
                     bool down = a[2] == "down";
-                    KeyCode code;
                     ButtonKey key;
                     if (Enum.TryParse(a[1], out key)) EngineHost.SetButton(a[1], down);
-                    else if (Enum.TryParse(a[1], out code)) EngineHost.SetKey(code, down);
                     break;
                 case "mouse": EngineHost.SetMouse(new Vector3(Number(a[1]), Number(a[2])), a.Length > 3 ? int.Parse(a[3]) : -1); break;
                 case "scroll": EngineHost.SetScroll(Number(a[1])); break;

@@ -16,7 +16,6 @@ namespace CyreLor
         #endregion
 
         #region Constructors
-        public DataMember(string id, IReference reference) : base(id, reference) { }
         public DataMember(Dictionary<string, object> data) : base(data) { }
         #endregion
     }

@@ -9,12 +9,6 @@ namespace CyreLor
     {
         public bool IsCompleted { get; private set; }
 
-        public void Complete()
-        {
-            IsCompleted = true;
-            Send();
-        }
-
         public DataTutorial(string id, IReference reference) : base(id, reference) { }
         public DataTutorial(Dictionary<string, object> data) : base(data) { }
     }

@@ -8,7 +8,5 @@ namespace CyreLor
     public interface ICollidersContainer : IStatic
     {
         void AddCollidable(Collider[] colliders, ICollider obj);
-        void AddCollidable(Collider collider, ICollider obj);
-        ICollider GetCollider(Collider collider);
     }
 }

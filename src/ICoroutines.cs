@@ -8,6 +8,5 @@ namespace CyreLor
     public interface ICoroutines : IStatic
     {
         void StartStaticCoroutine(object sender, IEnumerator method);
-        void StopStaticCoroutine(object sender);
     }
 }

@@ -3,5 +3,4 @@ namespace BreadBox { }
 namespace Core { }
 namespace CyroNor.Snippets { }
 namespace PlayFab.MultiplayerModels { }
-namespace Photon { }
 namespace Photon.Pun { }

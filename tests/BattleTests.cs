@@ -19,7 +19,6 @@ namespace Tests
 
         private static T Get<T>(Session session, string path) => session.Find(path).GetComponent<T>();
         private static float Speed(Session session) => Get<ISettingsContainer>(session, "Unit").GetSetting(SettingName.Speed);
-        private static ICrashableContainer Crashables => StaticType.CrashableContainer.Instance<ICrashableContainer>();
 
         // Job 1: without an interactor of the matching type nothing happens; the Medkit's stored
         // settings (Timer, Speed +3) go to the unit's Speed interactor, the pickup hides, and the
@@ -116,16 +115,15 @@ namespace Tests
             Assert.Same(session.Find("Unit/Root/Head").transform, helmet.Skin.bones.Single());
         }
 
-        // Job 5: the battle level's crates register; a request goes through the network and
-        // the answer kills; ToHangar restores; loading the hangar (on disconnect) clears them.
+        // Job 5: the battle level's crates register; the network's answer kills; ToHangar
+        // restores; loading the hangar (on disconnect) clears them.
         [Fact]
         public void CrashablesDieByNetworkAnswer()
         {
-            var session = Start("send UI ToBattle", "wait 1");
+            var session = Start("send UI ToBattle", "wait 1", "net join bob");
             string crate = StaticType.SceneManager.Instance<ISceneManager>().CurrentMap.Path + "/Crate1";
-            Assert.False(Crashables.DestroyRequest(9));
-            Assert.True(Crashables.DestroyRequest(1));
             Assert.True(session.Find(crate).activeSelf);
+            session.Execute("net raise bob 1 1");
             session.Execute("wait 0.1");
             Assert.False(session.Find(crate).activeSelf);
 
@@ -134,39 +132,6 @@ namespace Tests
             session.Execute("send UI Disconnect");
             session.Execute("wait 1");
             Assert.Null(session.Find(crate));
-            Assert.False(Crashables.DestroyRequest(1));
-        }
-
-        // The single-player container refuses requests.
-        [Fact]
-        public void SingleCrashableContainerRefuses()
-        {
-            var session = Start();
-            new GameObject("Single").AddComponent<CrashableContainerSingle>();
-            session.Execute("send UI ToBattle");
-            session.Execute("wait 1");
-            Assert.False(Crashables.DestroyRequest(1));
-            session.Execute("wait 0.1");
-            Assert.True(session.Find(StaticType.SceneManager.Instance<ISceneManager>().CurrentMap.Path + "/Crate1").activeSelf);
-        }
-
-        // Job 6: a crate's collider is found again as the crate, the first owner winning; the
-        // info container maps colliders to their infos.
-        [Fact]
-        public void CollidersContainersMapColliders()
-        {
-            var session = Start("send UI ToBattle", "wait 1");
-            string level = StaticType.SceneManager.Instance<ISceneManager>().CurrentMap.Path;
-            var colliders = StaticType.CollidersContainer.Instance<ICollidersContainer>();
-            var collider = Get<Collider>(session, level + "/Crate1");
-            colliders.AddCollidable(collider, Get<ICollider>(session, level + "/Crate2"));
-            Assert.Same(Get<ICollider>(session, level + "/Crate1"), colliders.GetCollider(collider));
-
-            var infos = new GameObject("Infos").AddComponent<ColliderInfoContainer>();
-            var info = new GameObject("Info").AddComponent<ColliderInfo>();
-            session.Execute("wait 0.1");
-            Assert.Same(info, infos.GetInfo(info.Collider));
-            Assert.Null(infos.GetCollider(info.Collider));
         }
 
         // Job 7: in battle on a desktop the cursor key shows the cursor while held and locks it
@@ -203,7 +168,7 @@ namespace Tests
         }
 
         // Job 8: version, CPU and GPU on start; FPS after 20 frames; ping once connected; F9
-        // toggles the FPS text; the average counts only between StartAVG and EndAVG.
+        // toggles the FPS text.
         [Fact]
         public void DevelopmentOverlayShowsInfo()
         {
@@ -220,16 +185,6 @@ namespace Tests
             Assert.Matches("textPing: \"\\d+ ms\"", session.Execute("screen"));
             Assert.Contains("- DevelopmentInfo/textFPS", session.Execute("key F9 up"));
             Assert.Contains("+ DevelopmentInfo/textFPS", session.Execute("key F9 up"));
-
-            var info = StaticType.DevelopmentInfo.Instance<IDevelopmentInfo>();
-            Assert.Equal(0f, info.AvgFPS);
-            info.StartAVG();
-            session.Execute("wait 3");
-            info.EndAVG();
-            float average = info.AvgFPS;
-            session.Execute("wait 3");
-            Assert.InRange(average, 29f, 31f);
-            Assert.Equal(average, info.AvgFPS);
         }
 
         // Job 9: the base camera spins, turns faster while dragged, zooms within its limits; it
@@ -270,7 +225,9 @@ namespace Tests
             var session = Start("send UI WeaponUsed Unit/WeaponPoint");
             var line = Get<LineRenderer>(session, "Line_WeaponPoint");
             Assert.Equal(Color.red, line.startColor);
-            Assert.Equal(new Vector3(0, 0, 100), line.GetPosition(1));
+            var points = new Vector3[2];
+            line.GetPositions(points);
+            Assert.Equal(new Vector3(0, 0, 100), points[1]);
             session.Execute("wait 10");
             Assert.Null(session.Find("Line_WeaponPoint"));
         }

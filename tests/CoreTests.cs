@@ -58,10 +58,6 @@ namespace Tests
             EngineHost.Run(0.1f);
             Assert.DoesNotContain(1, frames);
             Assert.Contains(2, frames);
-            coroutines.StopStaticCoroutine(sender);
-            frames.Clear();
-            EngineHost.Run(0.1f);
-            Assert.Empty(frames);
         }
 
         [Fact]

@@ -17,6 +17,13 @@ namespace Tests
             EngineHost.Reset();
         }
 
+        private static Vector3[] Points(LineRenderer line)
+        {
+            var points = new Vector3[line.positionCount];
+            line.GetPositions(points);
+            return points;
+        }
+
         [Fact]
         public void NumberAndTextHelpers()
         {
@@ -67,7 +74,7 @@ namespace Tests
             GameObject Child(string name, GameObject parent)
             {
                 var go = new GameObject(name);
-                go.transform.SetParent(parent.transform);
+                go.transform.SetParent(parent.transform, true);
                 return go;
             }
             var a = Child("a", root);
@@ -109,7 +116,7 @@ namespace Tests
             mouse.doTrying = false;
             RunToEnd(mouse.Draw(Vector3.zero, target, 0.2f));
             var line = mouse.mouseLinesContainer.lines.Last();
-            Assert.Equal(target, line.GetPosition(line.positionCount - 1));
+            Assert.Equal(target, Points(line).Last());
         }
 
         [Fact]
@@ -120,7 +127,7 @@ namespace Tests
             Assert.Same(image, go.Autolink<Image>());
 
             var mesh = new GameObject("mesh").AddComponent<MeshRenderer>();
-            mesh.transform.SetParent(go.transform);
+            mesh.transform.SetParent(go.transform, true);
             go.OffAllMeshes();
             Assert.False(mesh.enabled);
             go.OnAllMeshes();
@@ -129,7 +136,7 @@ namespace Tests
             var line = go.AddComponent<LineRenderer>();
             line.DrawPolygon(new List<Vector2> { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1) });
             Assert.Equal(4, line.positionCount);
-            Assert.Equal(Vector3.zero, line.GetPosition(3));
+            Assert.Equal(Vector3.zero, Points(line)[3]);
 
             var back = new GameObject("back").AddComponent<Image>();
             new Gradient().SetFillingBlock(2.3f, 2, image, back, Color.green, Color.red);

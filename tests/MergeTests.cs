@@ -102,7 +102,8 @@ namespace Tests
             s.Execute($"drop {unit} {Board}Row[1]/Slot[slots.4]");
             Assert.Equal("units.1", Slot("slots.1").UnitId);
             Assert.Null(Slot("slots.4").UnitId);
-            "tutorials.main".GetData<DataTutorial>(ReferenceType.Tutorials).Complete();
+            System.IO.File.WriteAllText(System.IO.Path.Combine(s.SaveDir, "profile.json"), "{ \"tutorials\": { \"items\": [ { \"Id\": \"tutorials.main\", \"IsCompleted\": true } ] } }");
+            s = new Session("merge", null, s.SaveDir);
             s.Execute($"drop {unit} {Board}Row[1]/Slot[slots.4]");
             Assert.Null(Slot("slots.1").UnitId);
             Assert.Contains(Board + "Row[1]/Slot[slots.4]/unitRoot/Unit[units.1]/icon: image Units/unit_1_slot", s.Execute("screen"));

@@ -123,7 +123,6 @@ namespace Tests
             var session = Start("dynamic", "send UI ToMatchMaker", "wait 1");
             Assert.Equal(1, Logged("OnPhotonRandomJoinFailed"));
             string map = (string)PhotonNetwork.room.CustomProperties["map"];
-            Assert.Equal(2, StaticType.Connector.Instance<IConnector>().Team);
 
             session.Execute("net join bob");
             session.Execute("wait 1");

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using CyreLor;
 using CyreLor.UI;
@@ -65,13 +66,23 @@ namespace Tests
             session.Screen().Where(x => x.Contains(marker)).Select(x => x.Substring(x.IndexOf(marker) + marker.Length)).ToArray();
 
         /// <summary>
+        /// A save folder whose saved profile has the main tutorial completed.
+        /// </summary>
+        private static string TutorialCompleted()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "cyrelor-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "profile.json"), "{ \"tutorials\": { \"items\": [ { \"Id\": \"tutorials.main\", \"IsCompleted\": true } ] } }");
+            return dir;
+        }
+
+        /// <summary>
         /// A first run that uploads a profile after the main tutorial or before it.
         /// </summary>
         private static string Upload(bool tutorial, double gems)
         {
-            var session = Start();
+            var session = Start(tutorial ? TutorialCompleted() : null);
             Get<DataString>(ReferenceType.Strings, "strings.login").Set("Alice");
-            if (tutorial) Get<DataTutorial>(ReferenceType.Tutorials, "tutorials.main").Complete();
             Gems(gems);
             session.Execute("pause");
             session.Execute("wait 0.1");
@@ -97,7 +108,8 @@ namespace Tests
         [Fact]
         public void FirstRunUploadsProfileThenSendsChangesByTimerPurchasesAtOnceAllOnPause()
         {
-            var session = Start();
+            var session = Start(TutorialCompleted());
+            Assert.Equal(true, Cloud("tutorials", "tutorials.main", "IsCompleted"));
             Assert.Equal(0.0, Cloud("resources", "resources.gems", "Value"));
             Assert.NotNull(Cloud("tops", "tops.gold", "Score"));
 
@@ -111,10 +123,10 @@ namespace Tests
             session.Execute("wait 0.1");
             Assert.Equal(1L, Cloud("purchases", "purchases.noads", "Count"));
 
-            Get<DataTutorial>(ReferenceType.Tutorials, "tutorials.main").Complete();
+            Gems(1);
             session.Execute("pause");
             session.Execute("wait 0.1");
-            Assert.Equal(true, Cloud("tutorials", "tutorials.main", "IsCompleted"));
+            Assert.Equal(8.0, Cloud("resources", "resources.gems", "Value"));
         }
 
         [Fact]
@@ -154,7 +166,7 @@ namespace Tests
             Assert.Equal(new[] { "0 Rival 2000000 False", "1  123400 True" }, rows);
             Assert.Equal(0, Top.RewardedVersion);
 
-            PlayFabServer.IncrementVersion("tops.gold");
+            PlayFabServer.Call(s => s.Statistics["tops.gold"].NextReset = System.DateTime.UtcNow);
             session.Execute("wait 3");
             Score(300000);
             session.Execute("wait 0.2");

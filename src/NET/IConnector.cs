@@ -7,6 +7,5 @@ namespace CyreLor.NET
     /// </summary>
     public interface IConnector : IStatic
     {
-        int Team { get; }
     }
 }

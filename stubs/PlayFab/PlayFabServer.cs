@@ -89,14 +89,6 @@ namespace PlayFab
             return st;
         }
 
-        /// <summary>Admin call: ends the statistic's current version now, as a reset would.</summary>
-        public static void IncrementVersion(string name) => Call(s =>
-        {
-            var st = Stat(s, name);
-            st.NextReset = DateTime.UtcNow.AddDays(s.ResetDays);
-            return ++st.Version;
-        });
-
         public static void UpdateStatistics(State s, string id, List<StatisticUpdate> updates)
         {
             var player = Get(s, id);

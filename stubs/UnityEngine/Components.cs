@@ -72,7 +72,6 @@ namespace UnityEngine
         public Color startColor { get; set; } = Color.white;
         public Color endColor { get; set; } = Color.white;
         public void SetPosition(int index, Vector3 position) => points[index] = position;
-        public Vector3 GetPosition(int index) => points[index];
         public void SetPositions(Vector3[] positions) { for (int i = 0; i < positions.Length && i < points.Count; i++) points[i] = positions[i]; }
         public int GetPositions(Vector3[] positions) { int n = System.Math.Min(positions.Length, points.Count); points.CopyTo(0, positions, 0, n); return n; }
     }

@@ -72,7 +72,6 @@ namespace UnityEngine
                 if (!b.destroyed && b.awoken && b.gameObject.activeInHierarchy) Loop.Send(b, "OnApplicationPause", paused);
         }
 
-        public static void SetKey(KeyCode key, bool down) => Input.SetKey(key, down);
         public static void SetButton(string buttonName, bool down) => Input.SetButton(buttonName, down);
         public static void SetMouse(Vector3 position, int button = -1) => Input.SetMouse(position, button);
         public static void SetScroll(float value) => Input.SetScroll(value);

@@ -10,23 +10,17 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13,
-        LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20, PS4 = 25, XboxOne = 27, tvOS = 31, Switch = 32
+        OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxEditor = 16, WebGLPlayer = 17,
+        WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20
     }
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish,
-        French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian,
-        Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian,
-        Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
+        English = 10, Russian = 30
     }
     public enum CursorLockMode { None, Locked, Confined }
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5,
-        Alpha6, Alpha7, Alpha8, Alpha9, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt, Mouse0 = 323, Mouse1, Mouse2
+        None = 0, Mouse0 = 323, Mouse1, Mouse2
     }
 
     public static class Time
@@ -142,7 +136,6 @@ namespace UnityEngine
         static Vector3 mouseDelta;
         public static Vector3 mousePosition { get; private set; }
         public static Vector2 mouseScrollDelta { get; private set; }
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         // Virtual buttons named in the input settings: pressed or released this frame.
         static readonly HashSet<string> buttonsDown = new HashSet<string>(), buttonsUp = new HashSet<string>();
         public static bool GetButtonDown(string buttonName) => buttonsDown.Contains(buttonName);
@@ -154,9 +147,6 @@ namespace UnityEngine
             var n = axisName.Replace("_", " ").ToLowerInvariant();
             if (n.Contains("scroll")) return mouseScrollDelta.y;
             if (n == "mouse x") return mouseDelta.x * 0.1f;
-            if (n == "mouse y") return mouseDelta.y * 0.1f;
-            if (n == "horizontal") return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1 : 0);
-            if (n == "vertical") return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1 : 0) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1 : 0);
             return 0;
         }
         internal static void SetKey(KeyCode key, bool isDown)
