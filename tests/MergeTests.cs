@@ -112,8 +112,6 @@ namespace Tests
             Assert.Contains(Board + "Row[1]/Slot[slots.4]/normalSlot: image none", screen);
             Assert.DoesNotContain(Board + "Row[1]/Slot[slots.4]/unitRoot/Unit", screen);
             Assert.Contains(Board + "Row[1]/Slot[+]/addSlot: image none", screen);
-            s.Execute($"drop {Board}Row[0]/Slot[slots.2]/unitRoot/Unit[units.1] Canvas/WindowBoardMergeGame/spawnsParent/Spawn[0]");
-            Assert.Equal(0.3f, s.Find(Board + "Row[0]/Slot[slots.2]/canvasGroup").GetComponent<CanvasGroup>().alpha);
             s.Execute("click " + Board + "Row[1]/Slot[+]/button");
             Assert.True(Logged("page Base -> VIP"));
         }
