@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using CyreLor;
 using CyreLor.FARM;
@@ -24,10 +22,7 @@ namespace Tests
         /// </summary>
         private static Session Saved(string profile)
         {
-            var dir = Path.Combine(Path.GetTempPath(), "cyrelor-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "profile.json"), "{" + profile + "}");
-            return new Session("farm", saveDir: dir);
+            return new Session("farm", saveDir: SavedProfile.Folder("{" + profile + "}"));
         }
 
         [Fact]

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using CyreLor;
 using CyreLor.UI;
@@ -23,10 +21,7 @@ namespace Tests
         /// </summary>
         static Session WithProfile(string profile)
         {
-            string folder = Path.Combine(Path.GetTempPath(), "cyrelor-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "profile.json"), profile);
-            return new Session("merge", saveDir: folder);
+            return new Session("merge", saveDir: SavedProfile.Folder(profile));
         }
 
         [Fact]

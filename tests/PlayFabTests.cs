@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using CyreLor;
 using CyreLor.UI;
@@ -70,10 +69,7 @@ namespace Tests
         /// </summary>
         private static string TutorialCompleted()
         {
-            var dir = Path.Combine(Path.GetTempPath(), "cyrelor-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "profile.json"), "{ \"tutorials\": { \"items\": [ { \"Id\": \"tutorials.main\", \"IsCompleted\": true } ] } }");
-            return dir;
+            return SavedProfile.Folder("{ \"tutorials\": { \"items\": [ { \"Id\": \"tutorials.main\", \"IsCompleted\": true } ] } }");
         }
 
         /// <summary>

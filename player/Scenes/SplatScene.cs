@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using CyreLor;
 using CyreLor.UI.SPLAT;
 using UnityEngine;
