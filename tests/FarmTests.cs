@@ -221,7 +221,7 @@ namespace Tests
             var shown = Run(s, "click Canvas/WindowTopRight/btnShop");
             foreach (var row in new[] { "grades.seeds.profits.1]/button: button (not interactable)", "grades.seeds.profits.1]/price: \"10\"", "grades.seeds.profits.2]/textBloxker", "grades.slot.profits.0.1]/button: button", "timeWarps.hour]/iconPrice: image Icons/gems", "grades.profits.permanent.1]/crown" })
                 Assert.Contains(row, shown);
-            foreach (var row in new[] { "grades.slot.profits.0.1]/text: \"Corn profits 2X\"", "grades.seeds.profits.1]/text: \"Seeds earn 2 times more\"", "timeWarps.hour]/text: \"Time warp 1h 0m\"" })
+            foreach (var row in new[] { "grades.slot.profits.0.1]/text: \"Corn profits 2X\"", "grades.seeds.profits.1]/text: \"Seeds earn 2 times more\"", "timeWarps.hour]/text: \"Time warp 1h 0m\"", "timeWarps.hour]/title: \"Time warp\"" })
                 Assert.Contains(row, shown);
             foreach (var card in new[] { "actions.seeds]/", "timeWarps.hour]/", "removeads]/" })
             {

@@ -153,9 +153,9 @@ namespace CyreLor.UI.FARM
                     shadowIcon.rectTransform.sizeDelta = new Vector2(320, 320);
                 }
             }
-            // The title key is derived from the name key, for example "x.name" becomes "x.title";
-            // every occurrence of "name" in the key is replaced.
-            title.SetText(data.Name.Replace("name", "title"));
+            // The title is the translation of a key derived from the name key, for example "x.name"
+            // becomes "x.title"; every occurrence of "name" in the key is replaced.
+            title.SetText(data.Name.Replace("name", "title").Translate());
             if (data.IsBonus)
             {
                 automationIcon.gameObject.SetActive(false);
