@@ -53,6 +53,8 @@ namespace CyreLor
 
         public void StartAVG()
         {
+            summFrames = 0;
+            summStep = 0;
             calculateAVG = true;
         }
 
@@ -193,8 +195,7 @@ namespace CyreLor
             // The F8-F11 keys reach the overlay from the input service.
             CyreLor.StaticType.Input.AddSubscriber(this);
 
-            // Overrides the serialized targetFrameRate set in Awake with a fixed 60.
-            Application.targetFrameRate = 60;
+            Application.targetFrameRate = targetFrameRate;
 			Application.runInBackground = runInBackground;
         }
         void SwitchInfo(DevelopmentInfoType info)

@@ -19,8 +19,8 @@ namespace CyreLor
 
         /// <summary>
         /// Wraps the text in rich-text tags. "color=red;b" gives
-        /// &lt;color=red&gt;&lt;b&gt;text&lt;/color&gt;&lt;/b&gt;: opening tags come in list order
-        /// and closing tags also keep list order instead of reversing.
+        /// &lt;color=red&gt;&lt;b&gt;text&lt;/b&gt;&lt;/color&gt;: opening tags come in list order
+        /// and closing tags in reverse order, so the tags nest.
         /// </summary>
         public static String FormatString(this string str, string format)
         {
@@ -32,7 +32,7 @@ namespace CyreLor
             }
 
             string end = "";
-            for (int i = 0; i < formats.Length; i++)
+            for (int i = formats.Length - 1; i >= 0; i--)
             {
                 end += "</" + formats[i].Split('=')[0] + ">";
             }
@@ -162,12 +162,12 @@ namespace CyreLor
         }
 
         /// <summary>
-        /// Checks for null and equal total length before the identity check. Shapes that differ but
-        /// hold the same count can still go out of range in the loop.
+        /// Checks for null and equal shape before the identity check, so shapes that differ but
+        /// hold the same count are not equal.
         /// </summary>
         public static bool Array2dEquals(int[,] array1, int[,] array2)
         {
-            if (array1 == null || array2 == null || array1.Length != array2.Length)
+            if (array1 == null || array2 == null || array1.GetLength(0) != array2.GetLength(0) || array1.GetLength(1) != array2.GetLength(1))
             {
                 return false;
             }

@@ -49,9 +49,8 @@ namespace CyreLor
             lineComponent.useWorldSpace = true;
 
             lineComponent.positionCount = 2;
-            // Widths are fixed here; the startWidth and endWidth arguments are not used.
-            lineComponent.startWidth = 0.03f;
-            lineComponent.endWidth = 0.01f;
+            lineComponent.startWidth = startWidth;
+            lineComponent.endWidth = endWidth;
             lineComponent.startColor = startColor;
             lineComponent.endColor = endColor;
             lineComponent.SetPosition(0, parent.position);

@@ -85,6 +85,9 @@ namespace Tests
             Assert.Equal(Page.Shop, StaticType.UI.Instance<IUI>().CurrentPage);
             Assert.DoesNotContain(session.Screen(), x => x.StartsWith("Canvas/WindowPurchaseConfirm"));
 
+            // Each page has its own value: the Instagram page is not the language window's.
+            Assert.DoesNotContain("WindowLanguage", session.Execute("send UI RequestPage Page.Instagram"));
+
             session.Execute("send UI IncomeCollected 5 Page.Base");
             Assert.Contains("IncomeCollected 5,Base", recorder.Messages);
         }

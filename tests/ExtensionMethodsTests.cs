@@ -30,7 +30,7 @@ namespace Tests
             Assert.Equal("1,234,567.89", 1234567.891.FormatNumeric());
             Assert.Equal("", 0L.FormatNumeric());
             Assert.Equal("12,345", "12345".FormatNumeric());
-            Assert.Equal("<color=red><b>x</color></b>", "x".FormatString("color=red;b"));
+            Assert.Equal("<color=red><b>x</b></color>", "x".FormatString("color=red;b"));
             Assert.Equal(2, 999d.GetPow());
             Assert.Equal(3, 1000d.GetPow());
             Assert.Equal(new Vector3(-1, 2, -3), new Vector3(1, 2, 3).Flip(true, false, true));

@@ -25,7 +25,7 @@ namespace CyreLor.UI
             // Asks the purchase system to restore earlier transactions. This window does nothing
             // else with the result.
             btnPurchases.onClick.AddListener(() => { this.Reaction(StaticType.UI, Message.RestoreTransactions); });
-            btnLanguage.onClick.AddListener(() => { this.Reaction(StaticType.UI, Message.RequestPage, Page.Instagram, Page.Settings); });
+            btnLanguage.onClick.AddListener(() => { this.Reaction(StaticType.UI, Message.RequestPage, Page.Language, Page.Settings); });
         }
 
         /// <summary>
