@@ -50,8 +50,8 @@ namespace CyreLor
         }
 
         /// <summary>
-        /// Only keys listed in longKeys that also exist in Longs are written. Other remote keys are
-        /// ignored.
+        /// Only keys listed in longKeys that also exist in Longs and in the fetched remote settings
+        /// are written. Other keys are ignored, so a key absent from remote keeps its local value.
         /// </summary>
         private void RemoteSettingsUpdated()
         {
@@ -59,10 +59,8 @@ namespace CyreLor
             foreach (string key in longKeys)
             {
                 temp = ReferenceType.Longs.GetData<DataLong>(key);
-                if (temp != null)
+                if (temp != null && RemoteSettings.HasKey(key))
                 {
-                    // A key absent from remote settings yields GetInt's default of 0, which is
-                    // then written.
                     int l = RemoteSettings.GetInt(key);
                     temp.Set(l);
 

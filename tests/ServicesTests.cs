@@ -101,6 +101,10 @@ namespace Tests
                 Assert.Equal(5, data.Value);
                 session.Execute("resume");
                 Assert.Equal(7, data.Value);
+                // A key the fetched settings lack keeps its local value.
+                File.WriteAllText(EngineHost.RemoteSettingsPath, "{}");
+                Run(session, "pause", "resume");
+                Assert.Equal(7, data.Value);
             }
             finally { EngineHost.RemoteSettingsPath = old; }
         }

@@ -127,6 +127,7 @@ namespace UnityEngine
         }
         internal static void Reset() { values = null; Updated = null; }
         internal static void Fetch() { values = Read(); Updated?.Invoke(); }
+        public static bool HasKey(string key) => V.ContainsKey(key);
         public static int GetInt(string key, int defaultValue = 0) =>
             V.TryGetValue(key, out var e) && (e.ValueKind == JsonValueKind.Number ? e.TryGetDouble(out var d) : double.TryParse(e.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) ? (int)d : defaultValue;
     }
