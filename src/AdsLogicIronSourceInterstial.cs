@@ -7,9 +7,9 @@ using UnityEngine;
     {
         #region Constructor
         /// <summary>
-        /// The base receives placementId for both ids, so the platformId argument is not stored.
+        /// The base stores both ids and the callback.
         /// </summary>
-        public AdsLogicIronSourceInterstial(string placementId, string platformId, Action<bool> callback) : base(placementId, placementId, callback)
+        public AdsLogicIronSourceInterstial(string placementId, string platformId, Action<bool> callback) : base(placementId, platformId, callback)
         {
             Subscribe();
         }
