@@ -75,6 +75,12 @@ namespace Tests
             Assert.Contains(Message.LoadLevelRequest, recorder.Messages);
             Assert.Contains(Message.Choose, recorder.Messages);
             Assert.Contains(Message.CreateRoom, recorder.Messages);
+
+            // The master's bot goes to the smaller team 1 and leaves the hero's team and weapon.
+            var bot = StaticType.Connector.Instance<CyreLor.NET.Connector>().SpawnWithTeam(true, "weapons.axe");
+            Assert.Equal(20f, bot.transform.position.x);
+            Assert.Equal(0, PhotonNetwork.player.CustomProperties["team"]);
+            Assert.Equal("weapons.sword", PhotonNetwork.player.CustomProperties["weaponId"]);
         }
 
         // A connection that fails falls back to an offline room of a random map.

@@ -33,7 +33,8 @@ namespace CyreLor.NET
 
         /// <summary>
         /// Spawns at the team's respawn point. The team and weapon id travel in the instantiation
-        /// data and are also published as player properties, so later joiners can count teams.
+        /// data; a human's are also published as player properties, so later joiners can count
+        /// teams.
         /// </summary>
         public GameObject InitialSpawn(bool ai, int team, string weaponId)
         {
@@ -51,7 +52,9 @@ namespace CyreLor.NET
             props.Add("team", team);
             props.Add("weaponId", weaponId);
 
-            PhotonNetwork.player.SetCustomProperties(props);
+            // A bot is not this client's player, so its team and weapon are not published.
+            if (!ai)
+                PhotonNetwork.player.SetCustomProperties(props);
 
             string playerPrefabName = "Models/Units/" + playerPrefab;
 
@@ -76,7 +79,7 @@ namespace CyreLor.NET
         }
 
         /// <summary>
-        /// parameters[0] is the scene name. The first listed room with the same "Scene" value is
+        /// The first string is the scene name. The first listed room with the same "Scene" value is
         /// joined. Otherwise a room named "room_" plus the scene is joined or created, so clients
         /// on the same map meet there.
         /// </summary>
@@ -216,9 +219,12 @@ namespace CyreLor.NET
                     }
                 }
 
-                team = (fives > fifty) ? 1 : 0;
+                int spawnTeam = (fives > fifty) ? 1 : 0;
+                // Team stays the local hero's; a bot's team is not kept.
+                if (!ai)
+                    team = spawnTeam;
 
-            var player1 = InitialSpawn(ai, team, weaponId);
+            var player1 = InitialSpawn(ai, spawnTeam, weaponId);
 
             return player1;
         }
@@ -284,8 +290,8 @@ namespace CyreLor.NET
                     Connect();
                     break;
                 case Message.LevelLoaded:
-                    // parameters[0] tells whether a battle level was loaded. The whole array goes
-                    // to Join, which reads the scene name from index 0.
+                    // The first bool tells whether a battle level was loaded. The whole array goes
+                    // to Join, which reads the scene name from the first string.
                     bool isInBattleLevel = parameters.Get<bool>(0);
 
                     if (isInBattleLevel)

@@ -121,7 +121,7 @@ namespace CyreLor.NET
         }
 
         /// <summary>
-        /// parameters[0] is the scene name. A listed room with a matching "Scene" value is joined,
+        /// The first string is the scene name. A listed room with a matching "Scene" value is joined,
         /// otherwise "room_" plus the scene is joined or created.
         /// </summary>
         void Join(params object[] parameters)
