@@ -30,9 +30,11 @@ namespace CyreLor
             // default in the inspector.
             if (type == default(ImpactType))
             {
-                // The storage must already be registered, and the object's name must match a
-                // stored settings name.
+                // The storage must already be registered. A name without stored settings leaves
+                // the pickup as it is.
                 var pickUpSettings = StaticType.PickUpStorage.Instance<IPickUpStorage>().GetSettings(name);
+                if (pickUpSettings == null)
+                    return;
                 type = pickUpSettings.Type;
                 interactorType = pickUpSettings.InteractorType;
                 if (Container != null)
@@ -52,7 +54,7 @@ namespace CyreLor
                     // Only the first matching interactor gets the impact.
                     if (interactors[i].Type == interactorType)
                     {
-                        IImpact impact = ImpactFactory.CreateImpact(type, Container.GetSettings());
+                        IImpact impact = ImpactFactory.CreateImpact(type, Container != null ? Container.GetSettings() : null);
                         interactors[i].Interact(impact);
                         return true;
                     }

@@ -41,6 +41,21 @@ namespace Tests
             Assert.Equal(5f, Speed(session));
         }
 
+        // A pickup made at runtime under a name without stored settings starts cleanly; a bonus
+        // pickup without a settings container still gives its impact and hides.
+        [Fact]
+        public void BonusPickupWithoutStoredSettingsOrContainer()
+        {
+            var session = Start();
+            new GameObject("Shield", typeof(PickUpBonus));
+            Object.Destroy(session.Find("Pickups/Medkit").GetComponent<SettingsContainer>());
+            session.Execute("wait 0.1");
+            session.Execute("touch Pickups/Medkit Unit");
+            Assert.Contains("[BuffInteractor] Unit takes an impact", Session.Log);
+            Assert.False(session.Find("Pickups/Medkit").activeSelf);
+            Assert.DoesNotContain(Session.Log, x => x.StartsWith("Exception:"));
+        }
+
         // Job 2: the unit's switcher takes the rifle (kinematic, colliders off); the UI's
         // ItemDropped drops it, physical and touchable again, and it can be taken again.
         [Fact]
