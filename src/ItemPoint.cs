@@ -51,9 +51,9 @@ namespace CyreLor
                 }
 
                 Skin.bones = bones;
-                // The spawned copy only supplies mesh and bone names; it stays hidden under this
-                // point.
+                // The spawned copy only supplies mesh and bone names; it is hidden and destroyed.
                 item.SetActive(false);
+                Destroy(item.gameObject);
             }
         }
     }
