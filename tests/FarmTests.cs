@@ -296,5 +296,21 @@ namespace Tests
             Run(s, "wait 0.5");
             Assert.NotEqual(before, slot.Items[0].plant.rectTransform.localRotation);
         }
+
+        [Fact]
+        public void FlippedPlantTurnsItsShadowWithIt()
+        {
+            var s = new Session("farm");
+            var wheat = ReferenceType.Plants.GetData<DataPlant>("plants.wheat");
+            wheat.Reference.SeedsAnimation = SeedsImageAnimation.JumpBounceJSwing;
+            var slot = s.Find("Canvas/Slot").GetComponent<SlotAnimations>();
+            slot.PlantImages(wheat);
+            // The second plant hops within 10 s and lands mirrored.
+            var pair = slot.Items[1];
+            float start = pair.plant.rectTransform.localScale.x;
+            Run(s, "wait 11");
+            Assert.Equal(-start, pair.plant.rectTransform.localScale.x);
+            Assert.Equal(-start, pair.shadow.rectTransform.localScale.x);
+        }
     }
 }

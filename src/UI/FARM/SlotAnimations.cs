@@ -649,7 +649,7 @@ namespace CyreLor.UI.FARM
                                 DOTween.OnComplete(DOTweenAnimationSeq_2, () =>
                                 {
                                     img.transform.localScale = Vector3.Scale(img.transform.localScale, new Vector3(-1, 1, 1));
-                                    plants.shadow.transform.localScale = Vector3.Scale(img.transform.localScale, new Vector3(-1, 1, 1));
+                                    plants.shadow.transform.localScale = Vector3.Scale(plants.shadow.transform.localScale, new Vector3(-1, 1, 1));
                                 });
                                 DOTweenAnimationSeq_3 = DOTween.DOLocalMoveY(img.rectTransform, standartPos.y + jumpHeight / 2 * sp, animSpeed / 3);
                                 DOTweenAnimationSeq_4 = DOTween.DOLocalMoveY(img.rectTransform, standartPos.y, animSpeed / 3);
@@ -764,7 +764,7 @@ namespace CyreLor.UI.FARM
                             DOTweenAnimationSeq_5 = DOTween.DOLocalMoveY(img.rectTransform, standartPos.y, 4 + ExtensionMethods.GetRndF(1));
                             DOTween.OnComplete(DOTweenAnimationSeq_5, () => {
                                 img.transform.localScale = Vector3.Scale(img.transform.localScale, new Vector3(-1, 1, 1));
-                                plants.shadow.transform.localScale = Vector3.Scale(img.transform.localScale, new Vector3(-1, 1, 1));
+                                plants.shadow.transform.localScale = Vector3.Scale(plants.shadow.transform.localScale, new Vector3(-1, 1, 1));
                             });
 
 
