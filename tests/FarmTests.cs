@@ -65,7 +65,7 @@ namespace Tests
         {
             var s = new Session("farm");
             var shown = Run(s, "send UI RequestPage Page.Silo");
-            foreach (var row in new[] { "btnUpgrade: button (not interactable)", "status: \"Needs level 2\"", "price: \"100\"", "delta: \"+30 minutes\"", "iconMain: image Icons/Silo/silo_1", "ItemSilo[2]/level: \"3\"" })
+            foreach (var row in new[] { "btnUpgrade: button (not interactable)", "status: \"Needs level 4\"", "price: \"100\"", "delta: \"+30 minutes\"", "iconMain: image Icons/Silo/silo_1", "ItemSilo[2]/level: \"3\"" })
                 Assert.Contains(row, shown);
             s = Saved("resources: {items: [{Id: 'resources.experience', Value: 100}, {Id: 'resources.gold', Value: 50}]}");
             Assert.Contains("btnUpgrade: button (not interactable)", Run(s, "send UI RequestPage Page.Silo") + Shown(s));

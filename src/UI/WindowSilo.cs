@@ -96,7 +96,7 @@ namespace CyreLor.UI
                 }
                 else
                 {
-                    status.SetText(string.Format("silo_levelRequirement".Translate(), Farm.Rank.Current.Level + 1));
+                    status.SetText(string.Format("silo_levelRequirement".Translate(), silos.CurrentLevel + 3));
                 }
 
                 price.SetText(silos.NextSilo.Reference.Price.GetAmount(Payer, 1).ToFormatNumberFarm(3));
