@@ -204,6 +204,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ReopenedShopLeavesOldCardsBehind()
+        {
+            var s = new Session("farm");
+            Run(s, "click Canvas/WindowTopRight/btnShop");
+            var old = s.Find(Shop + "actions.seeds]/button").GetComponent<Button>();
+            Run(s, "click Canvas/WindowShopFarm/btnClose", "click Canvas/WindowTopRight/btnShop");
+            Res("resources.gems").Increment(-45);
+            Assert.Contains(Shop + "actions.seeds]/button: button (not interactable)", Shown(s));
+            Assert.True(old.interactable);
+        }
+
+        [Fact]
         public void LootBoxesInfoShowsRaritiesAndWeights()
         {
             var s = new Session("farm");

@@ -104,10 +104,25 @@ namespace CyreLor.UI.FARM
             button.onClick.AddListener(OnClick);
         }
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            // A destroyed card no longer follows the paying resource.
+            if (data != null && !data.IsPurchase)
+            {
+                data.Resource.OnChangedItem -= UpdateButton;
+            }
+        }
+
         public void Initialize(params object[] parameters)
         {
-            // Both values are read from parameter index 0, so that one argument is expected to
-            // supply both the Page and the IShopItemData.
+            // Each value is the first parameter of its type, so the Page and the IShopItemData
+            // come from their own arguments.
+            // A card given new data stops following the resource of its old data.
+            if (data != null && !data.IsPurchase)
+            {
+                data.Resource.OnChangedItem -= UpdateButton;
+            }
             page = parameters.Get<Page>(0);
             data = parameters.Get<CyreLor.FARM.IShopItemData>(0);
             InitShopItem();
@@ -276,11 +291,14 @@ namespace CyreLor.UI.FARM
                     button.interactable = data.EnoughMoney;
                 }
 
-                // Removing before adding keeps a single UpdateButton subscription when Initialize
-                // runs again on the same card; without it every re-initialisation would stack
-                // another handler.
+                // Removing before adding keeps a single UpdateButton subscription on the resource.
+                // A card that skips the affordability check (the free loot box) does not follow
+                // the resource.
                 data.Resource.OnChangedItem -= UpdateButton;
-                data.Resource.OnChangedItem += UpdateButton;
+                if (intButton)
+                {
+                    data.Resource.OnChangedItem += UpdateButton;
+                }
             }
 
             // The card colours come from the price currency; an unknown currency id turns all
