@@ -13,6 +13,8 @@ using TMPro;
         [SerializeField][SoundMixerSelector(SoundMixer.UI, SoundMixer.Effect)] private int soundLevelUp = -1;
 
         private int popups;
+        // The handlers Init gives each slot, kept so that OnDestroy can remove them.
+        private System.Action[] intervalHandlers, profitHandlers;
 
         private DataSlotsFarm      data => Farm.Slots;
         private CyreLor.FARM.DataFarm farm;
@@ -26,13 +28,17 @@ using TMPro;
 
             Farm.Rank.AddSubscriber(this);
 
+            intervalHandlers = new System.Action[data.Items.Count];
+            profitHandlers = new System.Action[data.Items.Count];
             for (int i = 0; i < data.Items.Count; i++)
             {
                 // Copied so each handler keeps its own plot index instead of sharing the loop
                 // variable.
                 int resultindex = i;
-                data.Items[i].OnLocalIntervalModChanged += () => IntervalChanged(resultindex);
-                data.Items[i].OnLocalProfitsModChanged += () => ProfitChanged(resultindex);
+                intervalHandlers[i] = () => IntervalChanged(resultindex);
+                profitHandlers[i] = () => ProfitChanged(resultindex);
+                data.Items[i].OnLocalIntervalModChanged += intervalHandlers[i];
+                data.Items[i].OnLocalProfitsModChanged += profitHandlers[i];
             }
         }
 
@@ -78,8 +84,13 @@ using TMPro;
         {
             if (!Application.isPlaying) return;
             base.OnDestroy();
-            // Matches the rank subscription made in Init.
+            // Matches the rank subscription and the slot handlers made in Init.
             Farm.Rank.RemoveSubscriber(this);
+            for (int i = 0; intervalHandlers != null && i < intervalHandlers.Length; i++)
+            {
+                data.Items[i].OnLocalIntervalModChanged -= intervalHandlers[i];
+                data.Items[i].OnLocalProfitsModChanged -= profitHandlers[i];
+            }
         }
     }
 }
