@@ -44,13 +44,16 @@ namespace CyreLor.UI
 
         private void UpdateSunBonus()
         {
-            // Each change event while active replays the sound and starts another scale coroutine.
-            // Those coroutines are never stopped.
+            // Each change event while active replays the sound. The scale coroutine starts only on
+            // the switch from inactive to active and ends once the bonus is over.
             if (bonusSun.Left > 0)
             {
+                if (bonusActiveSun == false)
+                {
+                    StartCoroutine(ScaleCoroutine());
+                }
                 bonusActiveSun = true;
                 this.Sounds.Play(soundActivated);
-                StartCoroutine(ScaleCoroutine());
                 // Speeds up all DOTween tweens threefold during the bonus. They are reset to
                 // normal speed when it ends.
                 DOTween.GlobalTimeScale(3);
@@ -87,6 +90,7 @@ namespace CyreLor.UI
                 else
                 {
                     sunIcon.transform.localScale = Vector3.one;
+                    yield break;
                 }
             }
         }
