@@ -69,6 +69,24 @@ namespace Tests
         }
 
         [Fact]
+        public void AdsPricedCardBuysOnceTheAdIsWatched()
+        {
+            var s = new Session("merge");
+            ReferenceType.Units.GetRef<ReferenceUnit>("units.1").Price.ResourceId = "resources.ads";
+            s.Execute("send UI RequestPage Page.Shop");
+            Assert.Contains(Shop + "[units.1]/btnBackImage: image UI/imgADSPriceButton", s.Execute("screen"));
+            s.Execute("ads skip");
+            s.Execute("click " + Shop + "[units.1]/buttonBuy");
+            s.Execute("wait 1");
+            Assert.Null(Slot("slots.4").UnitId);
+            s.Execute("click " + Shop + "[units.1]/buttonBuy");
+            s.Execute("wait 1");
+            Assert.True(Logged("'rewardedVideo' watched"));
+            Assert.Equal("units.1", Slot("slots.4").UnitId);
+            Assert.Equal(100, Resource("resources.gold"));
+        }
+
+        [Fact]
         public void PurchaseMakesTheCardsItUnlocksBuyable()
         {
             var s = WithProfile("{ \"resources\": { \"items\": [ { \"id\": \"resources.gold\", \"Value\": 600 }, { \"id\": \"resources.gems\", \"Value\": 20 } ] } }");

@@ -8,9 +8,9 @@ using UnityEngine.UI;
 namespace Player
 {
     /// <summary>
-    /// The merge game: the common services, the drag-and-drop controller, the board window on
-    /// Page.Base, the shop window on Page.Shop (its no-slot caption with its text) and the item
-    /// prefabs, with the Config/Merge units and slots.
+    /// The merge game: the common services, the ads, the drag-and-drop controller, the board window
+    /// on Page.Base, the shop window on Page.Shop (its no-slot caption with its text, ads prices
+    /// paid on "rewardedVideo") and the item prefabs, with the Config/Merge units and slots.
     /// </summary>
     public static class MergeScene
     {
@@ -19,9 +19,10 @@ namespace Player
             BaseScene.Build(session);
             StaticType.References.Instance<ReferencesContainer>().Folders.Add("Config/Merge");
             StaticType.Localization.Instance<Localization>().Folders.Add("Localization/Merge");
+            ServicesScene.AddAds();
             BaseScene.Add<DragAndDropController>(BaseScene.Services);
             BaseScene.Window<WindowBoardMergeGame>(Page.Base);
-            var shop = BaseScene.Window<WindowShopMergeGame>(Page.Shop);
+            var shop = BaseScene.Set(BaseScene.Window<WindowShopMergeGame>(Page.Shop), "priceAds", new ReferencePriceAds { PlacementId = "rewardedVideo" });
             BaseScene.Add<TextMeshProUGUI>(shop.transform.Find("noSlotCaption"), "text").text = "merge_no_free_slot".Translate();
 
             var card = BaseScene.Prefab<ItemShopUnitMergeGames>("ItemShopUnit");

@@ -369,12 +369,13 @@ namespace CyreLor.UI
             buttonBuy.transform.TweenScale(OnBuyClick, TweenMode.PingPong, 1);
         }
         /// <summary>
-        /// Buying needs both enough currency and a free slot; without a free slot the no-slot
+        /// Buying needs both enough currency (an ads price counts as met, as in UpdateItem, and the
+        /// shop has it paid by watching an ad) and a free slot; without a free slot the no-slot
         /// caption is shown instead.
         /// </summary>
         void OnBuyClick()
         {
-            if (priceInfo.Check(Payer,1))
+            if (priceInfo.ResourceId == "resources.ads" || priceInfo.Check(Payer,1))
             {
                 if(dataSlots.GetFree() != null)
                 {

@@ -13,6 +13,7 @@ namespace CyreLor.UI
         [SerializeField] private RectTransform content;
         [SerializeField] private GameObject noSlotCaption;
         [SerializeField] private float captionTime = 2;
+        [SerializeField] private ReferencePriceAds priceAds;
 
         protected override void Init()
         {
@@ -35,7 +36,8 @@ namespace CyreLor.UI
         }
 
         /// <summary>
-        /// Pays the unit's price, then puts a new unit of it in the first free slot.
+        /// Pays the unit's price (a price in ads by watching an ad of priceAds), then puts a new
+        /// unit of it in the first free slot.
         /// </summary>
         private void Buy(DataUnit unit)
         {
@@ -44,7 +46,8 @@ namespace CyreLor.UI
             {
                 return;
             }
-            unit.Reference.GetPrice(Payer).Pay(Payer, paid =>
+            IPrice price = unit.Reference.GetPrice(Payer);
+            System.Action<bool> onPaid = paid =>
             {
                 if (!paid)
                 {
@@ -52,7 +55,15 @@ namespace CyreLor.UI
                 }
                 unit.Buy();
                 slot.SetUnit(unit.Id, UnitAction.Bought);
-            });
+            };
+            if (price.ResourceId == "resources.ads")
+            {
+                priceAds.Pay(Payer, onPaid);
+            }
+            else
+            {
+                price.Pay(Payer, onPaid);
+            }
         }
 
         private void ShowNoSlotCaption()
