@@ -65,7 +65,7 @@ namespace Tests
         {
             var s = new Session("farm");
             var shown = Run(s, "send UI RequestPage Page.Silo");
-            foreach (var row in new[] { "btnUpgrade: button (not interactable)", "status: \"Needs level 2\"", "price: \"100\"", "delta: \"+30 minutes\"", "iconMain: image Icons/Silo/silo_1", "ItemSilo[2]/level: \"3\"" })
+            foreach (var row in new[] { "btnUpgrade: button (not interactable)", "status: \"Needs level 4\"", "price: \"100\"", "delta: \"+30 minutes\"", "iconMain: image Icons/Silo/silo_1", "ItemSilo[2]/level: \"3\"" })
                 Assert.Contains(row, shown);
             s = Saved("resources: {items: [{Id: 'resources.experience', Value: 100}, {Id: 'resources.gold', Value: 50}]}");
             Assert.Contains("btnUpgrade: button (not interactable)", Run(s, "send UI RequestPage Page.Silo") + Shown(s));
@@ -204,6 +204,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ReopenedShopLeavesOldCardsBehind()
+        {
+            var s = new Session("farm");
+            Run(s, "click Canvas/WindowTopRight/btnShop");
+            var old = s.Find(Shop + "actions.seeds]/button").GetComponent<Button>();
+            Run(s, "click Canvas/WindowShopFarm/btnClose", "click Canvas/WindowTopRight/btnShop");
+            Res("resources.gems").Increment(-45);
+            Assert.Contains(Shop + "actions.seeds]/button: button (not interactable)", Shown(s));
+            Assert.True(old.interactable);
+        }
+
+        [Fact]
         public void LootBoxesInfoShowsRaritiesAndWeights()
         {
             var s = new Session("farm");
@@ -295,6 +307,22 @@ namespace Tests
             var before = slot.Items[0].plant.rectTransform.localRotation;
             Run(s, "wait 0.5");
             Assert.NotEqual(before, slot.Items[0].plant.rectTransform.localRotation);
+        }
+
+        [Fact]
+        public void FlippedPlantTurnsItsShadowWithIt()
+        {
+            var s = new Session("farm");
+            var wheat = ReferenceType.Plants.GetData<DataPlant>("plants.wheat");
+            wheat.Reference.SeedsAnimation = SeedsImageAnimation.JumpBounceJSwing;
+            var slot = s.Find("Canvas/Slot").GetComponent<SlotAnimations>();
+            slot.PlantImages(wheat);
+            // The second plant hops within 10 s and lands mirrored.
+            var pair = slot.Items[1];
+            float start = pair.plant.rectTransform.localScale.x;
+            Run(s, "wait 11");
+            Assert.Equal(-start, pair.plant.rectTransform.localScale.x);
+            Assert.Equal(-start, pair.shadow.rectTransform.localScale.x);
         }
     }
 }
