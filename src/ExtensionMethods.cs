@@ -216,7 +216,7 @@ namespace CyreLor
             Transform rootTransform = rootObject.transform;
             List<GameObject> gameObjectList = new List<GameObject>();
             ++rootTransform.root.gameObject.GetComponent<GameObjectsStructure>().idModifier;
-            ApplyLocalIds((GameObject) null, rootObject, rootTransform.root.gameObject.GetComponent<GameObjectsStructure>().idModifier, isPrefab);
+            ApplyLocalIds(null, rootObject, rootTransform.root.gameObject.GetComponent<GameObjectsStructure>().idModifier, isPrefab);
             AddIdModifierToGO(rootTransform.gameObject, rootTransform.root.gameObject.GetComponent<GameObjectsStructure>().idModifier);
             rootObject.GetComponent<GameObjectsStructure>().parentGO = gameObjectList;
             bool flag;
@@ -229,12 +229,12 @@ namespace CyreLor
                 {
                     rootObject.GetComponent<GameObjectsStructure>().isReduced = true;
                 }
-                rootObject.GetComponent<GameObjectsStructure>().childrenObjects.Add((IEnumerable<GameObject>) gameObjectList);
+                rootObject.GetComponent<GameObjectsStructure>().childrenObjects.Add(gameObjectList);
             }
             while (flag && !isPrefab || flag && isPrefab && rootTransform.childCount > 0);
             for (int index = rootObject.transform.childCount - 1; index >= 0; --index)
             {
-                UnityEngine.Object.Destroy((UnityEngine.Object) rootObject.transform.GetChild(index).gameObject);
+                UnityEngine.Object.Destroy(rootObject.transform.GetChild(index).gameObject);
             }
             rootObject.SetActive(false);
         }
@@ -272,17 +272,17 @@ namespace CyreLor
             int idModifier,
             bool isPrefab = false)
         {
-            if ((UnityEngine.Object) rootObject.GetComponent<LocalId>() == (UnityEngine.Object) null)
+            if (rootObject.GetComponent<LocalId>() == null)
             {
                 rootObject.AddComponent<LocalId>();
             }
-            if (rootPrefab != (UnityEngine.Object) null && isPrefab)
+            if (rootPrefab != null && isPrefab)
             {
-                rootObject.GetComponent<LocalId>().ChangeId(new int?(rootPrefab.GetComponent<LocalId>().id + idModifier));
+                rootObject.GetComponent<LocalId>().ChangeId(rootPrefab.GetComponent<LocalId>().id + idModifier);
             }
             else
             {
-                rootObject.GetComponent<LocalId>().ChangeId(new int?(), (uint)idModifier);
+                rootObject.GetComponent<LocalId>().ChangeId(null, (uint)idModifier);
             }
             for (int index = 0; index < rootObject.transform.childCount; ++index)
             {
@@ -292,7 +292,7 @@ namespace CyreLor
 
         public static void AddIdModifierToGO(GameObject go, int idMod)
         {
-            if ((UnityEngine.Object) go.GetComponent<GORelationships>() == (UnityEngine.Object) null)
+            if (go.GetComponent<GORelationships>() == null)
             {
                 go.AddComponent<GORelationships>();
             }
@@ -308,7 +308,7 @@ namespace CyreLor
             int[,] dest = new int[colliderAreaArray.GetLength(0), colliderAreaArray.GetLength(0)];
             for (int sourceIndex = 0; sourceIndex < colliderAreaArray.GetLength(0); ++sourceIndex)
             {
-                Array.Copy((Array)colliderAreaArray, sourceIndex * colliderAreaArray.GetLength(1), (Array)dest, sourceIndex * colliderAreaArray.GetLength(0), colliderAreaArray.GetLength(0));
+                Array.Copy(colliderAreaArray, sourceIndex * colliderAreaArray.GetLength(1), dest, sourceIndex * colliderAreaArray.GetLength(0), colliderAreaArray.GetLength(0));
                 for (int index = 0; index < colliderAreaArray.GetLength(1) / 2; ++index)
                 {
                     dest[sourceIndex, index] = colliderAreaArray[sourceIndex, colliderAreaArray.GetLength(1) - 1 - index];
