@@ -142,8 +142,7 @@ namespace CyreLor
             var flipScale = new Vector3(flipX ? -1 : 1,
                 flipY ? -1 : 1,
                 flipZ ? -1 : 1);
-            var flippedPosition = Vector3.Scale(vec, flipScale);
-            return flippedPosition;
+            return Vector3.Scale(vec, flipScale);
         }
 
         public static bool IsNullOrEmpty(this string val)
@@ -344,14 +343,12 @@ namespace CyreLor
 
         public static Vector3 GetLocal(this Vector3 position, Transform parent)
         {
-            var local = parent.InverseTransformPoint(position);
-            return local;
+            return parent.InverseTransformPoint(position);
         }
 
         public static Vector3 GetGlobal(this Vector3 position, Transform parent)
         {
-            var global = parent.TransformPoint(position);
-            return global;
+            return parent.TransformPoint(position);
         }
         
         public static void DrawPolygon(this LineRenderer renderer, List<Vector2> points)
@@ -682,12 +679,10 @@ namespace CyreLor
             for (int p = 0; p < chaitica; p++)
             {
                 var f = UnityEngine.Random.Range(0, chaitica - 1);
-                if (used.Contains(f)) continue;;
+                if (used.Contains(f)) continue;
                 used.Add(f);
 
-                var itemDif = difs[p];
-                var temp = fullList[f];
-                fullList[f] = temp + itemDif;
+                fullList[f] += difs[p];
             }
 
 
@@ -734,9 +729,7 @@ namespace CyreLor
             image.fillAmount = local;
 
             imageBack.fillAmount = 1f - local;
-            float middleColor = Mathf.Clamp01(value);
-            Color mixColor = Color.Lerp(emptyColor, filledColor, middleColor);
-            imageBack.color = mixColor;
+            imageBack.color = Color.Lerp(emptyColor, filledColor, Mathf.Clamp01(value));
             image.color = gradient.Evaluate(value);
         }
     }
