@@ -218,19 +218,19 @@ namespace CyreLor
             ApplyLocalIds(null, rootObject, rootTransform.root.gameObject.GetComponent<GameObjectsStructure>().idModifier, isPrefab);
             AddIdModifierToGO(rootTransform.gameObject, rootTransform.root.gameObject.GetComponent<GameObjectsStructure>().idModifier);
             rootObject.GetComponent<GameObjectsStructure>().parentGO = gameObjectList;
-            bool flag;
+            bool found;
             do
             {
                 gameObjectList = new List<GameObject>();
                 bool childrenFound = false;
-                flag = rootTransform.ConvertChildTreeToGOList(ref childrenFound, ref gameObjectList, rootTransform.root.gameObject.GetComponent<GameObjectsStructure>());
+                found = rootTransform.ConvertChildTreeToGOList(ref childrenFound, ref gameObjectList, rootTransform.root.gameObject.GetComponent<GameObjectsStructure>());
                 if (!childrenFound)
                 {
                     rootObject.GetComponent<GameObjectsStructure>().isReduced = true;
                 }
                 rootObject.GetComponent<GameObjectsStructure>().childrenObjects.Add(gameObjectList);
             }
-            while (flag && !isPrefab || flag && isPrefab && rootTransform.childCount > 0);
+            while (found && !isPrefab || found && isPrefab && rootTransform.childCount > 0);
             for (int index = rootObject.transform.childCount - 1; index >= 0; --index)
             {
                 UnityEngine.Object.Destroy(rootObject.transform.GetChild(index).gameObject);
@@ -247,7 +247,7 @@ namespace CyreLor
             ref List<GameObject> listOfGameObjects, 
             GameObjectsStructure structure)
         {
-            bool flag = false;
+            bool found = false;
             for (int index = 0; index < rootTransform.childCount; ++index)
             {
                 if (!structure.checkingTable.CheckTransform(rootTransform.GetChild(index)))
@@ -256,14 +256,14 @@ namespace CyreLor
                     childrenFound = true;
                     structure.checkingTable.AddChecked(rootTransform.GetChild(index));
                     rootTransform.GetChild(index).gameObject.SetActive(false);
-                    flag = true;
+                    found = true;
                     break;
                 }
-                flag = rootTransform.GetChild(index).ConvertChildTreeToGOList(ref childrenFound, ref listOfGameObjects, structure);
-                if (flag)
+                found = rootTransform.GetChild(index).ConvertChildTreeToGOList(ref childrenFound, ref listOfGameObjects, structure);
+                if (found)
                     break;
             }
-            return flag;
+            return found;
         }
 
         public static void ApplyLocalIds(GameObject rootPrefab,
@@ -305,17 +305,17 @@ namespace CyreLor
         public static bool IsArray2dSymetric(int[,] colliderAreaArray)
         {
             int[,] dest = new int[colliderAreaArray.GetLength(0), colliderAreaArray.GetLength(0)];
-            for (int sourceIndex = 0; sourceIndex < colliderAreaArray.GetLength(0); ++sourceIndex)
+            for (int row = 0; row < colliderAreaArray.GetLength(0); ++row)
             {
-                Array.Copy(colliderAreaArray, sourceIndex * colliderAreaArray.GetLength(1), dest, sourceIndex * colliderAreaArray.GetLength(0), colliderAreaArray.GetLength(0));
-                for (int index = 0; index < colliderAreaArray.GetLength(1) / 2; ++index)
+                Array.Copy(colliderAreaArray, row * colliderAreaArray.GetLength(1), dest, row * colliderAreaArray.GetLength(0), colliderAreaArray.GetLength(0));
+                for (int column = 0; column < colliderAreaArray.GetLength(1) / 2; ++column)
                 {
-                    dest[sourceIndex, index] = colliderAreaArray[sourceIndex, colliderAreaArray.GetLength(1) - 1 - index];
-                    dest[sourceIndex, colliderAreaArray.GetLength(1) - 1 - index] = colliderAreaArray[sourceIndex, index];
+                    dest[row, column] = colliderAreaArray[row, colliderAreaArray.GetLength(1) - 1 - column];
+                    dest[row, colliderAreaArray.GetLength(1) - 1 - column] = colliderAreaArray[row, column];
                 }
-                for (int index1 = 0; index1 < dest.GetLength(0); ++index1)
+                for (int column = 0; column < dest.GetLength(0); ++column)
                 {
-                    if (dest[sourceIndex, index1] != colliderAreaArray[sourceIndex, index1])
+                    if (dest[row, column] != colliderAreaArray[row, column])
                         return false;
                 }
             }
@@ -648,7 +648,7 @@ namespace CyreLor
 
         /// <summary>
         /// Splits the path into 6 to 13 steps and nudges some of them sideways at random, up to
-        /// ±4.5. Index chaitica - 1 is never chosen, so the last step always lands exactly on the
+        /// ±4.5. Index steps - 1 is never chosen, so the last step always lands exactly on the
         /// target.
         /// </summary>
         public static IEnumerator MoveMouseChaotic(this Mouse mouse, Vector3 start, Vector3 target, float time, float delay = 0f, bool isLocal = false, bool isDraw = false)
@@ -660,25 +660,25 @@ namespace CyreLor
             {
                 dif = Vector3.back;
             }
-            int chaitica = UnityEngine.Random.Range (6, 14);
+            int steps = UnityEngine.Random.Range (6, 14);
 
             var difs = new List<Vector3>();
-            for (int i = 0; i < chaitica; i++)
+            for (int i = 0; i < steps; i++)
             {
                 difs.Add(dif * UnityEngine.Random.Range (-4.5f, 4.5f));
                 dif = Vector3.Cross(direction, dif).normalized;
             }
 
             List<Vector3> fullList = new List<Vector3>();
-            for (int i = 0; i < chaitica; i++)
+            for (int i = 0; i < steps; i++)
             {
-                fullList.Add((direction / chaitica) * (i + 1));
+                fullList.Add((direction / steps) * (i + 1));
             }
 
             var used = new List<int>();
-            for (int p = 0; p < chaitica; p++)
+            for (int p = 0; p < steps; p++)
             {
-                var f = UnityEngine.Random.Range(0, chaitica - 1);
+                var f = UnityEngine.Random.Range(0, steps - 1);
                 if (used.Contains(f)) continue;
                 used.Add(f);
 
@@ -688,8 +688,8 @@ namespace CyreLor
 
             Vector3 curPos = start;
 
-            float timer = time / chaitica;
-            for (int i = 0; i < chaitica; i++) 
+            float timer = time / steps;
+            for (int i = 0; i < steps; i++) 
             {
                 var target2 = fullList[i];
 
