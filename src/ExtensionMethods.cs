@@ -396,7 +396,7 @@ namespace CyreLor
 
         /// <summary>
         /// Draws without repeats: up to howMuch distinct indexes, fewer if the list is shorter.
-        /// byValue is passed on to GetRandomItem, whose body is shown here.
+        /// byValue is passed on to GetRandomItem.
         /// </summary>
         public static List<int> GetRandomIds<T>(this List<T> items, int howMuch, bool byValue = false)
         {

@@ -17,7 +17,7 @@ namespace Tests
 
         private static DataResource Gold => ReferenceType.Resources.GetDatas<DataResources>().GetItem<DataResource>("resources.gold");
 
-        // Job 4: values set in one run come back when the player starts again on the same save folder.
+        // Values set in one run come back when the player starts again on the same save folder.
         [Fact]
         public void ProfileComesBackAfterRestart()
         {
