@@ -49,7 +49,7 @@ namespace CyreLor
         /// Average of the one-second frame counts, so about frames per second. Zero before the
         /// first full second passes.
         /// </summary>
-        public float AvgFPS => summStep == 0 ? 0 : (float)summFrames/(float)summStep;
+        public float AvgFPS => summStep == 0 ? 0 : summFrames/summStep;
 
         public void StartAVG()
         {
