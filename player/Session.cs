@@ -54,39 +54,39 @@ namespace Player
         /// </summary>
         public string Execute(string commandLine)
         {
-            string[] a = commandLine.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-            if (a.Length == 0 || a[0].StartsWith("#")) return "";
-            if (a[0] == "screen") return string.Join("", Screen().Select(x => x + "\n"));
+            string[] words = commandLine.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#")) return "";
+            if (words[0] == "screen") return string.Join("", Screen().Select(x => x + "\n"));
             var before = Screen();
             string answer = null;
-            switch (a[0])
+            switch (words[0])
             {
                 case "click":
-                    var target = Find(a[1]);
-                    if (target == null || !target.activeInHierarchy || (target.GetComponent<Selectable>() != null && !target.GetComponent<Selectable>().interactable)) answer = "not clickable: " + a[1];
+                    var target = Find(words[1]);
+                    if (target == null || !target.activeInHierarchy || (target.GetComponent<Selectable>() != null && !target.GetComponent<Selectable>().interactable)) answer = "not clickable: " + words[1];
                     else EngineHost.Click(target);
                     break;
-                case "drop": EngineHost.Drop(Find(a[1]), Find(a[2])); break;
-                case "touch": EngineHost.TriggerEnter(Find(a[1]), Find(a[2])); break;
-                case "mousedown": EngineHost.MouseDown(Find(a[1])); break;
+                case "drop": EngineHost.Drop(Find(words[1]), Find(words[2])); break;
+                case "touch": EngineHost.TriggerEnter(Find(words[1]), Find(words[2])); break;
+                case "mousedown": EngineHost.MouseDown(Find(words[1])); break;
                 case "key":
-                    bool down = a[2] == "down";
+                    bool down = words[2] == "down";
                     ButtonKey key;
-                    if (Enum.TryParse(a[1], out key)) EngineHost.SetButton(a[1], down);
+                    if (Enum.TryParse(words[1], out key)) EngineHost.SetButton(words[1], down);
                     break;
-                case "mouse": EngineHost.SetMouse(new Vector3(Number(a[1]), Number(a[2])), a.Length > 3 ? int.Parse(a[3]) : -1); break;
-                case "scroll": EngineHost.SetScroll(Number(a[1])); break;
-                case "ads" when a.Length > 1 && a[1] == "skip": AdScreen.SkipNext(); break;
-                case "wait": EngineHost.Run(Number(a[1])); break;
+                case "mouse": EngineHost.SetMouse(new Vector3(Number(words[1]), Number(words[2])), words.Length > 3 ? int.Parse(words[3]) : -1); break;
+                case "scroll": EngineHost.SetScroll(Number(words[1])); break;
+                case "ads" when words.Length > 1 && words[1] == "skip": AdScreen.SkipNext(); break;
+                case "wait": EngineHost.Run(Number(words[1])); break;
                 case "pause": EngineHost.Pause(true); break;
                 case "resume": EngineHost.Pause(false); break;
-                case "net": answer = PhotonServer.Command(string.Join(" ", a.Skip(1))); break;
+                case "net": answer = PhotonServer.Command(string.Join(" ", words.Skip(1))); break;
                 case "send":
-                    StaticContainer.Get((StaticType)Enum.Parse(typeof(StaticType), a[1])).Reaction((Message)Enum.Parse(typeof(Message), a[2]), a.Skip(3).SelectMany(Argument).ToArray());
+                    StaticContainer.Get((StaticType)Enum.Parse(typeof(StaticType), words[1])).Reaction((Message)Enum.Parse(typeof(Message), words[2]), words.Skip(3).SelectMany(Argument).ToArray());
                     break;
-                default: answer = "unknown command: " + a[0]; break;
+                default: answer = "unknown command: " + words[0]; break;
             }
-            if (a[0] != "wait") EngineHost.RunFrame();
+            if (words[0] != "wait") EngineHost.RunFrame();
             var after = Screen();
             var text = new StringBuilder();
             if (answer != null) text.AppendLine(answer);
