@@ -151,10 +151,10 @@ namespace DG.Tweening
             active.Add(t);
             return t;
         }
-        static int L(int a, int b, float t) => (int)Math.Round(a + (b - a) * (double)t);
+        static int LerpRounded(int a, int b, float t) => (int)Math.Round(a + (b - a) * (double)t);
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) => Make(getter, setter, endValue, duration, Mathf.LerpUnclamped);
         public static Tweener To(DOGetter<double> getter, DOSetter<double> setter, double endValue, float duration) => Make(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t);
-        public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration) => Make(getter, setter, endValue, duration, L);
+        public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration) => Make(getter, setter, endValue, duration, LerpRounded);
         public static Tweener To(DOGetter<uint> getter, DOSetter<uint> setter, uint endValue, float duration) => Make(getter, setter, endValue, duration, (a, b, t) => (uint)Math.Round(a + ((double)b - a) * t));
         public static Tweener To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration) => Make(getter, setter, endValue, duration, Vector2.LerpUnclamped);
         public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration) => Make(getter, setter, endValue, duration, Vector3.LerpUnclamped);
@@ -163,7 +163,7 @@ namespace DG.Tweening
         public static Tweener To(DOGetter<Rect> getter, DOSetter<Rect> setter, Rect endValue, float duration) =>
             Make(getter, setter, endValue, duration, (a, b, t) => new Rect(Vector2.LerpUnclamped(a.position, b.position, t), Vector2.LerpUnclamped(a.size, b.size, t)));
         public static Tweener To(DOGetter<RectOffset> getter, DOSetter<RectOffset> setter, RectOffset endValue, float duration) =>
-            Make(getter, setter, endValue, duration, (a, b, t) => new RectOffset(L(a.left, b.left, t), L(a.right, b.right, t), L(a.top, b.top, t), L(a.bottom, b.bottom, t)));
+            Make(getter, setter, endValue, duration, (a, b, t) => new RectOffset(LerpRounded(a.left, b.left, t), LerpRounded(a.right, b.right, t), LerpRounded(a.top, b.top, t), LerpRounded(a.bottom, b.bottom, t)));
         // Characters of the end text replace those of the start text from the left.
         public static Tweener To(DOGetter<string> getter, DOSetter<string> setter, string endValue, float duration) =>
             Make(getter, setter, endValue ?? "", duration, (a, b, t) => { int n = Mathf.Clamp(Mathf.RoundToInt(b.Length * t), 0, b.Length); return b.Substring(0, n) + ((a ?? "").Length > n ? a.Substring(n) : ""); });

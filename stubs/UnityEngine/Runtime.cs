@@ -118,7 +118,7 @@ namespace UnityEngine
         public delegate void UpdatedEventHandler();
         public static event UpdatedEventHandler Updated;
         static Dictionary<string, JsonElement> values;
-        static Dictionary<string, JsonElement> V => values ?? (values = Read());
+        static Dictionary<string, JsonElement> Values => values ?? (values = Read());
         static Dictionary<string, JsonElement> Read()
         {
             var path = EngineHost.RemoteSettingsPath;
@@ -127,9 +127,9 @@ namespace UnityEngine
         }
         internal static void Reset() { values = null; Updated = null; }
         internal static void Fetch() { values = Read(); Updated?.Invoke(); }
-        public static bool HasKey(string key) => V.ContainsKey(key);
+        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static int GetInt(string key, int defaultValue = 0) =>
-            V.TryGetValue(key, out var e) && (e.ValueKind == JsonValueKind.Number ? e.TryGetDouble(out var d) : double.TryParse(e.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) ? (int)d : defaultValue;
+            Values.TryGetValue(key, out var e) && (e.ValueKind == JsonValueKind.Number ? e.TryGetDouble(out var d) : double.TryParse(e.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) ? (int)d : defaultValue;
     }
 
     public static class Input
