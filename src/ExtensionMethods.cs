@@ -70,11 +70,11 @@ namespace CyreLor
             return num.ToString(NumericFormat, CultureInfo.InvariantCulture);
         }
         
-        public static string FormatNumeric(this string tmp)
+        public static string FormatNumeric(this string text)
         {
             // Throws FormatException for text that is not an integer, and OverflowException
             // outside the int range.
-            return Convert.ToInt32(tmp).ToString(NumericFormat, CultureInfo.InvariantCulture);
+            return Convert.ToInt32(text).ToString(NumericFormat, CultureInfo.InvariantCulture);
         }
 
         public static List<Vector3> ToV3(this List<Vector2> list2)
