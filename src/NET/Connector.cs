@@ -205,21 +205,21 @@ namespace CyreLor.NET
         public GameObject SpawnWithTeam(bool ai, string weaponId)
         {
 
-                int fives = 0;
-                int fifty = 0;
+                int teamZeroPlayers = 0;
+                int teamOnePlayers = 0;
 
                 foreach (var player in PhotonNetwork.playerList)
                 {
                     if (player.CustomProperties.ContainsKey("team"))
                     {
                         if ((int)player.CustomProperties["team"] == 0)
-                            fives++;
+                            teamZeroPlayers++;
                         else
-                            fifty++;
+                            teamOnePlayers++;
                     }
                 }
 
-                int spawnTeam = (fives > fifty) ? 1 : 0;
+                int spawnTeam = (teamZeroPlayers > teamOnePlayers) ? 1 : 0;
                 // Team stays the local hero's; a bot's team is not kept.
                 if (!ai)
                     team = spawnTeam;

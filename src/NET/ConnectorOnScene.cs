@@ -214,21 +214,21 @@ namespace CyreLor.NET
 
             // Counts the "team" properties of players who set one. Any non-zero value counts as
             // team 1. Ties go to team 0.
-            int fives = 0; 
-            int fifty = 0;
+            int teamZeroPlayers = 0; 
+            int teamOnePlayers = 0;
 
             foreach (var player in PhotonNetwork.playerList)
             {
                 if (player.CustomProperties.ContainsKey("team"))
                 {
                     if ((int)player.CustomProperties["team"] == 0)
-                        fives++;
+                        teamZeroPlayers++;
                     else
-                        fifty++;
+                        teamOnePlayers++;
                 }
             }
 
-            team = (fives > fifty) ? 1 : 0;
+            team = (teamZeroPlayers > teamOnePlayers) ? 1 : 0;
 
             // The hero is spawned only in a battle scene. Elsewhere the team is just remembered.
             if (ExtensionsBase.Instance<ISceneManager>(StaticType.SceneManager).InBattle)
