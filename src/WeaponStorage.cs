@@ -152,8 +152,7 @@ namespace CyreLor
             {
                 Debug.LogWarningFormat(this, "Get weapon from json: {0}", name);
 
-                WeaponSettings settings = new WeaponSettings();
-                settings = StaticType.JsonParcer.Instance<IJsonParcer>().GetData<WeaponSettings>(AssetBundleType.Weapons, name);
+                WeaponSettings settings = StaticType.JsonParcer.Instance<IJsonParcer>().GetData<WeaponSettings>(AssetBundleType.Weapons, name);
 
                 WeaponAnimatorController weaponAnimatorController = null;
                 if (settings != null)

@@ -224,9 +224,7 @@ namespace CyreLor.NET
                 if (!ai)
                     team = spawnTeam;
 
-            var player1 = InitialSpawn(ai, spawnTeam, weaponId);
-
-            return player1;
+            return InitialSpawn(ai, spawnTeam, weaponId);
         }
 
         protected virtual void OnDisconnectedFromPhoton()

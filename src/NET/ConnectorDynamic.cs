@@ -181,12 +181,10 @@ namespace CyreLor.NET
                             // parameters.Get<T>(n) selects by type and index. Here int 0 is the
                             // view id, int 1 the prefab id and int 2 the player id. This mirrors
                             // the argument order in the RaiseEvent call in InitialSpawn.
-                            var id = parameters.Get<int>(0);
-
                             AddToQueue(
                                 parameters.Get<Vector3>(0),
                                 parameters.Get<Quaternion>(0),
-                                id,
+                                parameters.Get<int>(0),
                                 parameters.Get<int>(1),
                                 parameters.Get<int>(2),
                                 parameters.Get<bool>(0));
