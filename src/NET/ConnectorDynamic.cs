@@ -336,10 +336,10 @@ namespace CyreLor.NET
             team = PhotonNetwork.player.ID + 1;
         }
 
-        private void OnPhotonPlayerDisconnected(PhotonPlayer newPlayer)
+        private void OnPhotonPlayerDisconnected(PhotonPlayer otherPlayer)
         {
-            Debug.LogErrorFormat("PhotonPlayerConnected: {0}", newPlayer.NickName);
-            Event(Message.Disconnected, newPlayer.NickName, newPlayer.ID);
+            Debug.LogErrorFormat("PhotonPlayerConnected: {0}", otherPlayer.NickName);
+            Event(Message.Disconnected, otherPlayer.NickName, otherPlayer.ID);
         }
 
         private void OnPhotonPlayerConnected(PhotonPlayer newPlayer)
