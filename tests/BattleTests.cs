@@ -20,7 +20,7 @@ namespace Tests
         private static T Get<T>(Session session, string path) => session.Find(path).GetComponent<T>();
         private static float Speed(Session session) => Get<ISettingsContainer>(session, "Unit").GetSetting(SettingName.Speed);
 
-        // Job 1: without an interactor of the matching type nothing happens; the Medkit's stored
+        // Without an interactor of the matching type nothing happens; the Medkit's stored
         // settings (Timer, Speed +3) go to the unit's Speed interactor, the pickup hides (a hidden
         // pickup is touched no more), and the timer takes the bonus back.
         [Fact]
@@ -56,7 +56,7 @@ namespace Tests
             Assert.DoesNotContain(Session.Log, x => x.StartsWith("Exception:"));
         }
 
-        // Job 2: the unit's switcher takes the rifle (kinematic, colliders off); the UI's
+        // The unit's switcher takes the rifle (kinematic, colliders off); the UI's
         // ItemDropped drops it, physical and touchable again, and it can be taken again.
         [Fact]
         public void WeaponPickupIsTakenAndDropped()
@@ -98,7 +98,7 @@ namespace Tests
             Assert.True(second.GetComponentInChildren<Collider>(true).enabled);
         }
 
-        // Job 3: both storages wrote their settings on start; a pickup is read back once and
+        // Both storages wrote their settings on start; a pickup is read back once and
         // cached, a weapon gets its class's controller and its icon. An unknown weapon is null
         // (logged); an unknown pickup name is read once, then cached.
         [Fact]
@@ -125,7 +125,7 @@ namespace Tests
             Assert.Contains("Error: Weapon 'Bazooka' is NULL!", Session.Log);
         }
 
-        // Job 4: the weapon point loads Models/Weapons/Rifles/AK; a missing model keeps it. The
+        // The weapon point loads Models/Weapons/Rifles/AK; a missing model keeps it. The
         // helmet point takes the item's mesh and binds its bones to the unit's skeleton.
         [Fact]
         public void ModelPointsLoadModels()
@@ -144,7 +144,7 @@ namespace Tests
             Assert.Same(session.Find("Unit/Root/Head").transform, helmet.Skin.bones.Single());
         }
 
-        // Job 5: the battle level's crates register; the network's answer kills; ToHangar
+        // The battle level's crates register; the network's answer kills; ToHangar
         // restores; loading the hangar (on disconnect) clears them.
         [Fact]
         public void CrashablesDieByNetworkAnswer()
@@ -163,7 +163,7 @@ namespace Tests
             Assert.Null(session.Find(crate));
         }
 
-        // Job 7: in battle on a desktop the cursor key shows the cursor while held and locks it
+        // In battle on a desktop the cursor key shows the cursor while held and locks it
         // on release.
         [Fact]
         public void CursorShowsWhileHeld()
@@ -196,7 +196,7 @@ namespace Tests
             Assert.Equal(CursorLockMode.None, Cursor.lockState);
         }
 
-        // Job 8: version, CPU and GPU on start; FPS after 20 frames; ping once connected; F9
+        // Version, CPU and GPU on start; FPS after 20 frames; ping once connected; F9
         // toggles the FPS text.
         [Fact]
         public void DevelopmentOverlayShowsInfo()
@@ -216,7 +216,7 @@ namespace Tests
             Assert.Contains("+ DevelopmentInfo/textFPS", session.Execute("key F9 up"));
         }
 
-        // Job 9: the base camera spins, turns faster while dragged, zooms within its limits; it
+        // The base camera spins, turns faster while dragged, zooms within its limits; it
         // hides and stops on Shop, and Base gives back its speed even after Shop then Equipment.
         [Fact]
         public void BaseCameraSpinsZoomsAndFollowsPages()
@@ -247,7 +247,7 @@ namespace Tests
             Assert.InRange(Angle() - start, 2.9f, 3.1f);
         }
 
-        // Job 10: WeaponUsed draws a red 100-unit ray from the weapon for 10 s.
+        // WeaponUsed draws a red 100-unit ray from the weapon for 10 s.
         [Fact]
         public void WeaponUsedDrawsRay()
         {
@@ -261,7 +261,7 @@ namespace Tests
             Assert.Null(session.Find("Line_WeaponPoint"));
         }
 
-        // Job 11: a press on the room is logged.
+        // A press on the room is logged.
         [Fact]
         public void RoomLogsPress()
         {

@@ -32,7 +32,7 @@ namespace Tests
         private static PController[] Units => Object.FindObjectsOfType<PController>();
         private static int Logged(string text) => Session.Log.Count(x => x.Contains(text));
 
-        // Job 1: one connection with the login; the fullest room's map is loaded and that room
+        // One connection with the login; the fullest room's map is loaded and that room
         // joined; the hero (the clamped HeroChase prefab) goes to the smaller team's point.
         [Fact]
         public void ConnectorJoinsFullestRoomOnSmallerTeam()
@@ -96,7 +96,7 @@ namespace Tests
             Assert.True(PhotonNetwork.isMasterClient);
         }
 
-        // Job 2: the same flow; the team is worked out on joining and the hero is made in battle.
+        // The same flow; the team is worked out on joining and the hero is made in battle.
         [Fact]
         public void ConnectorOnSceneSpawnsInBattle()
         {
@@ -121,7 +121,7 @@ namespace Tests
             Assert.Equal(Page.Base, Page);
         }
 
-        // Job 3: a random room is made when none is open; a joining player takes a bot's place,
+        // A random room is made when none is open; a joining player takes a bot's place,
         // the master counts down and StartBattle loads the room's map, where every client's
         // spawn is made.
         [Fact]
@@ -168,7 +168,7 @@ namespace Tests
             Assert.Equal(new object[] { "bob", 2 }, recorder.Parameters[recorder.Messages.IndexOf(Message.Disconnected)]);
         }
 
-        // Job 4: disconnecting sends the player back to the base level; his hero goes with the
+        // Disconnecting sends the player back to the base level; his hero goes with the
         // room, so the next battle has one hero.
         [Fact]
         public void DisconnectReturnsToBase()
