@@ -683,7 +683,7 @@ namespace CyreLor
                 row["score"] = number;
                 row["isMe"] = item.PlayFabId == playFabId;
                 row["referenceId"] = "members.usual";
-                row["type"] = 11L;
+                row["type"] = (long) ReferenceType.Members;
                 row["place"] = (long) item.Position;
                 row["referenceId"] = "members.usual";
                 row["isDead"] = false;
