@@ -315,8 +315,7 @@ namespace CyreLor
                 foreach (var resultData in result.Data)
                 {
                     // Each value is a JSON string holding one serialized collection.
-                    Dictionary<string, object> raw = JsonHelper.FromJSON(resultData.Value.Value);
-                    profile[resultData.Key] = raw;
+                    profile[resultData.Key] = JsonHelper.FromJSON(resultData.Value.Value);
                 }
 
                 var dataResourcesOnServer = new DataResources();
