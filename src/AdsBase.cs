@@ -39,7 +39,7 @@ namespace CyreLor
         private AdsLogicBase Create(string placementId, Action<bool> action)
         {
             AdsLogicBase logic = videoPlacements.Contains(placementId)
-                ? (AdsLogicBase)new AdsLogicIronSourceRewarded(placementId, placementId, action)
+                ? new AdsLogicIronSourceRewarded(placementId, placementId, action)
                 : new AdsLogicIronSourceInterstial(placementId, placementId, action);
             logic.Load();
             return logics[placementId] = logic;
