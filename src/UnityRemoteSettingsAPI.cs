@@ -55,18 +55,18 @@ namespace CyreLor
         /// </summary>
         private void RemoteSettingsUpdated()
         {
-            DataLong temp = null;
+            DataLong dataLong = null;
             foreach (string key in longKeys)
             {
-                temp = ReferenceType.Longs.GetData<DataLong>(key);
-                if (temp != null && RemoteSettings.HasKey(key))
+                dataLong = ReferenceType.Longs.GetData<DataLong>(key);
+                if (dataLong != null && RemoteSettings.HasKey(key))
                 {
-                    int l = RemoteSettings.GetInt(key);
-                    temp.Set(l);
+                    int value = RemoteSettings.GetInt(key);
+                    dataLong.Set(value);
 
                     if (debug)
                     {
-                        Debug.LogFormat("Set long '{0}' from remote as '{1}'", key, l);
+                        Debug.LogFormat("Set long '{0}' from remote as '{1}'", key, value);
                     }
                 }
             }
