@@ -315,8 +315,7 @@ namespace CyreLor
                 foreach (var resultData in result.Data)
                 {
                     // Each value is a JSON string holding one serialized collection.
-                    Dictionary<string, object> raw = JsonHelper.FromJSON(resultData.Value.Value);
-                    profile[resultData.Key] = raw;
+                    profile[resultData.Key] = JsonHelper.FromJSON(resultData.Value.Value);
                 }
 
                 var dataResourcesOnServer = new DataResources();
@@ -683,7 +682,7 @@ namespace CyreLor
                 row["score"] = number;
                 row["isMe"] = item.PlayFabId == playFabId;
                 row["referenceId"] = "members.usual";
-                row["type"] = 11L;
+                row["type"] = (long) ReferenceType.Members;
                 row["place"] = (long) item.Position;
                 row["referenceId"] = "members.usual";
                 row["isDead"] = false;
