@@ -55,7 +55,7 @@ namespace CyreLor.UI
             }
             else
             {
-                name = name = $"Slot[+]";
+                name = $"Slot[+]";
             }
 
             if (button != null && this.DataSlot == null)

@@ -81,7 +81,7 @@ namespace CyreLor.UI
             while (true)
             {
                 // Waits between 2 and 9 seconds, assuming GetRnd returns a value below 8.
-                yield return new WaitForSeconds(2 + ((int)8.GetRnd()));
+                yield return new WaitForSeconds(2 + 8.GetRnd());
                 if (bonusActiveSun == true)
                 {
                     // Negating x mirrors the icon horizontally, making it flip back and forth.

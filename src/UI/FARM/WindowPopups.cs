@@ -54,7 +54,7 @@ using TMPro;
 
         private void NewPopup(int index, PopupType type)
         {
-            IUIItemRect elem = (IUIItemRect)UIItemType.ItemPopup.Create(transform, (DataSlotFarm)data.Items[index], type);
+            IUIItemRect elem = (IUIItemRect)UIItemType.ItemPopup.Create(transform, data.Items[index], type);
             
             // Each new popup sits 650 further left than the last, and the count grows for this
             // window's lifetime, e.g. the third popup lands at x = -1600.
