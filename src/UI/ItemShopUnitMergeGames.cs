@@ -56,7 +56,7 @@ namespace CyreLor.UI
         private IUIItem buttonBuyItem = null;
         private long id = -1;
         private bool charsIsRedrawn = false;
-        private WindowShopMergeGame.ShowNoSlotCaptionDelegate onShowDelegate;
+        private WindowShopMergeGame.ShowNoSlotCaptionDelegate showNoSlotCaption;
         private WindowShopMergeGame.OpenGemShopWindow OpenGemShopWindow;
 
         void OnDrawGizmos()
@@ -106,7 +106,7 @@ namespace CyreLor.UI
             // Hears every unit: a purchase of another one can meet this card's requirement.
             unitData.Collection.OnChangedCollection += UpdateItem;
             dataSlots = GetDatas<DataSlots>(ReferenceType.Slots);
-            onShowDelegate = parameters.Get<WindowShopMergeGame.ShowNoSlotCaptionDelegate>(0);
+            showNoSlotCaption = parameters.Get<WindowShopMergeGame.ShowNoSlotCaptionDelegate>(0);
             OpenGemShopWindow = parameters.Get<WindowShopMergeGame.OpenGemShopWindow>(0);
             // The ID is taken from the unit's BuyNumber, not from the list position.
             id = unitData.BuyNumber;
@@ -387,7 +387,7 @@ namespace CyreLor.UI
                 }
                 else
                 {
-                    onShowDelegate.Invoke();
+                    showNoSlotCaption.Invoke();
                 }
             }
             else
