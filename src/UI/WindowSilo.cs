@@ -24,13 +24,13 @@ namespace CyreLor.UI
         private int soundUpgrade = -1, soundLevelUp = -1;
 
         private DataSilos silos;
-        private ISoundSettings sss;
+        private ISoundSettings soundSettings;
         private DataFarm farm;
 
         /// <summary>
         /// Lazily cached, so the lookup happens on first use only.
         /// </summary>
-        private ISoundSettings SSS => sss == null ? sss = GetComponent<SoundSettingsSimple>() : sss;
+        private ISoundSettings SoundSettings => soundSettings == null ? soundSettings = GetComponent<SoundSettingsSimple>() : soundSettings;
         private DataFarm Farm => farm == null ? farm = this.GetDatas<DataFarm>(ReferenceType.Farm) : farm;
 
         private List<IUIItemRect> items = new List<IUIItemRect>();
